@@ -1,0 +1,160 @@
+using System;
+using System.Linq;
+using System.Xml;
+
+/// <summary>
+/// Report-kind enums and the factories that pair an evaluator with a report handler.
+/// </summary>
+public sealed class Enums
+{
+    public enum CalcMode
+    {
+        Instant = 1, DateRange = 2
+    }
+
+    public enum AuditKind
+    {
+        BalanceSheet = 0, PL = 1 , General =  2 , CostAudit = 3 , CostCompliance = 4
+    }
+
+    public enum ConsolidationMode
+    {
+        Standalone = 0, Consolidated = 1
+    }
+
+    /// <summary>
+    /// The path is lowercased, so the marker test ignores case. Only paths with the marker get a
+    /// specialised evaluator chosen by at.bal(). Every other case gets the base RuleEvaluator.
+    /// </summary>
+    public static RuleEvaluator CreateDataSource(string sCPath)
+    {
+        sCPath = sCPath.ToLower();
+        if (sCPath.Contains(NamespaceNames.cgx(-1368191616)))
+        {
+            if (at.bal() == at.av.akv)
+            {
+                return new cl();
+            }
+            else if (at.bal() == at.av.amw)
+            {
+                return new XmlWriterOptions();
+            }
+            else if (at.bal() == at.av.w2)
+            {
+                return new NodeBuffer();
+            }
+            else if (at.bal() == at.av.ei)
+            {
+                return new ItemCollection();
+            }
+            else if (at.bal() == at.av.apb)
+            {
+                return new ElementCollection();
+            }
+            else if (at.bal() == at.av.atk)
+            {
+                return new ReportDataSet();
+            }
+            else if (at.bal() == at.av.acz)
+            {
+                return new ReportDataSource();
+            }
+            else if (at.bal() == at.av.drm)
+            {
+                return new ReportContext();
+            }
+            else if (at.bal() == at.av.dpj)
+            {
+                return new AuditDataStore();
+            }
+
+            return new RuleEvaluator();
+        }
+        return new RuleEvaluator();
+    }
+
+    /// <summary>
+    /// The branches must stay in the same order as in CreateDataSource so each report gets its
+    /// matching evaluator. With the marker present and no mode matched this returns null, not a
+    /// fallback, so callers must handle null.
+    /// </summary>
+    public static ReportBase CreateReport(string sCPath, string sCName, string dt, System.DateTime cy, System.DateTime pEdate, Enums.AuditKind rType)
+    {
+        sCPath = sCPath.ToLower();
+        if (sCPath.Contains(NamespaceNames.cgx(-1368191616)))
+        {
+            if (at.bal() == at.av.akv)
+            {
+                return new j(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.amw)
+            {
+                return new XmlNamespaceContext(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.w2)
+            {
+                return new ContentRecord(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.ei)
+            {
+                return new FeedDocument(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.apb)
+            {
+                return new dj(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.atk)
+            {
+                return new AuditReport(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.acz)
+            {
+                return new AuditReportBuilder(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.drm)
+            {
+                return new AuditReport2(sCName, dt, cy, pEdate, rType);
+            }
+            else if (at.bal() == at.av.dpj)
+            {
+                return new CostAuditReport(sCName, dt, cy, pEdate, rType);
+            }
+            return null;
+        }
+        else
+        {
+            return new ReportBase(sCName, dt, cy, pEdate, rType);
+        }
+    }
+
+    public static ReportBase LoadReportFromXml(string ssy, string ssz, DateTime ddt, DateTime ddtz)
+    {
+        string ssaa = string.Empty;
+        System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+        // With no resolver, the load does not fetch external DTDs or entities.
+        doc.XmlResolver = null;
+        doc.Load(ssz);
+
+        System.Xml.XmlNamespaceManager nsmgr = new System.Xml.XmlNamespaceManager(doc.NameTable);
+        nsmgr.AddNamespace(NamespaceNames.cgx(-1368145527), NamespaceNames.cgx(-1368145507));
+        // A missing node or attribute leaves ssaa empty, and the report is chosen from that.
+        System.Xml.XmlNode schemaRef = doc.SelectSingleNode(NamespaceNames.cgx(-1368292044), nsmgr);
+        System.Xml.XmlAttribute schemaRefName;
+        if (schemaRef != null)
+        {
+            schemaRefName = schemaRef.Attributes[NamespaceNames.cgx(-1368292106)];
+            if (schemaRefName != null)
+            {
+                ssaa = ValueConverter.cki(schemaRefName.Value);
+            }
+        }
+        ssaa = ssaa.ToLower();
+
+        // Reports loaded from XML always start as balance-sheet reports. The parsed document is
+        // handed to the report and dpz is set.
+        ReportBase t1 = CreateReport(ssaa, ssy, ssz, ddt, ddtz, Enums.AuditKind.BalanceSheet);
+        t1.dpx = doc;
+        t1.dpz = true;
+        return t1;
+    }
+}
