@@ -44,7 +44,7 @@ internal sealed class AuditReport : ReportBase
     /// The table loader is created with the report and supplies the master, transaction and rule
     /// tables.
     /// </summary>
-    private TableLoader tableLoader = OptionFactory.gd(true);
+    private TableLoader tableLoader = OptionFactory.CreateLoader(true);
 
     #endregion
 
@@ -53,18 +53,18 @@ internal sealed class AuditReport : ReportBase
     public AuditReport(string fileName, string entityName, DateTime startDate, DateTime endDate, Enums.AuditKind auditKind)
         : base(fileName, entityName, startDate, endDate, auditKind)
     {
-        // The data set and the namespace manager must exist before BuildAuditTable runs any XPath,
-        // because every query passes dpy.
-        dpk = new ReportDataSet();
-        dpy = new XmlNamespaceManager(dpx.NameTable);
-        dpy.AddNamespace(NamespaceNames.cgx(-1368145527), NamespaceNames.cgx(-1368145507));
+        // The data set and the namespace manager must exist before BuildReportTable runs any XPath,
+        // because every query passes NamespaceManager.
+        Evaluator = new ReportDataSet();
+        NamespaceManager = new XmlNamespaceManager(Document.NameTable);
+        NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368145527), NamespaceNames.GetString(-1368145507));
         if (auditKind == Enums.AuditKind.CostAudit)
         {
-            dpy.AddNamespace(NamespaceNames.cgx(-1368219730), NamespaceNames.cgx(-1368219744));
+            NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368219730), NamespaceNames.GetString(-1368219744));
         }
         else
         {
-            dpy.AddNamespace(NamespaceNames.cgx(-1368219730), NamespaceNames.cgx(-1368219744));
+            NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368219730), NamespaceNames.GetString(-1368219744));
         }
     }
     #endregion
@@ -80,56 +80,56 @@ internal sealed class AuditReport : ReportBase
         {
             // The capacity matches the 24 entries added below.
             Dictionary<string, RuleKind> kinds = new Dictionary<string, RuleKind>(24);
-            kinds.Add(NamespaceNames.cgx(-1368140288), RuleKind.NotNillable);
-            kinds.Add(NamespaceNames.cgx(-1368140301), RuleKind.ExNihilo);
-            kinds.Add(NamespaceNames.cgx(-1368140392), RuleKind.DuplicateInstance);
-            kinds.Add(NamespaceNames.cgx(-1368140354), RuleKind.WildCard);
-            kinds.Add(NamespaceNames.cgx(-1368140444), RuleKind.UnitRef);
-            kinds.Add(NamespaceNames.cgx(-1368140772), RuleKind.Date);
-            kinds.Add(NamespaceNames.cgx(-1368140430), RuleKind.FutureDate);
-            kinds.Add(NamespaceNames.cgx(-1368138799), RuleKind.RequiredWhenTrue);
-            kinds.Add(NamespaceNames.cgx(-1368220095), RuleKind.RequiredForValue);
-            kinds.Add(NamespaceNames.cgx(-1368140528), RuleKind.PanFormat);
-            kinds.Add(NamespaceNames.cgx(-1368138839), RuleKind.RequiredWhenYes);
-            kinds.Add(NamespaceNames.cgx(-1368140637), RuleKind.NotGreaterThan);
-            kinds.Add(NamespaceNames.cgx(-1368138872), RuleKind.DistinctValue);
-            kinds.Add(NamespaceNames.cgx(-1368138952), RuleKind.MandatoryElement);
-            kinds.Add(NamespaceNames.cgx(-1368139069), RuleKind.RequiredDimension);
-            kinds.Add(NamespaceNames.cgx(-1368139092), RuleKind.RequiredGroup);
-            kinds.Add(NamespaceNames.cgx(-1368140583), RuleKind.PANValidation);
-            kinds.Add(NamespaceNames.cgx(-1368139019), RuleKind.PureSum);
-            kinds.Add(NamespaceNames.cgx(-1368220061), RuleKind.AtLeastOneTrue);
-            kinds.Add(NamespaceNames.cgx(-1368138802), RuleKind.Order);
-            kinds.Add(NamespaceNames.cgx(-1368139131), RuleKind.MonetaryUnit);
-            kinds.Add(NamespaceNames.cgx(-1368220154), RuleKind.RowCount);
-            kinds.Add(NamespaceNames.cgx(-1368220107), RuleKind.PreviousPeriod);
-            kinds.Add(NamespaceNames.cgx(-1368220171), RuleKind.SpreadSheetChk);
+            kinds.Add(NamespaceNames.GetString(-1368140288), RuleKind.NotNillable);
+            kinds.Add(NamespaceNames.GetString(-1368140301), RuleKind.ExNihilo);
+            kinds.Add(NamespaceNames.GetString(-1368140392), RuleKind.DuplicateInstance);
+            kinds.Add(NamespaceNames.GetString(-1368140354), RuleKind.WildCard);
+            kinds.Add(NamespaceNames.GetString(-1368140444), RuleKind.UnitRef);
+            kinds.Add(NamespaceNames.GetString(-1368140772), RuleKind.Date);
+            kinds.Add(NamespaceNames.GetString(-1368140430), RuleKind.FutureDate);
+            kinds.Add(NamespaceNames.GetString(-1368138799), RuleKind.RequiredWhenTrue);
+            kinds.Add(NamespaceNames.GetString(-1368220095), RuleKind.RequiredForValue);
+            kinds.Add(NamespaceNames.GetString(-1368140528), RuleKind.PanFormat);
+            kinds.Add(NamespaceNames.GetString(-1368138839), RuleKind.RequiredWhenYes);
+            kinds.Add(NamespaceNames.GetString(-1368140637), RuleKind.NotGreaterThan);
+            kinds.Add(NamespaceNames.GetString(-1368138872), RuleKind.DistinctValue);
+            kinds.Add(NamespaceNames.GetString(-1368138952), RuleKind.MandatoryElement);
+            kinds.Add(NamespaceNames.GetString(-1368139069), RuleKind.RequiredDimension);
+            kinds.Add(NamespaceNames.GetString(-1368139092), RuleKind.RequiredGroup);
+            kinds.Add(NamespaceNames.GetString(-1368140583), RuleKind.PANValidation);
+            kinds.Add(NamespaceNames.GetString(-1368139019), RuleKind.PureSum);
+            kinds.Add(NamespaceNames.GetString(-1368220061), RuleKind.AtLeastOneTrue);
+            kinds.Add(NamespaceNames.GetString(-1368138802), RuleKind.Order);
+            kinds.Add(NamespaceNames.GetString(-1368139131), RuleKind.MonetaryUnit);
+            kinds.Add(NamespaceNames.GetString(-1368220154), RuleKind.RowCount);
+            kinds.Add(NamespaceNames.GetString(-1368220107), RuleKind.PreviousPeriod);
+            kinds.Add(NamespaceNames.GetString(-1368220171), RuleKind.SpreadSheetChk);
             ruleKinds = kinds;
         }
         return ruleKinds;
     }
 
-    public override DataTable BuildAuditTable()
+    public override DataTable BuildReportTable()
     {
         // A true result means the duration context is missing. The error table then holds only the
         // NoContextFound row, so no rule runs and the rows are not renumbered.
         if (EnsureContexts() == true)
         {
-            return dpl;
+            return ResultTable;
         }
 
-        base.BuildAuditTable();
+        base.BuildReportTable();
 
         new ReportDataSet();
-        DataTable dtDefinition = dpk.auf();
-        dpk.aum();
-        String queryExpression = NamespaceNames.cgx(-1368139985);
-        DataTable dt_Master = tableLoader.__ncf91edfed8c4117dcdd2a4de(queryExpression);
-        queryExpression = NamespaceNames.cgx(-1368140091);
-        DataTable dt_Transaction = tableLoader.__ncf91edfed8c4117dcdd2a4de(queryExpression);
+        DataTable dtDefinition = Evaluator.GetElementTable();
+        Evaluator.LoadElementDetails();
+        String queryExpression = NamespaceNames.GetString(-1368139985);
+        DataTable dt_Master = tableLoader.LoadTable(queryExpression);
+        queryExpression = NamespaceNames.GetString(-1368140091);
+        DataTable dt_Transaction = tableLoader.LoadTable(queryExpression);
 
-        DataTable dtElementR2 = dpk.aui();
-        dpk.aul();
+        DataTable dtElementR2 = Evaluator.GetPresentationTable();
+        Evaluator.LoadPresentation();
         DataTable dtValidation = null;
 
         DataRow dr = null;
@@ -147,40 +147,40 @@ internal sealed class AuditReport : ReportBase
         string strQuery = String.Empty;
         string extraValue = String.Empty;
 
-        if (dpk.ati == Enums.AuditKind.CostAudit)
+        if (Evaluator.Kind == Enums.AuditKind.CostAudit)
         {
-            strQuery = NamespaceNames.cgx(-1368219904);
-            dtValidation = tableLoader.__ncf91edfed8c4117dcdd2a4de(strQuery);
+            strQuery = NamespaceNames.GetString(-1368219904);
+            dtValidation = tableLoader.LoadTable(strQuery);
         }
         else
         {
-            strQuery = NamespaceNames.cgx(-1368219941);
-            dtValidation = tableLoader.__ncf91edfed8c4117dcdd2a4de(strQuery);
+            strQuery = NamespaceNames.GetString(-1368219941);
+            dtValidation = tableLoader.LoadTable(strQuery);
         }
         for (int drCount = 0; drCount < dtValidation.Rows.Count; drCount++)
         {
             deElement = String.Empty; relativeElement = String.Empty; reltnshipValues = String.Empty; operatorValue = String.Empty;
             validationType = String.Empty; dcElement = String.Empty; extraValue = String.Empty;
-            validationType = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368140036)]);
-            dcElement = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368159485)]);
-            deElement = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368139461)]);
-            relativeElement = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368139579)]);
-            reltnshipValues = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368186441)]);
-            operatorValue = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368184972)]);
-            extraValue = ValueConverter.cki(dtValidation.Rows[drCount][NamespaceNames.cgx(-1368220010)]);
+            validationType = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368140036)]);
+            dcElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368159485)]);
+            deElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368139461)]);
+            relativeElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368139579)]);
+            reltnshipValues = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368186441)]);
+            operatorValue = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368184972)]);
+            extraValue = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368220010)]);
             // Definition rows are keyed with '_' in place of ':', but the XPath below needs the
             // prefixed ':' form, so the name is converted both ways.
             dr = dtDefinition.Rows.Find(dcElement.Replace(':', '_'));
             if (dr != null)
             {
                 // Chooses which expected context the ExNihilo rule compares against: 1 selects
-                // dpv, any other value selects dpt.
-                depRowCount = ValueConverter.cki(dr[NamespaceNames.cgx(-1368142075)]).ToLower() == NamespaceNames.cgx(-1368144221) ? 1 : 2;
+                // CurrentInstant, any other value selects CurrentDuration.
+                depRowCount = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368142075)]).ToLower() == NamespaceNames.GetString(-1368144221) ? 1 : 2;
 
-                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement.Replace('_', ':'), dpy);
+                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement.Replace('_', ':'), NamespaceManager);
 
                 DataRow[] definitionRows = null;
-                definitionRows = dtElementR2.Select(NamespaceNames.cgx(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.cgx(-1368147519));
+                definitionRows = dtElementR2.Select(NamespaceNames.GetString(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368147519));
                 if (definitionRows != null)
                 {
                     // With several definition rows, the last alternate that holds the marker for
@@ -190,15 +190,15 @@ internal sealed class AuditReport : ReportBase
                     {
                         for (int rowIndex = 0; rowIndex < definitionRows.Length; rowIndex++)
                         {
-                            string alternate = ValueConverter.cki(definitionRows[rowIndex][NamespaceNames.cgx(-1368140123)]);
-                            if (dpk.ati == Enums.AuditKind.CostAudit)
+                            string alternate = ValueConverter.ToStr(definitionRows[rowIndex][NamespaceNames.GetString(-1368140123)]);
+                            if (Evaluator.Kind == Enums.AuditKind.CostAudit)
                             {
-                                if (alternate.Contains(NamespaceNames.cgx(-1368219995)))
+                                if (alternate.Contains(NamespaceNames.GetString(-1368219995)))
                                 {
                                     masterRandomstringIn = alternate;
                                 }
                             }
-                            else if (dpk.ati == Enums.AuditKind.CostCompliance && alternate.Contains(NamespaceNames.cgx(-1368219981)))
+                            else if (Evaluator.Kind == Enums.AuditKind.CostCompliance && alternate.Contains(NamespaceNames.GetString(-1368219981)))
                             {
                                 masterRandomstringIn = alternate;
                             }
@@ -206,21 +206,21 @@ internal sealed class AuditReport : ReportBase
                     }
                     else
                     {
-                        masterRandomstringIn = ValueConverter.cki(dtElementR2.Select(NamespaceNames.cgx(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.cgx(-1368147519))[0][NamespaceNames.cgx(-1368140123)]);
+                        masterRandomstringIn = ValueConverter.ToStr(dtElementR2.Select(NamespaceNames.GetString(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
                     }
                 }
 
                 RuleKind ruleKind;
-                // Cost audit rules whose alternate appears in ExcludedCodes.czw are skipped. Cost
+                // Cost audit rules whose alternate appears in Constants.ExcludedRoles are skipped. Cost
                 // compliance rules are never excluded here. A validation type with no entry in the
                 // map is ignored.
-                if ((dpk.ati != Enums.AuditKind.CostAudit || Array.IndexOf<string>(ExcludedCodes.czw, masterRandomstringIn) < 0) &&
+                if ((Evaluator.Kind != Enums.AuditKind.CostAudit || Array.IndexOf<string>(Constants.ExcludedRoles, masterRandomstringIn) < 0) &&
                     validationType != null && GetRuleKinds().TryGetValue(validationType, out ruleKind))
                 {
                     switch (ruleKind)
                     {
                         case RuleKind.NotNillable:
-                            dqh(dcElement, xnl, depRowCount, false);
+                            CheckPeriod(dcElement, xnl, depRowCount, false);
                             break;
 
                         case RuleKind.ExNihilo:
@@ -230,27 +230,27 @@ internal sealed class AuditReport : ReportBase
                                 // expected context, and the per-node check is skipped.
                                 if (xnl.Count == 0)
                                 {
-                                    dqk(dcElement, NamespaceNames.cgx(-1368220443) + dpv.fl() + NamespaceNames.cgx(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.ExNihilo, dpv.fl(), string.Empty, string.Empty, string.Empty);
+                                    AddError(dcElement, NamespaceNames.GetString(-1368220443) + CurrentInstant.GetName() + NamespaceNames.GetString(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.ExNihilo, CurrentInstant.GetName(), string.Empty, string.Empty, string.Empty);
                                     break;
                                 }
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
                                     XmlNode node = xnl[i];
-                                    myId = dql(node, NamespaceNames.cgx(-1368145446));
-                                    // Only ids accepted by dqm are compared. A fact in any other
+                                    myId = GetAttribute(node, NamespaceNames.GetString(-1368145446));
+                                    // Only ids accepted by IsValidContext are compared. A fact in any other
                                     // context passes this rule.
-                                    if (dqm(myId))
+                                    if (IsValidContext(myId))
                                     {
                                         if (depRowCount == 1)
                                         {
-                                            if (dpv.fx() != myId)
+                                            if (CurrentInstant.GetId() != myId)
                                             {
-                                                dqk(dcElement, NamespaceNames.cgx(-1368220523) + dpv.fl() + NamespaceNames.cgx(-1368144625), 3, string.Empty, dql(node, NamespaceNames.cgx(-1368145393)), ReportBase.ErrorCategory.ExNihilo, dpv.fl(), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                                AddError(dcElement, NamespaceNames.GetString(-1368220523) + CurrentInstant.GetName() + NamespaceNames.GetString(-1368144625), 3, string.Empty, GetAttribute(node, NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.ExNihilo, CurrentInstant.GetName(), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                             }
                                         }
-                                        else if (dpt.fx() != myId)
+                                        else if (CurrentDuration.GetId() != myId)
                                         {
-                                            dqk(dcElement, NamespaceNames.cgx(-1368220523) + dpt.fl() + NamespaceNames.cgx(-1368144625), 3, string.Empty, dql(node, NamespaceNames.cgx(-1368145393)), ReportBase.ErrorCategory.ExNihilo, dpt.fl(), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                            AddError(dcElement, NamespaceNames.GetString(-1368220523) + CurrentDuration.GetName() + NamespaceNames.GetString(-1368144625), 3, string.Empty, GetAttribute(node, NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.ExNihilo, CurrentDuration.GetName(), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                         }
                                     }
                                 }
@@ -261,29 +261,29 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
                                 // A tuple member is looked up within its own tuple reference. A
                                 // plain fact is looked up by context alone.
-                                if (dql(node, NamespaceNames.cgx(-1368145406)) != string.Empty)
+                                if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) != string.Empty)
                                 {
-                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368186517) + dql(node, NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368186517) + GetAttribute(node, NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 }
                                 else
                                 {
-                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 }
                                 // An error is raised only when no partner fact exists. Facts that
                                 // do have one produce nothing.
                                 if (xnl1.Count == 0)
                                 {
-                                    string contextText = dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256)));
-                                    if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                    string contextText = DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256)));
+                                    if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                     {
-                                        dqk(dcElement, NamespaceNames.cgx(-1368202329) + deElement + NamespaceNames.cgx(-1368202430) + contextText + NamespaceNames.cgx(-1368144625), 3, string.Empty, currentContext, ReportBase.ErrorCategory.DuplicateInstance, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement);
+                                        AddError(dcElement, NamespaceNames.GetString(-1368202329) + deElement + NamespaceNames.GetString(-1368202430) + contextText + NamespaceNames.GetString(-1368144625), 3, string.Empty, currentContext, ReportBase.ErrorCategory.DuplicateInstance, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement);
                                     }
                                     else
                                     {
-                                        dqk(dcElement, NamespaceNames.cgx(-1368202329) + deElement + NamespaceNames.cgx(-1368202394) + dql(node, NamespaceNames.cgx(-1368145406)) + contextText + NamespaceNames.cgx(-1368144625), 3, string.Empty, currentContext, ReportBase.ErrorCategory.DuplicateInstance, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement);
+                                        AddError(dcElement, NamespaceNames.GetString(-1368202329) + deElement + NamespaceNames.GetString(-1368202394) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + contextText + NamespaceNames.GetString(-1368144625), 3, string.Empty, currentContext, ReportBase.ErrorCategory.DuplicateInstance, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement);
                                     }
                                 }
                             }
@@ -293,7 +293,7 @@ internal sealed class AuditReport : ReportBase
                             {
                                 string[] names = null;
                                 xnl1 = null;
-                                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368179413) + deElement.Replace(':', '_') + NamespaceNames.cgx(-1368183776), dpy);
+                                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368179413) + deElement.Replace(':', '_') + NamespaceNames.GetString(-1368183776), NamespaceManager);
                                 // The array is sized to the node count. A name already seen leaves
                                 // its slot null, so each distinct name is checked only once.
                                 names = new string[xnl1.Count];
@@ -301,9 +301,9 @@ internal sealed class AuditReport : ReportBase
                                 {
                                     for (int nc = 0; nc < xnl1.Count; nc++)
                                     {
-                                        if (Array.IndexOf<string>(names, dql(xnl1[nc], NamespaceNames.cgx(-1368145388))) == -1)
+                                        if (Array.IndexOf<string>(names, GetAttribute(xnl1[nc], NamespaceNames.GetString(-1368145388))) == -1)
                                         {
-                                            names[nc] = dql(xnl1[nc], NamespaceNames.cgx(-1368145388));
+                                            names[nc] = GetAttribute(xnl1[nc], NamespaceNames.GetString(-1368145388));
                                         }
                                     }
                                 }
@@ -312,15 +312,15 @@ internal sealed class AuditReport : ReportBase
                                 for (int i = 0; i < names.Length; i++)
                                 {
                                     // Null slots left by repeated names are skipped here.
-                                    if (names[i] != null || ValueConverter.cki(names[i]) != String.Empty)
+                                    if (names[i] != null || ValueConverter.ToStr(names[i]) != String.Empty)
                                     {
-                                        XmlNodeList matches = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368185959) + names[i] + NamespaceNames.cgx(-1368138132), dpy);
+                                        XmlNodeList matches = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368185959) + names[i] + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         // Every distinct name found under the related element must
                                         // also appear for dcElement, or one error is raised per
                                         // missing name.
                                         if (matches.Count == 0)
                                         {
-                                            dqk(dcElement, NamespaceNames.cgx(-1368202465) + deElement + NamespaceNames.cgx(-1368143788) + relativeElement.Replace(':', '_') + NamespaceNames.cgx(-1368185906), 3, string.Empty, currentContext, ReportBase.ErrorCategory.WildCardNotAllowed, string.Empty, dpt.fx(), relativeElement.Replace(':', '_'), names[i], string.Empty);
+                                            AddError(dcElement, NamespaceNames.GetString(-1368202465) + deElement + NamespaceNames.GetString(-1368143788) + relativeElement.Replace(':', '_') + NamespaceNames.GetString(-1368185906), 3, string.Empty, currentContext, ReportBase.ErrorCategory.WildCardNotAllowed, string.Empty, CurrentDuration.GetId(), relativeElement.Replace(':', '_'), names[i], string.Empty);
                                         }
                                     }
                                 }
@@ -330,7 +330,7 @@ internal sealed class AuditReport : ReportBase
                         case RuleKind.UnitRef:
                             if (xnl.Count > 0)
                             {
-                                dqi(dcElement, xnl, false);
+                                CheckNumericValues(dcElement, xnl, false);
                             }
                             break;
 
@@ -338,14 +338,14 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
                                 DateTime actualDate = new DateTime();
                                 DateTime constraintDate = new DateTime();
                                 // DateTime.TryParse uses the current culture. Text it cannot read
                                 // is reported as an invalid date against dcElement.
                                 if (DateTime.TryParse(node.InnerText, out actualDate))
                                 {
-                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138241) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138241) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     // Without a constraint fact in the same unit, the span check
                                     // is skipped and no error is raised.
                                     if (xnl1.Count != 0)
@@ -360,7 +360,7 @@ internal sealed class AuditReport : ReportBase
                                             int maxMonths = Math.Abs(12 * (constraintDate.Year - actualDate.Year) + constraintDate.Month - actualDate.Month) + 1;
                                             if (maxMonths > 18)
                                             {
-                                                dpl = dqk(dcElement, NamespaceNames.cgx(-1368186827) + deElement + NamespaceNames.cgx(-1368202445) + dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256))), 20, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidFutyDate, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                                ResultTable = AddError(dcElement, NamespaceNames.GetString(-1368186827) + deElement + NamespaceNames.GetString(-1368202445) + DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256))), 20, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidFutyDate, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                             }
                                         }
                                         else
@@ -368,13 +368,13 @@ internal sealed class AuditReport : ReportBase
                                             // An unreadable constraint date is reported against
                                             // deElement, not dcElement, so that the row points at
                                             // the field holding the bad text.
-                                            dpl = dqk(deElement, NamespaceNames.cgx(-1368184919) + dql(node, NamespaceNames.cgx(-1368144256)), 20, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidDate, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                            ResultTable = AddError(deElement, NamespaceNames.GetString(-1368184919) + GetAttribute(node, NamespaceNames.GetString(-1368144256)), 20, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidDate, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    dpl = dqk(dcElement, NamespaceNames.cgx(-1368184919) + dql(node, NamespaceNames.cgx(-1368144256)), 20, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidDate, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                    ResultTable = AddError(dcElement, NamespaceNames.GetString(-1368184919) + GetAttribute(node, NamespaceNames.GetString(-1368144256)), 20, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidDate, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                 }
                             }
                             break;
@@ -390,12 +390,12 @@ internal sealed class AuditReport : ReportBase
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
                                     XmlNode node = xnl[i];
-                                    currentContext = dql(node, NamespaceNames.cgx(-1368145393));
-                                    operatorValue = dql(node, NamespaceNames.cgx(-1368145406));
+                                    currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
+                                    operatorValue = GetAttribute(node, NamespaceNames.GetString(-1368145406));
 
                                     if (DateTime.TryParse(node.InnerText, out actualDate) && actualDate > currentDate)
                                     {
-                                        dqk(dcElement, NamespaceNames.cgx(-1368202522) + dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256))), 16, string.Empty, currentContext, ReportBase.ErrorCategory.FuturDate, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                        AddError(dcElement, NamespaceNames.GetString(-1368202522) + DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256))), 16, string.Empty, currentContext, ReportBase.ErrorCategory.FuturDate, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                     }
                                 }
                             }
@@ -405,25 +405,25 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
                                 // The dependent fact is required only when this flag converts to
                                 // true. A false or unreadable flag requires nothing.
-                                if (ValueConverter.ckb(node.InnerText))
+                                if (ValueConverter.ToBool(node.InnerText))
                                 {
-                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368138170) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368138170) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     if (xnl1.Count == 0)
                                     {
-                                        string contextText = dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256)));
-                                        if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                        string contextText = DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256)));
+                                        if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                         {
                                             // The message wording depends on whether the flag sits
                                             // in a tuple. The tuple form also records deElement as
                                             // the related field.
-                                            dpl = dqk(relativeElement, NamespaceNames.cgx(-1368186764) + dcElement + NamespaceNames.cgx(-1368185069) + node.InnerText + NamespaceNames.cgx(-1368147673) + contextText + NamespaceNames.cgx(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DependentMissing, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), string.Empty, string.Empty, string.Empty);
+                                            ResultTable = AddError(relativeElement, NamespaceNames.GetString(-1368186764) + dcElement + NamespaceNames.GetString(-1368185069) + node.InnerText + NamespaceNames.GetString(-1368147673) + contextText + NamespaceNames.GetString(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DependentMissing, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), string.Empty, string.Empty, string.Empty);
                                         }
                                         else
                                         {
-                                            dpl = dqk(relativeElement, NamespaceNames.cgx(-1368186764) + dcElement + NamespaceNames.cgx(-1368185069) + node.InnerText + NamespaceNames.cgx(-1368143788) + dql(node, NamespaceNames.cgx(-1368145406)) + NamespaceNames.cgx(-1368147673) + contextText + NamespaceNames.cgx(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DependentMissing, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), deElement, string.Empty, string.Empty);
+                                            ResultTable = AddError(relativeElement, NamespaceNames.GetString(-1368186764) + dcElement + NamespaceNames.GetString(-1368185069) + node.InnerText + NamespaceNames.GetString(-1368143788) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + NamespaceNames.GetString(-1368147673) + contextText + NamespaceNames.GetString(-1368144625), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DependentMissing, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), deElement, string.Empty, string.Empty);
                                         }
                                     }
                                 }
@@ -434,44 +434,44 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
                                 // The trigger value is compared case-insensitively with the
                                 // configured deElement text.
-                                if (ValueConverter.cki(node.InnerText).ToLower() == deElement.ToLower())
+                                if (ValueConverter.ToStr(node.InnerText).ToLower() == deElement.ToLower())
                                 {
                                     // This operator value widens the search to the whole context.
                                     // The other two branches narrow it to the unit, or to the
                                     // tuple row when the fact is a tuple member.
-                                    if (operatorValue == NamespaceNames.cgx(-1368227484))
+                                    if (operatorValue == NamespaceNames.GetString(-1368227484))
                                     {
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     }
-                                    else if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                    else if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                     {
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368138170) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368138170) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     }
                                     else
                                     {
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368186517) + dql(node, NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368186517) + GetAttribute(node, NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     }
                                     if (xnl1.Count == 0)
                                     {
-                                        string contextText = dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256)));
-                                        if (operatorValue == NamespaceNames.cgx(-1368227484))
+                                        string contextText = DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256)));
+                                        if (operatorValue == NamespaceNames.GetString(-1368227484))
                                         {
-                                            string tupleText = dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty ? string.Empty : NamespaceNames.cgx(-1368202295) + dql(node, NamespaceNames.cgx(-1368145406)) + NamespaceNames.cgx(-1368202604);
+                                            string tupleText = GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty ? string.Empty : NamespaceNames.GetString(-1368202295) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + NamespaceNames.GetString(-1368202604);
                                             // Each search scope has its own message form, so that
                                             // the text names the scope in which the required fact
                                             // was missing.
-                                            dqk(relativeElement, NamespaceNames.cgx(-1368138141) + dcElement + NamespaceNames.cgx(-1368138226) + ValueConverter.cki(node.InnerText) + NamespaceNames.cgx(-1368159545) + tupleText + NamespaceNames.cgx(-1368202570) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), string.Empty, string.Empty, string.Empty);
+                                            AddError(relativeElement, NamespaceNames.GetString(-1368138141) + dcElement + NamespaceNames.GetString(-1368138226) + ValueConverter.ToStr(node.InnerText) + NamespaceNames.GetString(-1368159545) + tupleText + NamespaceNames.GetString(-1368202570) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), string.Empty, string.Empty, string.Empty);
                                         }
-                                        else if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                        else if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                         {
-                                            dqk(relativeElement, NamespaceNames.cgx(-1368138141) + dcElement + NamespaceNames.cgx(-1368138226) + ValueConverter.cki(node.InnerText) + NamespaceNames.cgx(-1368138213) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                            AddError(relativeElement, NamespaceNames.GetString(-1368138141) + dcElement + NamespaceNames.GetString(-1368138226) + ValueConverter.ToStr(node.InnerText) + NamespaceNames.GetString(-1368138213) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                         }
                                         else
                                         {
-                                            dqk(relativeElement, NamespaceNames.cgx(-1368138141) + dcElement + NamespaceNames.cgx(-1368138226) + ValueConverter.cki(node.InnerText) + NamespaceNames.cgx(-1368138190) + dql(node, NamespaceNames.cgx(-1368145406)) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), dcElement + NamespaceNames.cgx(-1368139645) + relativeElement);
+                                            AddError(relativeElement, NamespaceNames.GetString(-1368138141) + dcElement + NamespaceNames.GetString(-1368138226) + ValueConverter.ToStr(node.InnerText) + NamespaceNames.GetString(-1368138190) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + contextText, 3, string.Empty, string.Empty, ReportBase.ErrorCategory.DuplicateInstance, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), dcElement + NamespaceNames.GetString(-1368139645) + relativeElement);
                                         }
                                     }
                                 }
@@ -489,28 +489,28 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
-                                if (node.InnerText.ToLower() == NamespaceNames.cgx(-1368185184))
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
+                                if (node.InnerText.ToLower() == NamespaceNames.GetString(-1368185184))
                                 {
-                                    string contextText = dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256)));
+                                    string contextText = DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256)));
                                     // When the tuple matches operatorValue, either deElement or
                                     // relativeElement is enough, and the error needs both to be
                                     // absent. Otherwise deElement alone is required.
-                                    if (dql(node, NamespaceNames.cgx(-1368145406)) == operatorValue)
+                                    if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == operatorValue)
                                     {
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138241) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
-                                        XmlNodeList relatedNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368138241) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138241) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
+                                        XmlNodeList relatedNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368138241) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         if (xnl1.Count == 0 && relatedNodes.Count == 0)
                                         {
-                                            dpl = dqk(dcElement, NamespaceNames.cgx(-1368202781) + deElement + NamespaceNames.cgx(-1368185281) + relativeElement + NamespaceNames.cgx(-1368185396) + contextText + NamespaceNames.cgx(-1368186193), 3, string.Empty, currentContext, ReportBase.ErrorCategory.ConditionalMissing, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement + NamespaceNames.cgx(-1368139645) + relativeElement);
+                                            ResultTable = AddError(dcElement, NamespaceNames.GetString(-1368202781) + deElement + NamespaceNames.GetString(-1368185281) + relativeElement + NamespaceNames.GetString(-1368185396) + contextText + NamespaceNames.GetString(-1368186193), 3, string.Empty, currentContext, ReportBase.ErrorCategory.ConditionalMissing, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement + NamespaceNames.GetString(-1368139645) + relativeElement);
                                         }
                                     }
                                     else
                                     {
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138241) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138241) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         if (xnl1.Count == 0)
                                         {
-                                            dpl = dqk(deElement, NamespaceNames.cgx(-1368202839) + dcElement + NamespaceNames.cgx(-1368202933) + contextText + NamespaceNames.cgx(-1368186193), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.ConditionalMissing, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement);
+                                            ResultTable = AddError(deElement, NamespaceNames.GetString(-1368202839) + dcElement + NamespaceNames.GetString(-1368202933) + contextText + NamespaceNames.GetString(-1368186193), 3, string.Empty, string.Empty, ReportBase.ErrorCategory.ConditionalMissing, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement);
                                         }
                                     }
                                 }
@@ -518,29 +518,29 @@ internal sealed class AuditReport : ReportBase
                             break;
 
                         case RuleKind.NotGreaterThan:
-                            // Unit references are checked first. When dqi returns false, the limit
+                            // Unit references are checked first. When CheckNumericValues returns false, the limit
                             // comparison is not run for this rule.
-                            if (!dqi(dcElement, xnl, false))
+                            if (!CheckNumericValues(dcElement, xnl, false))
                             {
                                 break;
                             }
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
-                                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138241) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368138132), dpy);
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
+                                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138241) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 // Only the first limit fact in the same unit is used. Equal values
                                 // pass, and no limit fact means no check.
-                                if (xnl1.Count > 0 && ValueConverter.ckc(node.InnerText) > ValueConverter.ckc(xnl1[0].InnerText))
+                                if (xnl1.Count > 0 && ValueConverter.ToDecimal(node.InnerText) > ValueConverter.ToDecimal(xnl1[0].InnerText))
                                 {
-                                    string contextText = dqn(dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368144256)));
-                                    if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                    string contextText = DescribeContext(GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368144256)));
+                                    if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                     {
-                                        dqk(dcElement, NamespaceNames.cgx(-1368186505) + deElement + NamespaceNames.cgx(-1368202886) + contextText + NamespaceNames.cgx(-1368185906), 6, string.Empty, currentContext, ReportBase.ErrorCategory.ExceedsLimit, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement);
+                                        AddError(dcElement, NamespaceNames.GetString(-1368186505) + deElement + NamespaceNames.GetString(-1368202886) + contextText + NamespaceNames.GetString(-1368185906), 6, string.Empty, currentContext, ReportBase.ErrorCategory.ExceedsLimit, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement);
                                     }
                                     else
                                     {
-                                        dqk(dcElement, NamespaceNames.cgx(-1368186505) + deElement + NamespaceNames.cgx(-1368186674) + dql(node, NamespaceNames.cgx(-1368145406)) + NamespaceNames.cgx(-1368147673) + contextText + NamespaceNames.cgx(-1368185906), 6, string.Empty, currentContext, ReportBase.ErrorCategory.ExceedsLimit, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)), deElement);
+                                        AddError(dcElement, NamespaceNames.GetString(-1368186505) + deElement + NamespaceNames.GetString(-1368186674) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + NamespaceNames.GetString(-1368147673) + contextText + NamespaceNames.GetString(-1368185906), 6, string.Empty, currentContext, ReportBase.ErrorCategory.ExceedsLimit, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)), deElement);
                                     }
                                 }
                             }
@@ -550,20 +550,20 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                currentContext = dql(node, NamespaceNames.cgx(-1368145393));
-                                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + dql(node, NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368138132), dpy);
+                                currentContext = GetAttribute(node, NamespaceNames.GetString(-1368145393));
+                                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + GetAttribute(node, NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 // Only the first related fact in the same context is compared, and
                                 // the comparison ignores letter case. Example: "ABC" against "abc"
                                 // is reported as the same value.
                                 if (xnl1.Count > 0 && node.InnerText.ToLower() == xnl1[0].InnerText.ToLower())
                                 {
-                                    if (dql(node, NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                    if (GetAttribute(node, NamespaceNames.GetString(-1368145406)) == string.Empty)
                                     {
-                                        dpl = dqk(dcElement, NamespaceNames.cgx(-1368185143) + deElement + NamespaceNames.cgx(-1368202995) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368144625), 12, string.Empty, currentContext, ReportBase.ErrorCategory.SameValue, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                        ResultTable = AddError(dcElement, NamespaceNames.GetString(-1368185143) + deElement + NamespaceNames.GetString(-1368202995) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368144625), 12, string.Empty, currentContext, ReportBase.ErrorCategory.SameValue, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                     }
                                     else
                                     {
-                                        dpl = dqk(dcElement, NamespaceNames.cgx(-1368185143) + deElement + NamespaceNames.cgx(-1368185216) + dql(node, NamespaceNames.cgx(-1368145406)) + NamespaceNames.cgx(-1368144625), 12, string.Empty, currentContext, ReportBase.ErrorCategory.SameValue, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                        ResultTable = AddError(dcElement, NamespaceNames.GetString(-1368185143) + deElement + NamespaceNames.GetString(-1368185216) + GetAttribute(node, NamespaceNames.GetString(-1368145406)) + NamespaceNames.GetString(-1368144625), 12, string.Empty, currentContext, ReportBase.ErrorCategory.SameValue, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                     }
                                 }
                             }
@@ -573,20 +573,20 @@ internal sealed class AuditReport : ReportBase
                             {
                                 // The mandatory rule replaces xnl with its own query, so the node
                                 // list from the element lookup above is not used here.
-                                string elementPath = dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                                string elementPath = dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                                 if (operatorValue == string.Empty)
                                 {
-                                    xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 }
                                 else
                                 {
-                                    xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368184982) + operatorValue + NamespaceNames.cgx(-1368138132), dpy);
+                                    xnl = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368184982) + operatorValue + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 }
                                 if (xnl.Count == 0)
                                 {
                                     // A missing mandatory element is reported once per rule,
                                     // against the duration context.
-                                    dqk(dcElement, NamespaceNames.cgx(-1368183084), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, dpt.fx(), elementPath, string.Empty, operatorValue);
+                                    AddError(dcElement, NamespaceNames.GetString(-1368183084), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, CurrentDuration.GetId(), elementPath, string.Empty, operatorValue);
                                 }
                             }
                             break;
@@ -594,7 +594,7 @@ internal sealed class AuditReport : ReportBase
                         case RuleKind.RequiredDimension:
                             {
                                 string[] filterParts = null;
-                                string elementPath = dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                                string elementPath = dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                                 // With an empty deElement, xnl keeps the dcElement nodes selected
                                 // above the switch.
                                 if (deElement != string.Empty)
@@ -606,77 +606,77 @@ internal sealed class AuditReport : ReportBase
                                         // dimension rows, so extraValue must then hold at least
                                         // one comma.
                                         filterParts = extraValue.Split(',');
-                                        xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368202968) + filterParts[0] + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368202968) + filterParts[0] + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     }
                                     else
                                     {
-                                        xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement, dpy);
+                                        xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement, NamespaceManager);
                                     }
                                 }
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
                                     XmlNode node = xnl[i];
-                                    string nodeContext = dql(node, NamespaceNames.cgx(-1368145446));
-                                    if (operatorValue == NamespaceNames.cgx(-1368137764))
+                                    string nodeContext = GetAttribute(node, NamespaceNames.GetString(-1368145446));
+                                    if (operatorValue == NamespaceNames.GetString(-1368137764))
                                     {
                                         // For this operator value, only positive amounts whose
                                         // context is one of the two report contexts are checked,
                                         // and only when relativeElement converts to 0.
-                                        if (ValueConverter.ckf(relativeElement) != 0 || !(ValueConverter.ckc(node.InnerText) > 0) || nodeContext != dpv.fx() && nodeContext != dpt.fx())
+                                        if (ValueConverter.ToInt(relativeElement) != 0 || !(ValueConverter.ToDecimal(node.InnerText) > 0) || nodeContext != CurrentInstant.GetId() && nodeContext != CurrentDuration.GetId())
                                         {
                                             continue;
                                         }
-                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368138358) + nodeContext + NamespaceNames.cgx(-1368138132), dpy);
+                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368138358) + nodeContext + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         if (xnl1.Count != 0)
                                         {
                                             continue;
                                         }
-                                        dqk(dcElement, NamespaceNames.cgx(-1368183443) + deElement + NamespaceNames.cgx(-1368183549) + dqn(nodeContext, dql(node, NamespaceNames.cgx(-1368144256))), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
+                                        AddError(dcElement, NamespaceNames.GetString(-1368183443) + deElement + NamespaceNames.GetString(-1368183549) + DescribeContext(nodeContext, GetAttribute(node, NamespaceNames.GetString(-1368144256))), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
                                         // Stops after the first missing dimension, so this branch
                                         // raises at most one error per rule.
                                         break;
                                     }
                                     // A numeric value of 0 means any positive amount needs a
                                     // matching dimension row in its context.
-                                    if (ValueConverter.ckf(relativeElement) == 0)
+                                    if (ValueConverter.ToInt(relativeElement) == 0)
                                     {
-                                        if (ValueConverter.ckc(node.InnerText) > 0)
+                                        if (ValueConverter.ToDecimal(node.InnerText) > 0)
                                         {
-                                            xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368138358) + nodeContext + NamespaceNames.cgx(-1368138132), dpy);
+                                            xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368138358) + nodeContext + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                             if (xnl1.Count == 0)
                                             {
-                                                dqk(dcElement, NamespaceNames.cgx(-1368183443) + deElement + NamespaceNames.cgx(-1368183549) + dqn(nodeContext, dql(node, NamespaceNames.cgx(-1368144256))), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
+                                                AddError(dcElement, NamespaceNames.GetString(-1368183443) + deElement + NamespaceNames.GetString(-1368183549) + DescribeContext(nodeContext, GetAttribute(node, NamespaceNames.GetString(-1368144256))), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
                                             }
                                         }
                                     }
-                                    else if (ValueConverter.cki(relativeElement) == NamespaceNames.cgx(-1368143379) && ValueConverter.ckb(node.InnerText))
+                                    else if (ValueConverter.ToStr(relativeElement) == NamespaceNames.GetString(-1368143379) && ValueConverter.ToBool(node.InnerText))
                                     {
                                         if (filterParts != null)
                                         {
-                                            if (ValueConverter.cki(filterParts[1]) != string.Empty)
+                                            if (ValueConverter.ToStr(filterParts[1]) != string.Empty)
                                             {
-                                                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368138358) + nodeContext + NamespaceNames.cgx(-1368184982) + filterParts[1] + NamespaceNames.cgx(-1368138132), dpy);
+                                                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368138358) + nodeContext + NamespaceNames.GetString(-1368184982) + filterParts[1] + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                             }
                                         }
                                         else
                                         {
-                                            xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368183000) + elementPath + NamespaceNames.cgx(-1368138358) + nodeContext + NamespaceNames.cgx(-1368138132), dpy);
+                                            xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368183000) + elementPath + NamespaceNames.GetString(-1368138358) + nodeContext + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         }
                                         if (xnl1.Count == 0)
                                         {
-                                            string message = NamespaceNames.cgx(-1368183443) + deElement + NamespaceNames.cgx(-1368202954) + dqn(nodeContext, dql(node, NamespaceNames.cgx(-1368144256)));
+                                            string message = NamespaceNames.GetString(-1368183443) + deElement + NamespaceNames.GetString(-1368202954) + DescribeContext(nodeContext, GetAttribute(node, NamespaceNames.GetString(-1368144256)));
                                             if (filterParts != null)
                                             {
-                                                if (ValueConverter.cki(filterParts[1]) != string.Empty)
+                                                if (ValueConverter.ToStr(filterParts[1]) != string.Empty)
                                                 {
-                                                    dqk(dcElement, message, 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, ValueConverter.cki(filterParts[1]));
+                                                    AddError(dcElement, message, 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, ValueConverter.ToStr(filterParts[1]));
                                                 }
                                                 // With a filter given, the error is raised only when
                                                 // its second part is non-empty. Either way, only the
                                                 // first missing row is reported.
                                                 break;
                                             }
-                                            dqk(dcElement, message, 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
+                                            AddError(dcElement, message, 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MissingDimension, string.Empty, nodeContext, elementPath, string.Empty, string.Empty);
                                             break;
                                         }
                                     }
@@ -690,20 +690,20 @@ internal sealed class AuditReport : ReportBase
                                 string ruleText = string.Empty;
                                 string seenUnits = string.Empty;
                                 string missingElements = string.Empty;
-                                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368183273) + dcElement.Replace(':', '_') + NamespaceNames.cgx(-1368184982) + operatorValue + NamespaceNames.cgx(-1368138132), dpy);
+                                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368183273) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368184982) + operatorValue + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
                                     bool allFound = true;
                                     XmlNodeList matchNodes = null;
-                                    string unitValue = dql(xnl[i], NamespaceNames.cgx(-1368144256));
-                                    string separator = NamespaceNames.cgx(-1368149281);
+                                    string unitValue = GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256));
+                                    string separator = NamespaceNames.GetString(-1368149281);
                                     // Units already handled are held as one string, each wrapped
                                     // in the separator. Testing for the separator plus the name
                                     // plus the separator keeps one unit name that is a prefix of
                                     // another from matching it.
-                                    if (!seenUnits.ToLower().Contains(separator + unitValue.ToLower().Replace(NamespaceNames.cgx(-1368138672), string.Empty).Replace(NamespaceNames.cgx(-1368138649), string.Empty) + separator))
+                                    if (!seenUnits.ToLower().Contains(separator + unitValue.ToLower().Replace(NamespaceNames.GetString(-1368138672), string.Empty).Replace(NamespaceNames.GetString(-1368138649), string.Empty) + separator))
                                     {
-                                        seenUnits = seenUnits + separator + unitValue.Replace(NamespaceNames.cgx(-1368142687), string.Empty).Replace(NamespaceNames.cgx(-1368142678), string.Empty) + separator;
+                                        seenUnits = seenUnits + separator + unitValue.Replace(NamespaceNames.GetString(-1368142687), string.Empty).Replace(NamespaceNames.GetString(-1368142678), string.Empty) + separator;
                                         DataRow[] existingErrors = null;
                                         if (groupElements.GetLength(0) > 0)
                                         {
@@ -711,25 +711,25 @@ internal sealed class AuditReport : ReportBase
                                             for (int k = 0; k < groupElements.GetLength(0); k++)
                                             {
                                                 ruleText = string.Empty;
-                                                matchNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + groupElements[k] + NamespaceNames.cgx(-1368138241) + unitValue + NamespaceNames.cgx(-1368181959), dpy);
+                                                matchNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + groupElements[k] + NamespaceNames.GetString(-1368138241) + unitValue + NamespaceNames.GetString(-1368181959), NamespaceManager);
                                                 if (matchNodes.Count <= 0)
                                                 {
                                                     // When a group element is not found under the unit
                                                     // as written, the lookup is retried with the two
                                                     // alternative markers swapped before the element is
                                                     // counted as missing.
-                                                    string swappedUnit = unitValue.Contains(NamespaceNames.cgx(-1368142687))
-                                                        ? unitValue.Replace(NamespaceNames.cgx(-1368142687), NamespaceNames.cgx(-1368142678))
-                                                        : unitValue.Replace(NamespaceNames.cgx(-1368142678), NamespaceNames.cgx(-1368142687));
-                                                    matchNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + groupElements[k] + NamespaceNames.cgx(-1368138241) + swappedUnit + NamespaceNames.cgx(-1368181959), dpy);
+                                                    string swappedUnit = unitValue.Contains(NamespaceNames.GetString(-1368142687))
+                                                        ? unitValue.Replace(NamespaceNames.GetString(-1368142687), NamespaceNames.GetString(-1368142678))
+                                                        : unitValue.Replace(NamespaceNames.GetString(-1368142678), NamespaceNames.GetString(-1368142687));
+                                                    matchNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + groupElements[k] + NamespaceNames.GetString(-1368138241) + swappedUnit + NamespaceNames.GetString(-1368181959), NamespaceManager);
                                                 }
-                                                ruleText = dql(xnl[i], NamespaceNames.cgx(-1368145388));
-                                                DataRow[] elementRows = dpk.aui().Select(NamespaceNames.cgx(-1368159474) + groupElements[k].Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)) + NamespaceNames.cgx(-1368180721) + dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)) + NamespaceNames.cgx(-1368180718));
+                                                ruleText = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145388));
+                                                DataRow[] elementRows = Evaluator.GetPresentationTable().Select(NamespaceNames.GetString(-1368159474) + groupElements[k].Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368180721) + dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368180718));
                                                 bool conditionMet = false;
                                                 string attributes = string.Empty;
                                                 for (int o = 0; o < elementRows.Length; o++)
                                                 {
-                                                    attributes += ValueConverter.cki(elementRows[o][NamespaceNames.cgx(-1368180697)]);
+                                                    attributes += ValueConverter.ToStr(elementRows[o][NamespaceNames.GetString(-1368180697)]);
                                                 }
                                                 if (elementRows.Length > 0)
                                                 {
@@ -737,25 +737,25 @@ internal sealed class AuditReport : ReportBase
                                                     // rule text split on '>' satisfies the attributes of
                                                     // its definition rows. With no definition rows, this
                                                     // never applies.
-                                                    conditionMet = dpk.avp(ruleText.Split('>'), attributes);
+                                                    conditionMet = Evaluator.ContainsPath(ruleText.Split('>'), attributes);
                                                 }
                                                 if (matchNodes.Count <= 0 && !conditionMet)
                                                 {
                                                     allFound = false;
-                                                    missingElements = missingElements + ValueConverter.cki(groupElements[k]) + NamespaceNames.cgx(-1368139645);
+                                                    missingElements = missingElements + ValueConverter.ToStr(groupElements[k]) + NamespaceNames.GetString(-1368139645);
                                                 }
                                             }
                                             if (!allFound)
                                             {
-                                                string message = NamespaceNames.cgx(-1368180681) + missingElements.Trim(',', ' ').Replace(NamespaceNames.cgx(-1368142714), string.Empty).Replace(NamespaceNames.cgx(-1368142697), string.Empty).Replace(NamespaceNames.cgx(-1368142775), string.Empty) + NamespaceNames.cgx(-1368178725) + dqn(dql(xnl[i], NamespaceNames.cgx(-1368145446)), dql(xnl[i], NamespaceNames.cgx(-1368145568))) + NamespaceNames.cgx(-1368144625);
+                                                string message = NamespaceNames.GetString(-1368180681) + missingElements.Trim(',', ' ').Replace(NamespaceNames.GetString(-1368142714), string.Empty).Replace(NamespaceNames.GetString(-1368142697), string.Empty).Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368178725) + DescribeContext(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446)), GetAttribute(xnl[i], NamespaceNames.GetString(-1368145568))) + NamespaceNames.GetString(-1368144625);
                                                 // Looks for an identical error already raised for
                                                 // the same element, message, context and row. It is
                                                 // added only when none exists, so repeated units do
                                                 // not repeat the row.
-                                                existingErrors = dpl.Select(NamespaceNames.cgx(-1368185915) + dcElement.Replace(':', '_') + NamespaceNames.cgx(-1368182826) + message + NamespaceNames.cgx(-1368185869) + dql(xnl[i], NamespaceNames.cgx(-1368145446)) + NamespaceNames.cgx(-1368203134) + dql(xnl[i], NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368147519));
+                                                existingErrors = ResultTable.Select(NamespaceNames.GetString(-1368185915) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368182826) + message + NamespaceNames.GetString(-1368185869) + GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368203134) + GetAttribute(xnl[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368147519));
                                                 if (existingErrors.Length <= 0)
                                                 {
-                                                    dqk(dcElement, message, 3, string.Empty, currentContext, ReportBase.ErrorCategory.MissingGroupElement, dql(xnl[i], NamespaceNames.cgx(-1368144256)), dql(xnl[i], NamespaceNames.cgx(-1368145446)), dql(xnl[i], NamespaceNames.cgx(-1368145406)), ruleText, operatorValue, ValueConverter.cki(missingElements).Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)));
+                                                    AddError(dcElement, message, 3, string.Empty, currentContext, ReportBase.ErrorCategory.MissingGroupElement, GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)), GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446)), GetAttribute(xnl[i], NamespaceNames.GetString(-1368145406)), ruleText, operatorValue, ValueConverter.ToStr(missingElements).Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)));
                                                 }
                                             }
                                         }
@@ -770,9 +770,9 @@ internal sealed class AuditReport : ReportBase
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
-                                if (ValueConverter.cki(node.InnerText).ToUpper() != NamespaceNames.cgx(-1368186202))
+                                if (ValueConverter.ToStr(node.InnerText).ToUpper() != NamespaceNames.GetString(-1368186202))
                                 {
-                                    dqk(dcElement, NamespaceNames.cgx(-1368186180) + dql(node, NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368144625), 3, string.Empty, dql(node, NamespaceNames.cgx(-1368145393)), ReportBase.ErrorCategory.InvalidPANValue, dql(node, NamespaceNames.cgx(-1368144256)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), dql(node, NamespaceNames.cgx(-1368145367)));
+                                    AddError(dcElement, NamespaceNames.GetString(-1368186180) + GetAttribute(node, NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368144625), 3, string.Empty, GetAttribute(node, NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.InvalidPANValue, GetAttribute(node, NamespaceNames.GetString(-1368144256)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), GetAttribute(node, NamespaceNames.GetString(-1368145367)));
                                 }
                             }
                             break;
@@ -789,9 +789,9 @@ internal sealed class AuditReport : ReportBase
 
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
-                                    if (Array.IndexOf<string>(tempArr, dql(xnl[i], NamespaceNames.cgx(-1368145446))) == -1)
+                                    if (Array.IndexOf<string>(tempArr, GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446))) == -1)
                                     {
-                                        tempArr[i] = dql(xnl[i], NamespaceNames.cgx(-1368145446));
+                                        tempArr[i] = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446));
                                     }
                                 }
 
@@ -800,33 +800,33 @@ internal sealed class AuditReport : ReportBase
                                 for (int j = 0; j < tempArr.Length; j++)
                                 {
                                     dblValue = 0; dblValue1 = 0;
-                                    if (tempArr[j] != null || ValueConverter.cki(tempArr[j]) != String.Empty)
+                                    if (tempArr[j] != null || ValueConverter.ToStr(tempArr[j]) != String.Empty)
                                     {
-                                        XmlNodeList MyXnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement, dpy);
+                                        XmlNodeList MyXnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement, NamespaceManager);
                                         for (int nodeCount = 0; nodeCount < MyXnl1.Count; nodeCount++)
                                         {
-                                            unitNamespace = dql(MyXnl1[nodeCount], NamespaceNames.cgx(-1368145367));
-                                            namespValue = dql(MyXnl1[nodeCount], NamespaceNames.cgx(-1368145406));
+                                            unitNamespace = GetAttribute(MyXnl1[nodeCount], NamespaceNames.GetString(-1368145367));
+                                            namespValue = GetAttribute(MyXnl1[nodeCount], NamespaceNames.GetString(-1368145406));
                                             // Tuple members are summed only when relativeElement
                                             // holds the configured mode.
-                                            if (relativeElement.ToLower() == NamespaceNames.cgx(-1368203091) && dql(xnl[nodeCount], NamespaceNames.cgx(-1368145406)) != string.Empty)
+                                            if (relativeElement.ToLower() == NamespaceNames.GetString(-1368203091) && GetAttribute(xnl[nodeCount], NamespaceNames.GetString(-1368145406)) != string.Empty)
                                             {
-                                                dblValue1 = dblValue1 + ValueConverter.ckd(xnl[nodeCount].InnerText);
+                                                dblValue1 = dblValue1 + ValueConverter.ToDouble(xnl[nodeCount].InnerText);
                                             }
                                         }
-                                        XmlNodeList MyXnl2 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement, dpy);
+                                        XmlNodeList MyXnl2 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement, NamespaceManager);
                                         for (int nodeCount = 0; nodeCount < MyXnl2.Count; nodeCount++)
                                         {
-                                            if (dql(MyXnl2[nodeCount], NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                            if (GetAttribute(MyXnl2[nodeCount], NamespaceNames.GetString(-1368145406)) == string.Empty)
                                             {
-                                                dblValue = dblValue + ValueConverter.ckd(MyXnl2[0].InnerText);
+                                                dblValue = dblValue + ValueConverter.ToDouble(MyXnl2[0].InnerText);
                                             }
                                         }
                                         // A mismatch between the tuple total and the plain total
                                         // is reported, with the tuple total in the message.
-                                        if (relativeElement.ToLower() == NamespaceNames.cgx(-1368203091) && ValueConverter.ckd(dblValue1) != ValueConverter.ckd(dblValue))
+                                        if (relativeElement.ToLower() == NamespaceNames.GetString(-1368203091) && ValueConverter.ToDouble(dblValue1) != ValueConverter.ToDouble(dblValue))
                                         {
-                                            dqk(deElement, NamespaceNames.cgx(-1368203256) + dcElement + NamespaceNames.cgx(-1368203220) + dblValue1 + NamespaceNames.cgx(-1368203232) + namespValue.Replace(NamespaceNames.cgx(-1368142664), string.Empty) + NamespaceNames.cgx(-1368201266), 18, string.Empty, String.Empty, ReportBase.ErrorCategory.PureInconsistency, string.Empty, dql(MyXnl1[0], NamespaceNames.cgx(-1368145446)), string.Empty, string.Empty, unitNamespace, deElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)) + NamespaceNames.cgx(-1368139645) + dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)));
+                                            AddError(deElement, NamespaceNames.GetString(-1368203256) + dcElement + NamespaceNames.GetString(-1368203220) + dblValue1 + NamespaceNames.GetString(-1368203232) + namespValue.Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368201266), 18, string.Empty, String.Empty, ReportBase.ErrorCategory.PureInconsistency, string.Empty, GetAttribute(MyXnl1[0], NamespaceNames.GetString(-1368145446)), string.Empty, string.Empty, unitNamespace, deElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368139645) + dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)));
                                         }
                                     }
                                 }
@@ -841,22 +841,22 @@ internal sealed class AuditReport : ReportBase
                                 bool anyTrue = false;
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
-                                    if (Array.IndexOf<string>(contexts, dql(xnl[i], NamespaceNames.cgx(-1368145446))) == -1)
+                                    if (Array.IndexOf<string>(contexts, GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446))) == -1)
                                     {
-                                        contexts[i] = dql(xnl[i], NamespaceNames.cgx(-1368145446));
+                                        contexts[i] = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446));
                                     }
                                 }
                                 if (contexts == null || contexts.Length <= 0) break;
 
                                 for (int j = 0; j < contexts.Length; j++)
                                 {
-                                    if (contexts[j] != null || ValueConverter.cki(contexts[j]) != string.Empty)
+                                    if (contexts[j] != null || ValueConverter.ToStr(contexts[j]) != string.Empty)
                                     {
                                         anyTrue = false;
-                                        XmlNodeList contextNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + contexts[j] + NamespaceNames.cgx(-1368138132), dpy);
+                                        XmlNodeList contextNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + contexts[j] + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         for (int k = 0; k < contextNodes.Count; k++)
                                         {
-                                            if (ValueConverter.ckb(contextNodes[k].InnerText))
+                                            if (ValueConverter.ToBool(contextNodes[k].InnerText))
                                             {
                                                 anyTrue = true;
                                             }
@@ -867,7 +867,7 @@ internal sealed class AuditReport : ReportBase
                                         if (!anyTrue && contextNodes.Count > 0)
                                         {
                                             XmlNode first = contextNodes[0];
-                                            dqk(dcElement, NamespaceNames.cgx(-1368147519) + deElement + NamespaceNames.cgx(-1368201227) + relativeElement.Replace(':', '_') + NamespaceNames.cgx(-1368147673) + dqn(dql(first, NamespaceNames.cgx(-1368145446)), dql(first, NamespaceNames.cgx(-1368144256))) + NamespaceNames.cgx(-1368201285), 3, string.Empty, currentContext, ReportBase.ErrorCategory.WildCardNotAllowed, dql(first, NamespaceNames.cgx(-1368144256)), dql(first, NamespaceNames.cgx(-1368145446)), relativeElement.Replace(':', '_'), string.Empty, operatorValue);
+                                            AddError(dcElement, NamespaceNames.GetString(-1368147519) + deElement + NamespaceNames.GetString(-1368201227) + relativeElement.Replace(':', '_') + NamespaceNames.GetString(-1368147673) + DescribeContext(GetAttribute(first, NamespaceNames.GetString(-1368145446)), GetAttribute(first, NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368201285), 3, string.Empty, currentContext, ReportBase.ErrorCategory.WildCardNotAllowed, GetAttribute(first, NamespaceNames.GetString(-1368144256)), GetAttribute(first, NamespaceNames.GetString(-1368145446)), relativeElement.Replace(':', '_'), string.Empty, operatorValue);
                                         }
                                     }
                                 }
@@ -885,23 +885,23 @@ internal sealed class AuditReport : ReportBase
 
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
-                                    chkOrder[i, 0] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368144256)));
-                                    chkOrder[i, 1] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368145393)));
-                                    chkOrder[i, 2] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368145406)));
-                                    chkOrder[i, 3] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368145388)));
-                                    chkOrder[i, 4] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368145367)));
-                                    chkOrder[i, 5] = ValueConverter.cki(dql(xnl[i], NamespaceNames.cgx(-1368145446)));
+                                    chkOrder[i, 0] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)));
+                                    chkOrder[i, 1] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145393)));
+                                    chkOrder[i, 2] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145406)));
+                                    chkOrder[i, 3] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145388)));
+                                    chkOrder[i, 4] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145367)));
+                                    chkOrder[i, 5] = ValueConverter.ToStr(GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446)));
                                 }
                                 if (chkOrder == null || chkOrder.GetLength(0) <= 0) break;
                                 for (int j = 0; j < chkOrder.GetLength(0); j++)
                                 {
                                     arrList.Clear();
-                                    XmlNodeList chkNode = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + chkOrder[j, 5] + NamespaceNames.cgx(-1368184982) + chkOrder[j, 4] + NamespaceNames.cgx(-1368138132), dpy);
+                                    XmlNodeList chkNode = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + chkOrder[j, 5] + NamespaceNames.GetString(-1368184982) + chkOrder[j, 4] + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     if (chkNode.Count > 0)
                                     {
                                         for (int nc = 0; nc < chkNode.Count; nc++)
                                         {
-                                            arrList.Add(ValueConverter.cki(chkNode[nc].InnerText));
+                                            arrList.Add(ValueConverter.ToStr(chkNode[nc].InnerText));
                                         }
                                     }
                                     // Values are collected per context and tuple reference. Fewer
@@ -918,13 +918,13 @@ internal sealed class AuditReport : ReportBase
                             {
                                 // The stored path lists both elements with their prefixes
                                 // converted, so that the row points at both sides of the pair.
-                                string mainPath = deElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)) + NamespaceNames.cgx(-1368139645) + dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                                string mainPath = deElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368139645) + dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                                 string[] tempArr3 = new string[xnl.Count];
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
-                                    if (Array.IndexOf<string>(tempArr3, dql(xnl[i], NamespaceNames.cgx(-1368145446))) == -1)
+                                    if (Array.IndexOf<string>(tempArr3, GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446))) == -1)
                                     {
-                                        tempArr3[i] = dql(xnl[i], NamespaceNames.cgx(-1368145446));
+                                        tempArr3[i] = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446));
                                     }
                                 }
                                 if (tempArr3 != null && tempArr3.Length > 0)
@@ -935,31 +935,31 @@ internal sealed class AuditReport : ReportBase
                                         // are checked.
                                         if (operatorValue != string.Empty)
                                         {
-                                            xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368184982) + operatorValue + NamespaceNames.cgx(-1368138132), dpy);
+                                            xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368184982) + operatorValue + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         }
                                         else
                                         {
-                                            xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368138132), dpy);
+                                            xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         }
 
                                         for (int i1 = 0; i1 < xnl.Count; i1++)
                                         {
                                             // Only positive amounts need a counterpart. Zero,
                                             // negative or unreadable amounts pass.
-                                            if (ValueConverter.ckc(xnl[i1].InnerText) > 0)
+                                            if (ValueConverter.ToDecimal(xnl[i1].InnerText) > 0)
                                             {
-                                                if (dql(xnl[i1], NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                                if (GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145406)) == string.Empty)
                                                 {
-                                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368201295), dpy);
+                                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368201295), NamespaceManager);
                                                 }
                                                 else
                                                 {
-                                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368186517) + dql(xnl[i1], NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368201401) + operatorValue + NamespaceNames.cgx(-1368138132), dpy);
+                                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368186517) + GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368201401) + operatorValue + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                                 }
                                                 if (xnl1.Count == 0)
                                                 {
                                                     XmlNode first = xnl[0];
-                                                    dqk(deElement, NamespaceNames.cgx(-1368186764) + dcElement + NamespaceNames.cgx(-1368180327) + ValueConverter.cki(dql(first, NamespaceNames.cgx(-1368145406))).Replace(NamespaceNames.cgx(-1368142664), string.Empty) + NamespaceNames.cgx(-1368201392) + dql(xnl[i1], NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368147673) + dqn(dql(first, NamespaceNames.cgx(-1368145446)), dql(first, NamespaceNames.cgx(-1368144256))) + NamespaceNames.cgx(-1368144625), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MonetaryInconsistent, dql(first, NamespaceNames.cgx(-1368144256)), dql(first, NamespaceNames.cgx(-1368145446)), dql(first, NamespaceNames.cgx(-1368145406)), dql(xnl[i1], NamespaceNames.cgx(-1368145388)), dql(first, NamespaceNames.cgx(-1368145367)), mainPath);
+                                                    AddError(deElement, NamespaceNames.GetString(-1368186764) + dcElement + NamespaceNames.GetString(-1368180327) + ValueConverter.ToStr(GetAttribute(first, NamespaceNames.GetString(-1368145406))).Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368201392) + GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368147673) + DescribeContext(GetAttribute(first, NamespaceNames.GetString(-1368145446)), GetAttribute(first, NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368144625), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MonetaryInconsistent, GetAttribute(first, NamespaceNames.GetString(-1368144256)), GetAttribute(first, NamespaceNames.GetString(-1368145446)), GetAttribute(first, NamespaceNames.GetString(-1368145406)), GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)), GetAttribute(first, NamespaceNames.GetString(-1368145367)), mainPath);
                                                 }
                                             }
                                         }
@@ -970,13 +970,13 @@ internal sealed class AuditReport : ReportBase
                                 // dcElement counterpart.
                                 if (xnl.Count == 0)
                                 {
-                                    xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement, dpy);
+                                    xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement, NamespaceManager);
                                     tempArr3 = new string[xnl.Count];
                                     for (int i = 0; i < xnl.Count; i++)
                                     {
-                                        if (Array.IndexOf<string>(tempArr3, dql(xnl[i], NamespaceNames.cgx(-1368145446))) == -1)
+                                        if (Array.IndexOf<string>(tempArr3, GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446))) == -1)
                                         {
-                                            tempArr3[i] = dql(xnl[i], NamespaceNames.cgx(-1368145446));
+                                            tempArr3[i] = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446));
                                         }
                                     }
                                     if (tempArr3 != null && tempArr3.Length > 0)
@@ -985,28 +985,28 @@ internal sealed class AuditReport : ReportBase
                                         {
                                             if (operatorValue != string.Empty)
                                             {
-                                                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368184982) + operatorValue + NamespaceNames.cgx(-1368138132), dpy);
+                                                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368184982) + operatorValue + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                             }
                                             else
                                             {
-                                                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368138132), dpy);
+                                                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                             }
                                             for (int i1 = 0; i1 < xnl.Count; i1++)
                                             {
-                                                if (ValueConverter.ckc(xnl[i1].InnerText) > 0)
+                                                if (ValueConverter.ToDecimal(xnl[i1].InnerText) > 0)
                                                 {
-                                                    if (dql(xnl[i1], NamespaceNames.cgx(-1368145406)) == string.Empty)
+                                                    if (GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145406)) == string.Empty)
                                                     {
-                                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368201295), dpy);
+                                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368201295), NamespaceManager);
                                                     }
                                                     else
                                                     {
-                                                        xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement + NamespaceNames.cgx(-1368138054) + ValueConverter.cki(tempArr3[j]) + NamespaceNames.cgx(-1368186517) + dql(xnl[i1], NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368201401) + operatorValue + NamespaceNames.cgx(-1368201295), dpy);
+                                                        xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(tempArr3[j]) + NamespaceNames.GetString(-1368186517) + GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368201401) + operatorValue + NamespaceNames.GetString(-1368201295), NamespaceManager);
                                                     }
                                                     if (xnl1.Count == 0)
                                                     {
                                                         XmlNode first = xnl[0];
-                                                        dqk(dcElement, NamespaceNames.cgx(-1368186764) + deElement + NamespaceNames.cgx(-1368180327) + ValueConverter.cki(dql(first, NamespaceNames.cgx(-1368145406))).Replace(NamespaceNames.cgx(-1368142664), string.Empty) + NamespaceNames.cgx(-1368201392) + dql(xnl[i1], NamespaceNames.cgx(-1368145388)) + NamespaceNames.cgx(-1368147673) + dqn(dql(first, NamespaceNames.cgx(-1368145446)), dql(first, NamespaceNames.cgx(-1368144256))) + NamespaceNames.cgx(-1368144625), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MonetaryInconsistent, dql(xnl[i1], NamespaceNames.cgx(-1368144256)), dql(first, NamespaceNames.cgx(-1368145446)), dql(first, NamespaceNames.cgx(-1368145406)), dql(xnl[i1], NamespaceNames.cgx(-1368145388)), dql(first, NamespaceNames.cgx(-1368145367)), mainPath);
+                                                        AddError(dcElement, NamespaceNames.GetString(-1368186764) + deElement + NamespaceNames.GetString(-1368180327) + ValueConverter.ToStr(GetAttribute(first, NamespaceNames.GetString(-1368145406))).Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368201392) + GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368147673) + DescribeContext(GetAttribute(first, NamespaceNames.GetString(-1368145446)), GetAttribute(first, NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368144625), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.MonetaryInconsistent, GetAttribute(xnl[i1], NamespaceNames.GetString(-1368144256)), GetAttribute(first, NamespaceNames.GetString(-1368145446)), GetAttribute(first, NamespaceNames.GetString(-1368145406)), GetAttribute(xnl[i1], NamespaceNames.GetString(-1368145388)), GetAttribute(first, NamespaceNames.GetString(-1368145367)), mainPath);
                                                     }
                                                 }
                                             }
@@ -1018,43 +1018,43 @@ internal sealed class AuditReport : ReportBase
 
                         case RuleKind.RowCount:
                             {
-                                string elementPath = dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                                string elementPath = dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                                 // Counts the rows present for the element in the duration context.
-                                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368201347) + elementPath + NamespaceNames.cgx(-1368138358) + dpt.fx() + NamespaceNames.cgx(-1368201456), dpy);
-                                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368138054) + dpv.fx() + NamespaceNames.cgx(-1368138132), dpy);
+                                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368201347) + elementPath + NamespaceNames.GetString(-1368138358) + CurrentDuration.GetId() + NamespaceNames.GetString(-1368201456), NamespaceManager);
+                                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368138054) + CurrentInstant.GetId() + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                 // The declared count is read from deElement in the instant
                                 // context. Example: a declared 5 with 3 rows present is reported,
                                 // while 3 rows with a declared 2 passes, because only a shortfall
                                 // is checked.
-                                if (xnl1.Count > 0 && ValueConverter.ckf(xnl1[0].InnerText) > xnl.Count)
+                                if (xnl1.Count > 0 && ValueConverter.ToInt(xnl1[0].InnerText) > xnl.Count)
                                 {
-                                    dqk(dcElement, NamespaceNames.cgx(-1368201531) + deElement.Replace(NamespaceNames.cgx(-1368142775), string.Empty) + NamespaceNames.cgx(-1368201512) + xnl1[0].InnerText + NamespaceNames.cgx(-1368201504) + xnl1[0].InnerText + NamespaceNames.cgx(-1368201585) + elementPath + NamespaceNames.cgx(-1368144625), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, dpt.fx(), elementPath, string.Empty, operatorValue);
+                                    AddError(dcElement, NamespaceNames.GetString(-1368201531) + deElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + xnl1[0].InnerText + NamespaceNames.GetString(-1368201504) + xnl1[0].InnerText + NamespaceNames.GetString(-1368201585) + elementPath + NamespaceNames.GetString(-1368144625), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, CurrentDuration.GetId(), elementPath, string.Empty, operatorValue);
                                 }
                             }
                             break;
 
                         case RuleKind.PreviousPeriod:
                             {
-                                // This rule needs the previous period; without dpu, it is skipped.
-                                if (dpu == null)
+                                // This rule needs the previous period; without PreviousDuration, it is skipped.
+                                if (PreviousDuration == null)
                                 {
                                     break;
                                 }
-                                string relationPath = reltnshipValues.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
-                                xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + deElement + NamespaceNames.cgx(-1368201553) + relationPath + NamespaceNames.cgx(-1368138358) + dpt.fx() + NamespaceNames.cgx(-1368184982) + extraValue + NamespaceNames.cgx(-1368201541), dpy);
+                                string relationPath = reltnshipValues.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
+                                xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + deElement + NamespaceNames.GetString(-1368201553) + relationPath + NamespaceNames.GetString(-1368138358) + CurrentDuration.GetId() + NamespaceNames.GetString(-1368184982) + extraValue + NamespaceNames.GetString(-1368201541), NamespaceManager);
                                 for (int i = 0; i < xnl.Count; i++)
                                 {
-                                    string rowName = dql(xnl[i], NamespaceNames.cgx(-1368145388));
-                                    xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368201553) + relationPath + NamespaceNames.cgx(-1368138358) + dpt.fx() + NamespaceNames.cgx(-1368184982) + extraValue + NamespaceNames.cgx(-1368186517) + rowName + NamespaceNames.cgx(-1368138132), dpy);
+                                    string rowName = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145388));
+                                    xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368201553) + relationPath + NamespaceNames.GetString(-1368138358) + CurrentDuration.GetId() + NamespaceNames.GetString(-1368184982) + extraValue + NamespaceNames.GetString(-1368186517) + rowName + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     if (xnl1.Count > 0)
                                     {
                                         // A related value already seen in a context other than the
                                         // current duration is reported as repeated from the
                                         // previous period.
-                                        XmlNodeList previousNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + relativeElement + NamespaceNames.cgx(-1368181782) + dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)) + NamespaceNames.cgx(-1368184982) + operatorValue + NamespaceNames.cgx(-1368201633) + dpt.fx() + NamespaceNames.cgx(-1368201630) + ValueConverter.cki(xnl1[0].InnerText) + NamespaceNames.cgx(-1368138132), dpy);
+                                        XmlNodeList previousNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + relativeElement + NamespaceNames.GetString(-1368181782) + dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368184982) + operatorValue + NamespaceNames.GetString(-1368201633) + CurrentDuration.GetId() + NamespaceNames.GetString(-1368201630) + ValueConverter.ToStr(xnl1[0].InnerText) + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                         if (previousNodes.Count > 0)
                                         {
-                                            dqk(dcElement, NamespaceNames.cgx(-1368201531) + deElement.Replace(NamespaceNames.cgx(-1368142775), string.Empty) + NamespaceNames.cgx(-1368201716) + xnl1[0].InnerText + NamespaceNames.cgx(-1368179005) + reltnshipValues.Replace(NamespaceNames.cgx(-1368142775), string.Empty) + NamespaceNames.cgx(-1368201679), 18, string.Empty, dql(previousNodes[0], NamespaceNames.cgx(-1368145393)), ReportBase.ErrorCategory.PreviousPeriodRepeated, string.Empty, dpu.fx(), dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825)), dql(previousNodes[0], NamespaceNames.cgx(-1368145388)), operatorValue);
+                                            AddError(dcElement, NamespaceNames.GetString(-1368201531) + deElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201716) + xnl1[0].InnerText + NamespaceNames.GetString(-1368179005) + reltnshipValues.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201679), 18, string.Empty, GetAttribute(previousNodes[0], NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.PreviousPeriodRepeated, string.Empty, PreviousDuration.GetId(), dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)), GetAttribute(previousNodes[0], NamespaceNames.GetString(-1368145388)), operatorValue);
                                         }
                                     }
                                 }
@@ -1062,15 +1062,15 @@ internal sealed class AuditReport : ReportBase
                             break;
 
                         case RuleKind.SpreadSheetChk:
-                            xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + dcElement, dpy);
+                            xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement, NamespaceManager);
                             for (int i = 0; i < xnl.Count; i++)
                             {
                                 XmlNode node = xnl[i];
                                 // The value must equal exactly 1. Any other number, or unreadable
                                 // text, is reported.
-                                if (ValueConverter.ckd(node.InnerText) != ValueConverter.ckd(1d))
+                                if (ValueConverter.ToDouble(node.InnerText) != ValueConverter.ToDouble(1d))
                                 {
-                                    dqk(dcElement, NamespaceNames.cgx(-1368201841) + dcElement.Replace(NamespaceNames.cgx(-1368142775), string.Empty) + NamespaceNames.cgx(-1368201825), 18, string.Empty, dql(node, NamespaceNames.cgx(-1368145393)), ReportBase.ErrorCategory.SpreadSheet, string.Empty, dql(node, NamespaceNames.cgx(-1368145446)), dql(node, NamespaceNames.cgx(-1368145406)), dql(node, NamespaceNames.cgx(-1368145388)), operatorValue);
+                                    AddError(dcElement, NamespaceNames.GetString(-1368201841) + dcElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201825), 18, string.Empty, GetAttribute(node, NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.SpreadSheet, string.Empty, GetAttribute(node, NamespaceNames.GetString(-1368145446)), GetAttribute(node, NamespaceNames.GetString(-1368145406)), GetAttribute(node, NamespaceNames.GetString(-1368145388)), operatorValue);
                                 }
                             }
                             break;
@@ -1082,7 +1082,7 @@ internal sealed class AuditReport : ReportBase
             }
         }
         /* Relationship Check Goes Here */
-        xnl = dpx.SelectNodes(NamespaceNames.cgx(-1368194991), dpy);
+        xnl = Document.SelectNodes(NamespaceNames.GetString(-1368194991), NamespaceManager);
         if (xnl.Count > 0)
         {
             string myId = string.Empty;
@@ -1091,42 +1091,42 @@ internal sealed class AuditReport : ReportBase
             string relativefield = string.Empty;
             for (int i = 0; i < xnl.Count; i++)
             {
-                xnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368194956) + dql(xnl[i], NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368195026), dpy);
-                relDcElement = dql(xnl[i], NamespaceNames.cgx(-1368145406));
+                xnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368194956) + GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368195026), NamespaceManager);
+                relDcElement = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145406));
                 // A context text equal to the fixed marker is stored as empty in the error row.
-                currentContext = dql(xnl[i], NamespaceNames.cgx(-1368145393)) == NamespaceNames.cgx(-1368145162) ? string.Empty : dql(xnl[i], NamespaceNames.cgx(-1368145393));
-                operator1 = dql(xnl[i], NamespaceNames.cgx(-1368145388));
-                string contextId = dql(xnl[i], NamespaceNames.cgx(-1368145446));
-                relativefield = dql(xnl[i], NamespaceNames.cgx(-1368145367));
-                int rowKey = ValueConverter.ckf(dql(xnl[i], NamespaceNames.cgx(-1368195018)));
-                string contextText = dqn(contextId, dql(xnl[i], NamespaceNames.cgx(-1368144256)));
+                currentContext = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145393)) == NamespaceNames.GetString(-1368145162) ? string.Empty : GetAttribute(xnl[i], NamespaceNames.GetString(-1368145393));
+                operator1 = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145388));
+                string contextId = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145446));
+                relativefield = GetAttribute(xnl[i], NamespaceNames.GetString(-1368145367));
+                int rowKey = ValueConverter.ToInt(GetAttribute(xnl[i], NamespaceNames.GetString(-1368195018)));
+                string contextText = DescribeContext(contextId, GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)));
                 if (xnl1.Count > 0)
                 {
                     for (int cCount = 0; cCount < xnl1[0].ChildNodes.Count; cCount++)
                     {
                         XmlNode subxnl = xnl1[0].ChildNodes[cCount];
-                        string relElement = subxnl.InnerText.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
-                        string reltnshipType = dql(subxnl, NamespaceNames.cgx(-1368193087)).Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                        string relElement = subxnl.InnerText.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
+                        string reltnshipType = GetAttribute(subxnl, NamespaceNames.GetString(-1368193087)).Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                         bool chkReltnshipValues = false, chkOperator = false;
                         // Relationship facts are checked only when the definition table holds a
                         // row pairing this element with the related element.
-                        DataRow dr321 = dpk.avc(dpk.auk(), NamespaceNames.cgx(-1368193071) + relDcElement + NamespaceNames.cgx(-1368193055) + relElement + NamespaceNames.cgx(-1368147519));
+                        DataRow dr321 = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193071) + relDcElement + NamespaceNames.GetString(-1368193055) + relElement + NamespaceNames.GetString(-1368147519));
                         if (dr321 != null)
                         {
-                            string conditionStr = ValueConverter.cki(dr321[NamespaceNames.cgx(-1368193040)]);
+                            string conditionStr = ValueConverter.ToStr(dr321[NamespaceNames.GetString(-1368193040)]);
                             // The condition text must contain the separator. The part before its
                             // last occurrence is the prefix used below, and the part after it is
                             // the condition element.
-                            string conditionPrefix = conditionStr.Substring(0, conditionStr.LastIndexOf(NamespaceNames.cgx(-1368145266)));
-                            conditionStr = conditionStr.Substring(conditionStr.LastIndexOf(NamespaceNames.cgx(-1368145266)) + 1);
-                            DataRow dr123 = dpk.avc(dpk.auk(), NamespaceNames.cgx(-1368193151) + conditionStr + NamespaceNames.cgx(-1368147519));
+                            string conditionPrefix = conditionStr.Substring(0, conditionStr.LastIndexOf(NamespaceNames.GetString(-1368145266)));
+                            conditionStr = conditionStr.Substring(conditionStr.LastIndexOf(NamespaceNames.GetString(-1368145266)) + 1);
+                            DataRow dr123 = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193151) + conditionStr + NamespaceNames.GetString(-1368147519));
 
                             // Relationship values are checked only when the condition element's
                             // definition holds the marker and the master table has no entry for
                             // this type and element.
-                            if ((ValueConverter.cki(dr123[NamespaceNames.cgx(-1368193130)])).ToLower().Contains(NamespaceNames.cgx(-1368193115)))
+                            if ((ValueConverter.ToStr(dr123[NamespaceNames.GetString(-1368193130)])).ToLower().Contains(NamespaceNames.GetString(-1368193115)))
                             {
-                                chkReltnshipValues = dt_Master.Select(NamespaceNames.cgx(-1368193096) + conditionStr + NamespaceNames.cgx(-1368193209) + reltnshipType + NamespaceNames.cgx(-1368193198) + relDcElement + NamespaceNames.cgx(-1368147519)).Length <= 0;
+                                chkReltnshipValues = dt_Master.Select(NamespaceNames.GetString(-1368193096) + conditionStr + NamespaceNames.GetString(-1368193209) + reltnshipType + NamespaceNames.GetString(-1368193198) + relDcElement + NamespaceNames.GetString(-1368147519)).Length <= 0;
                             }
                             else
                             {
@@ -1135,9 +1135,9 @@ internal sealed class AuditReport : ReportBase
 
                             // The operator check is needed only when the transaction table has no
                             // entry for the related element, type and source element.
-                            chkOperator = dt_Transaction.Select(NamespaceNames.cgx(-1368193156) + relElement + NamespaceNames.cgx(-1368193209) + reltnshipType + NamespaceNames.cgx(-1368193269) + relDcElement + NamespaceNames.cgx(-1368147519)).Length <= 0;
+                            chkOperator = dt_Transaction.Select(NamespaceNames.GetString(-1368193156) + relElement + NamespaceNames.GetString(-1368193209) + reltnshipType + NamespaceNames.GetString(-1368193269) + relDcElement + NamespaceNames.GetString(-1368147519)).Length <= 0;
 
-                            DataRow relval = dpk.aui().Rows.Find(rowKey);
+                            DataRow relval = Evaluator.GetPresentationTable().Rows.Find(rowKey);
                             #region reltnshipValues
                             if (chkReltnshipValues == true)
                             {
@@ -1147,27 +1147,27 @@ internal sealed class AuditReport : ReportBase
                                     // The relationship counts as met when the rule text, with the
                                     // related element replaced by the condition element, satisfies
                                     // the row's attributes.
-                                    chkMonUnit = dpk.avp(operator1.Replace(relElement, conditionStr).Split('>'), ValueConverter.cki(relval[NamespaceNames.cgx(-1368180697)]));
+                                    chkMonUnit = Evaluator.ContainsPath(operator1.Replace(relElement, conditionStr).Split('>'), ValueConverter.ToStr(relval[NamespaceNames.GetString(-1368180697)]));
                                 }
-                                if (ValueConverter.ckb(dr123[NamespaceNames.cgx(-1368193259)]) && chkMonUnit == false)
+                                if (ValueConverter.ToBool(dr123[NamespaceNames.GetString(-1368193259)]) && chkMonUnit == false)
                                 {
-                                    myId = dql(xnl[i], NamespaceNames.cgx(-1368144256)).Replace(relElement, conditionStr);
+                                    myId = GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)).Replace(relElement, conditionStr);
                                     // The fact is expected under the same element name in the same
                                     // context, with the condition element as its value.
-                                    XmlNodeList chkXnl = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + xnl[i].Name + NamespaceNames.cgx(-1368193240) + conditionStr + NamespaceNames.cgx(-1368183183) + contextId + NamespaceNames.cgx(-1368138132), dpy);
-                                    XmlNodeList chkXnl1 = dpx.SelectNodes(NamespaceNames.cgx(-1368194956) + myId + NamespaceNames.cgx(-1368138132), dpy);
+                                    XmlNodeList chkXnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + xnl[i].Name + NamespaceNames.GetString(-1368193240) + conditionStr + NamespaceNames.GetString(-1368183183) + contextId + NamespaceNames.GetString(-1368138132), NamespaceManager);
+                                    XmlNodeList chkXnl1 = Document.SelectNodes(NamespaceNames.GetString(-1368194956) + myId + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                     if (chkXnl.Count <= 0)
                                     {
                                         // Skips an error that was already raised for the same
                                         // element, context and source, so a relationship is
                                         // reported only once.
-                                        DataRow chkDr = dpk.avc(dpl, NamespaceNames.cgx(-1368185915) + relElement + NamespaceNames.cgx(-1368185869) + contextId + NamespaceNames.cgx(-1368193334) + relDcElement + NamespaceNames.cgx(-1368147519));
+                                        DataRow chkDr = Evaluator.SelectFirst(ResultTable, NamespaceNames.GetString(-1368185915) + relElement + NamespaceNames.GetString(-1368185869) + contextId + NamespaceNames.GetString(-1368193334) + relDcElement + NamespaceNames.GetString(-1368147519));
                                         if (chkDr == null)
                                         {
                                             // When the expected relation already exists elsewhere,
                                             // the expected-text field drops the original rule and
                                             // keeps only the substituted one.
-                                            dqk(xnl[i].Name, NamespaceNames.cgx(-1368193326) + conditionStr.Replace(NamespaceNames.cgx(-1368145825), NamespaceNames.cgx(-1368159868)) + NamespaceNames.cgx(-1368147673) + contextText + NamespaceNames.cgx(-1368144625), 100, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidUnitRef, string.Empty, contextId, relDcElement, (chkXnl1.Count > 0 ? string.Empty : operator1) + NamespaceNames.cgx(-1368139645) + operator1.Replace(relElement, conditionStr), relativefield);
+                                            AddError(xnl[i].Name, NamespaceNames.GetString(-1368193326) + conditionStr.Replace(NamespaceNames.GetString(-1368145825), NamespaceNames.GetString(-1368159868)) + NamespaceNames.GetString(-1368147673) + contextText + NamespaceNames.GetString(-1368144625), 100, string.Empty, currentContext, ReportBase.ErrorCategory.InvalidUnitRef, string.Empty, contextId, relDcElement, (chkXnl1.Count > 0 ? string.Empty : operator1) + NamespaceNames.GetString(-1368139645) + operator1.Replace(relElement, conditionStr), relativefield);
                                         }
                                     }
                                 }
@@ -1178,35 +1178,35 @@ internal sealed class AuditReport : ReportBase
                             {
                                 // Lists every alternate that shares the condition prefix, to test
                                 // whether any of them is present.
-                                DataRow[] relatedRows = dpk.auk().Select(NamespaceNames.cgx(-1368193383) + relDcElement + NamespaceNames.cgx(-1368193367) + conditionPrefix + NamespaceNames.cgx(-1368145266) + relElement + NamespaceNames.cgx(-1368147519));
+                                DataRow[] relatedRows = Evaluator.GetDimensionTable().Select(NamespaceNames.GetString(-1368193383) + relDcElement + NamespaceNames.GetString(-1368193367) + conditionPrefix + NamespaceNames.GetString(-1368145266) + relElement + NamespaceNames.GetString(-1368147519));
                                 if (relatedRows != null && relatedRows.Length > 0)
                                 {
                                     bool allPresent = true;
                                     bool anyFound = false;
                                     string missingList = string.Empty;
-                                    string expectedList = NamespaceNames.cgx(-1368185385) + operator1 + NamespaceNames.cgx(-1368139645);
+                                    string expectedList = NamespaceNames.GetString(-1368185385) + operator1 + NamespaceNames.GetString(-1368139645);
                                     for (int rowIndex = 0; rowIndex < relatedRows.Length; rowIndex++)
                                     {
-                                        string altElement = ValueConverter.cki(relatedRows[rowIndex][NamespaceNames.cgx(-1368145568)]);
-                                        DataRow altRow = dpk.avc(dpk.auk(), NamespaceNames.cgx(-1368193151) + altElement + NamespaceNames.cgx(-1368147519));
+                                        string altElement = ValueConverter.ToStr(relatedRows[rowIndex][NamespaceNames.GetString(-1368145568)]);
+                                        DataRow altRow = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193151) + altElement + NamespaceNames.GetString(-1368147519));
                                         bool altMatched = false;
                                         if (relval != null)
                                         {
-                                            altMatched = dpk.avp(operator1.Replace(relElement, altElement).Split('>'), ValueConverter.cki(relval[NamespaceNames.cgx(-1368180697)]));
+                                            altMatched = Evaluator.ContainsPath(operator1.Replace(relElement, altElement).Split('>'), ValueConverter.ToStr(relval[NamespaceNames.GetString(-1368180697)]));
                                         }
                                         // An alternate counts only when its definition is flagged
                                         // and its rule text does not match. Alternates that the
                                         // transaction table already covers are passed over.
-                                        if (!altMatched && ValueConverter.ckb(altRow[NamespaceNames.cgx(-1368193259)]))
+                                        if (!altMatched && ValueConverter.ToBool(altRow[NamespaceNames.GetString(-1368193259)]))
                                         {
-                                            if (dt_Transaction.Select(NamespaceNames.cgx(-1368193383) + relDcElement + NamespaceNames.cgx(-1368193358) + altElement + NamespaceNames.cgx(-1368147519)).Length <= 0)
+                                            if (dt_Transaction.Select(NamespaceNames.GetString(-1368193383) + relDcElement + NamespaceNames.GetString(-1368193358) + altElement + NamespaceNames.GetString(-1368147519)).Length <= 0)
                                             {
                                                 allPresent = false;
-                                                XmlNodeList altNodes = dpx.SelectNodes(NamespaceNames.cgx(-1368140155) + xnl[i].Name + NamespaceNames.cgx(-1368193240) + altElement + NamespaceNames.cgx(-1368183183) + contextId + NamespaceNames.cgx(-1368138132), dpy);
+                                                XmlNodeList altNodes = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + xnl[i].Name + NamespaceNames.GetString(-1368193240) + altElement + NamespaceNames.GetString(-1368183183) + contextId + NamespaceNames.GetString(-1368138132), NamespaceManager);
                                                 if (altNodes.Count == 0)
                                                 {
-                                                    missingList = missingList + altElement + NamespaceNames.cgx(-1368184582);
-                                                    expectedList = expectedList + operator1.Replace(relElement, altElement) + NamespaceNames.cgx(-1368184582);
+                                                    missingList = missingList + altElement + NamespaceNames.GetString(-1368184582);
+                                                    expectedList = expectedList + operator1.Replace(relElement, altElement) + NamespaceNames.GetString(-1368184582);
                                                 }
                                                 else
                                                 {
@@ -1219,13 +1219,13 @@ internal sealed class AuditReport : ReportBase
                                     // was missing and none of them was found in the context.
                                     if (!allPresent && !anyFound)
                                     {
-                                        DataRow existing = dpk.avc(dpl, NamespaceNames.cgx(-1368185915) + relElement + NamespaceNames.cgx(-1368193444) + contextId + NamespaceNames.cgx(-1368193334) + relDcElement + NamespaceNames.cgx(-1368147519));
+                                        DataRow existing = Evaluator.SelectFirst(ResultTable, NamespaceNames.GetString(-1368185915) + relElement + NamespaceNames.GetString(-1368193444) + contextId + NamespaceNames.GetString(-1368193334) + relDcElement + NamespaceNames.GetString(-1368147519));
                                         if (existing == null)
                                         {
                                             // The message names each missing alternate, with the
                                             // trailing separators trimmed.
-                                            string message = NamespaceNames.cgx(-1368193438) + dqo(operator1) + NamespaceNames.cgx(-1368193493) + relElement.Replace(NamespaceNames.cgx(-1368142973), string.Empty).Replace(NamespaceNames.cgx(-1368142956), string.Empty) + NamespaceNames.cgx(-1368193570) + missingList.Trim(',', ' ').Replace(NamespaceNames.cgx(-1368142973), string.Empty).Replace(NamespaceNames.cgx(-1368142956), string.Empty) + NamespaceNames.cgx(-1368193559) + contextText + NamespaceNames.cgx(-1368144625);
-                                            dqk(xnl[i].Name, message, 101, string.Empty, currentContext, ReportBase.ErrorCategory.Invalid, string.Empty, contextId, relDcElement, expectedList, relativefield);
+                                            string message = NamespaceNames.GetString(-1368193438) + DescribeMember(operator1) + NamespaceNames.GetString(-1368193493) + relElement.Replace(NamespaceNames.GetString(-1368142973), string.Empty).Replace(NamespaceNames.GetString(-1368142956), string.Empty) + NamespaceNames.GetString(-1368193570) + missingList.Trim(',', ' ').Replace(NamespaceNames.GetString(-1368142973), string.Empty).Replace(NamespaceNames.GetString(-1368142956), string.Empty) + NamespaceNames.GetString(-1368193559) + contextText + NamespaceNames.GetString(-1368144625);
+                                            AddError(xnl[i].Name, message, 101, string.Empty, currentContext, ReportBase.ErrorCategory.Invalid, string.Empty, contextId, relDcElement, expectedList, relativefield);
                                         }
                                     }
                                 }
@@ -1239,11 +1239,11 @@ internal sealed class AuditReport : ReportBase
 
         // Rows are sorted, then numbered from 1 in that order. ToTable copies them in the view's
         // order, so the returned numbering is contiguous.
-        DataView dtDefaultView = dpl.DefaultView;
-        dtDefaultView.Sort = NamespaceNames.cgx(-1368145322);
+        DataView dtDefaultView = ResultTable.DefaultView;
+        dtDefaultView.Sort = NamespaceNames.GetString(-1368145322);
         for (int defaultCount = 0; defaultCount < dtDefaultView.Count; defaultCount++)
         {
-            dtDefaultView[defaultCount][NamespaceNames.cgx(-1368145274)] = defaultCount + 1;
+            dtDefaultView[defaultCount][NamespaceNames.GetString(-1368145274)] = defaultCount + 1;
         }
         DataTable dt_errorInfo = dtDefaultView.ToTable();
 
@@ -1266,12 +1266,12 @@ internal sealed class AuditReport : ReportBase
 
     public DateTime ParseLatestDate(object value)
     {
-        string text = ValueConverter.cki(value);
+        string text = ValueConverter.ToStr(value);
         // Trimming commas first keeps a leading or trailing comma from producing an empty entry at
         // either end of the list.
         var dates = text.Trim(',').Split(',');
-        var earliest = NamespaceNames.cgx(-1368193641);
-        var latest = NamespaceNames.cgx(-1368193626);
+        var earliest = NamespaceNames.GetString(-1368193641);
+        var latest = NamespaceNames.GetString(-1368193626);
         foreach (var date in dates)
         {
             if (CompareDates(date, earliest) < 0) earliest = date;
@@ -1280,7 +1280,7 @@ internal sealed class AuditReport : ReportBase
         // Only the latest date is parsed and returned. ParseExact throws a FormatException when
         // that text does not match the format, so every entry in the list must use the same fixed
         // layout CompareDates reads.
-        DateTime result = DateTime.ParseExact(latest, NamespaceNames.cgx(-1368142843), null);
+        DateTime result = DateTime.ParseExact(latest, NamespaceNames.GetString(-1368142843), null);
         return result;
     }
 
@@ -1291,10 +1291,10 @@ internal sealed class AuditReport : ReportBase
     private void ValidatePan(string element, XmlNodeList nodes, bool useParent)
     {
         string nodeName = string.Empty;
-        string pattern = NamespaceNames.cgx(-1368199671);
+        string pattern = NamespaceNames.GetString(-1368199671);
         for (int index = 0; index < nodes.Count; index++)
         {
-            currentContext = dql(nodes[index], NamespaceNames.cgx(-1368145393));
+            currentContext = GetAttribute(nodes[index], NamespaceNames.GetString(-1368145393));
             // With useParent set, the error names the parent element instead of the fact itself.
             if (useParent == true)
             {
@@ -1304,15 +1304,15 @@ internal sealed class AuditReport : ReportBase
             {
                 nodeName = nodes[index].Name.Replace(':', '_');
             }
-            if (!Regex.IsMatch(ValueConverter.cki(nodes[index].InnerText), pattern))
+            if (!Regex.IsMatch(ValueConverter.ToStr(nodes[index].InnerText), pattern))
             {
-                if (dql(nodes[index], NamespaceNames.cgx(-1368145406)) == string.Empty)
+                if (GetAttribute(nodes[index], NamespaceNames.GetString(-1368145406)) == string.Empty)
                 {
-                    dqk(element, NamespaceNames.cgx(-1368193711) + nodes[index].InnerText + NamespaceNames.cgx(-1368193691) + dql(nodes[index], NamespaceNames.cgx(-1368144256)) + NamespaceNames.cgx(-1368144625), 13, nodeName, currentContext, ReportBase.ErrorCategory.ValidPANNumber, dql(nodes[index], NamespaceNames.cgx(-1368144256)));
+                    AddError(element, NamespaceNames.GetString(-1368193711) + nodes[index].InnerText + NamespaceNames.GetString(-1368193691) + GetAttribute(nodes[index], NamespaceNames.GetString(-1368144256)) + NamespaceNames.GetString(-1368144625), 13, nodeName, currentContext, ReportBase.ErrorCategory.ValidPANNumber, GetAttribute(nodes[index], NamespaceNames.GetString(-1368144256)));
                 }
                 else
                 {
-                    dqk(element, NamespaceNames.cgx(-1368193711) + nodes[index].InnerText + NamespaceNames.cgx(-1368193772) + dql(nodes[index], NamespaceNames.cgx(-1368145406)) + NamespaceNames.cgx(-1368144625), 13, nodeName, currentContext, ReportBase.ErrorCategory.ValidPANNumber, dql(nodes[index], NamespaceNames.cgx(-1368144256)), dql(nodes[index], NamespaceNames.cgx(-1368145406)), dql(nodes[index], NamespaceNames.cgx(-1368145388)), dql(nodes[index], NamespaceNames.cgx(-1368145367)));
+                    AddError(element, NamespaceNames.GetString(-1368193711) + nodes[index].InnerText + NamespaceNames.GetString(-1368193772) + GetAttribute(nodes[index], NamespaceNames.GetString(-1368145406)) + NamespaceNames.GetString(-1368144625), 13, nodeName, currentContext, ReportBase.ErrorCategory.ValidPANNumber, GetAttribute(nodes[index], NamespaceNames.GetString(-1368144256)), GetAttribute(nodes[index], NamespaceNames.GetString(-1368145406)), GetAttribute(nodes[index], NamespaceNames.GetString(-1368145388)), GetAttribute(nodes[index], NamespaceNames.GetString(-1368145367)));
                 }
             }
         }
@@ -1324,13 +1324,13 @@ internal sealed class AuditReport : ReportBase
         string unitRef = string.Empty;
         for (int index = 0; index < nodes.Count; index++)
         {
-            currentContext = dql(nodes[index], NamespaceNames.cgx(-1368145393));
-            unitRef = dql(nodes[index], NamespaceNames.cgx(-1368144256));
+            currentContext = GetAttribute(nodes[index], NamespaceNames.GetString(-1368145393));
+            unitRef = GetAttribute(nodes[index], NamespaceNames.GetString(-1368144256));
             // Values from 0 to 100, ends included, pass. Anything outside that range is reported
             // once per fact.
-            if (ValueConverter.ckd(nodes[index].InnerText) > 100 || ValueConverter.ckd(nodes[index].InnerText) < 0)
+            if (ValueConverter.ToDouble(nodes[index].InnerText) > 100 || ValueConverter.ToDouble(nodes[index].InnerText) < 0)
             {
-                dqk(element, NamespaceNames.cgx(-1368193848) + unitRef, 5, nodeName, currentContext, ReportBase.ErrorCategory.Percent, unitRef);
+                AddError(element, NamespaceNames.GetString(-1368193848) + unitRef, 5, nodeName, currentContext, ReportBase.ErrorCategory.Percent, unitRef);
             }
         }
     }
@@ -1364,22 +1364,22 @@ internal sealed class AuditReport : ReportBase
                 if (found)
                 {
                     string message;
-                    string elementKey = dcElement.Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368145825));
+                    string elementKey = dcElement.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825));
                     if (tupleId == string.Empty)
                     {
-                        message = NamespaceNames.cgx(-1368193909) + duplicate + NamespaceNames.cgx(-1368193898) + dqn(contextRef, unitRef) + NamespaceNames.cgx(-1368144625);
+                        message = NamespaceNames.GetString(-1368193909) + duplicate + NamespaceNames.GetString(-1368193898) + DescribeContext(contextRef, unitRef) + NamespaceNames.GetString(-1368144625);
                         // Avoids adding an identical message for this element twice.
-                        if (dpl.Select(NamespaceNames.cgx(-1368186811) + elementKey + NamespaceNames.cgx(-1368193859) + message + NamespaceNames.cgx(-1368147519)).Length <= 0)
+                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
-                            dpl = dqk(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef);
+                            ResultTable = AddError(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef);
                         }
                     }
                     else
                     {
-                        message = NamespaceNames.cgx(-1368193909) + duplicate + NamespaceNames.cgx(-1368193982) + tupleId.Replace(NamespaceNames.cgx(-1368142973), string.Empty).Replace(NamespaceNames.cgx(-1368142956), string.Empty).Replace(NamespaceNames.cgx(-1368142664), string.Empty) + NamespaceNames.cgx(-1368147673) + dqn(contextRef, unitRef) + NamespaceNames.cgx(-1368144625);
-                        if (dpl.Select(NamespaceNames.cgx(-1368186811) + elementKey + NamespaceNames.cgx(-1368193859) + message + NamespaceNames.cgx(-1368147519)).Length <= 0)
+                        message = NamespaceNames.GetString(-1368193909) + duplicate + NamespaceNames.GetString(-1368193982) + tupleId.Replace(NamespaceNames.GetString(-1368142973), string.Empty).Replace(NamespaceNames.GetString(-1368142956), string.Empty).Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368147673) + DescribeContext(contextRef, unitRef) + NamespaceNames.GetString(-1368144625);
+                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
-                            dpl = dqk(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef, tupleId, string.Empty, tupleRef);
+                            ResultTable = AddError(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef, tupleId, string.Empty, tupleRef);
                         }
                     }
                 }
@@ -1396,38 +1396,38 @@ internal sealed class AuditReport : ReportBase
     {
         string text = String.Empty;
         PeriodInfo contxt = new PeriodInfo();
-        if (dpv == null)
+        if (CurrentInstant == null)
         {
             text = String.Empty;
-            contxt.fo(Enums.CalcMode.Instant);
-            contxt.fu(ValueConverter.cko(dpq));
-            string prevFYear = ValueConverter.cki(dpq.Year - 1);
-            contxt.fm(NamespaceNames.cgx(-1368193921) + prevFYear + NamespaceNames.cgx(-1368193934) + ValueConverter.cki(dpq.Year));
-            text = NamespaceNames.cgx(-1368193921) + prevFYear + NamespaceNames.cgx(-1368193934) + ValueConverter.cki(dpq.Year);
-            dpm[text] = contxt;
-            dpv = contxt;
+            contxt.SetType(Enums.CalcMode.Instant);
+            contxt.SetInstant(ValueConverter.ToDateText(PeriodEnd));
+            string prevFYear = ValueConverter.ToStr(PeriodEnd.Year - 1);
+            contxt.SetName(NamespaceNames.GetString(-1368193921) + prevFYear + NamespaceNames.GetString(-1368193934) + ValueConverter.ToStr(PeriodEnd.Year));
+            text = NamespaceNames.GetString(-1368193921) + prevFYear + NamespaceNames.GetString(-1368193934) + ValueConverter.ToStr(PeriodEnd.Year);
+            Periods[text] = contxt;
+            CurrentInstant = contxt;
         }
 
         // The previous-period instant context is built only when a previous period exists.
-        if (dpu != null && dpw == null)
+        if (PreviousDuration != null && PreviousInstant == null)
         {
             text = String.Empty;
-            contxt.fo(Enums.CalcMode.Instant);
-            contxt.fu(ValueConverter.cko(dps));
-            string prevFYear = ValueConverter.cki(dps.Year - 1);
-            contxt.fm(NamespaceNames.cgx(-1368193921) + prevFYear + NamespaceNames.cgx(-1368193934) + ValueConverter.cki(dps.Year));
-            text = NamespaceNames.cgx(-1368193921) + prevFYear + NamespaceNames.cgx(-1368193934) + ValueConverter.cki(dps.Year);
-            dpm[text] = contxt;
-            dpw = contxt;
+            contxt.SetType(Enums.CalcMode.Instant);
+            contxt.SetInstant(ValueConverter.ToDateText(PreviousPeriodEnd));
+            string prevFYear = ValueConverter.ToStr(PreviousPeriodEnd.Year - 1);
+            contxt.SetName(NamespaceNames.GetString(-1368193921) + prevFYear + NamespaceNames.GetString(-1368193934) + ValueConverter.ToStr(PreviousPeriodEnd.Year));
+            text = NamespaceNames.GetString(-1368193921) + prevFYear + NamespaceNames.GetString(-1368193934) + ValueConverter.ToStr(PreviousPeriodEnd.Year);
+            Periods[text] = contxt;
+            PreviousInstant = contxt;
         }
 
-        if (dpt == null)
+        if (CurrentDuration == null)
         {
             /* Duration context Missing*/
-            string elementName = NamespaceNames.cgx(-1368194042);
+            string elementName = NamespaceNames.GetString(-1368194042);
             // Records the missing-context error with the period start and end in the message, so
             // that the caller can return at once.
-            dqk(elementName, NamespaceNames.cgx(-1368194002) + dpp.ToString(NamespaceNames.cgx(-1368142843)) + NamespaceNames.cgx(-1368142828) + dpq.ToString(NamespaceNames.cgx(-1368142843)) + NamespaceNames.cgx(-1368144625), 0, string.Empty, string.Empty, ReportBase.ErrorCategory.NoContextFound, string.Empty);
+            AddError(elementName, NamespaceNames.GetString(-1368194002) + PeriodStart.ToString(NamespaceNames.GetString(-1368142843)) + NamespaceNames.GetString(-1368142828) + PeriodEnd.ToString(NamespaceNames.GetString(-1368142843)) + NamespaceNames.GetString(-1368144625), 0, string.Empty, string.Empty, ReportBase.ErrorCategory.NoContextFound, string.Empty);
             return true;
         }
         return false;

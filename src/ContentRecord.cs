@@ -12,19 +12,19 @@ internal sealed class ContentRecord : ReportBase
     private string yuZhunZeQiBiaoZhunYingYongZhiYin_prefix = string.Empty;
     private string chuoHuoDingQiHuoBiaoZhunYingYong_prefix = string.Empty;
     private string yuQiBaoZhongLeiXing_prefix = string.Empty;
-    private TableLoader cry = OptionFactory.CreateCry(true);
+    private TableLoader cry = OptionFactory.CreateLoader(true);
 
     public ContentRecord(string guid, string inputDir, DateTime fromDate, DateTime toDate, Enums.AuditKind loan)
         : base(guid, inputDir, fromDate, toDate, loan)
     {
-        m_buffer = new NodeBuffer();
-        // The manager shares m_xd's name table, so prefixes resolve against the same atomized
-        // names the document uses; this requires m_xd to be set by the base constructor.
-        m_nsmgr = new XmlNamespaceManager(m_xd.NameTable);
+        Evaluator = new NodeBuffer();
+        // The manager shares Document's name table, so prefixes resolve against the same atomized
+        // names the document uses; this requires Document to be set by the base constructor.
+        NamespaceManager = new XmlNamespaceManager(Document.NameTable);
         // Report XPath queries use these three prefixes; a prefix not registered here fails when a
         // query is evaluated.
-        m_nsmgr.AddNamespace("gs2018cor", "http://xbrl.mof.gov.cn/taxonomy/gs2018cor_2015-09-28");
-        m_nsmgr.AddNamespace("xbrli", "http://www.xbrl.org/2003/instance");
-        m_nsmgr.AddNamespace("xbrldi", "http://xbrl.org/2006/xbrldi");
+        NamespaceManager.AddNamespace("gs2018cor", "http://xbrl.mof.gov.cn/taxonomy/gs2018cor_2015-09-28");
+        NamespaceManager.AddNamespace("xbrli", "http://www.xbrl.org/2003/instance");
+        NamespaceManager.AddNamespace("xbrldi", "http://xbrl.org/2006/xbrldi");
     }
 }

@@ -29,7 +29,7 @@ public sealed class Enums
     public static RuleEvaluator CreateDataSource(string sCPath)
     {
         sCPath = sCPath.ToLower();
-        if (sCPath.Contains(NamespaceNames.cgx(-1368191616)))
+        if (sCPath.Contains(NamespaceNames.GetString(-1368191616)))
         {
             if (at.bal() == at.av.akv)
             {
@@ -81,7 +81,7 @@ public sealed class Enums
     public static ReportBase CreateReport(string sCPath, string sCName, string dt, System.DateTime cy, System.DateTime pEdate, Enums.AuditKind rType)
     {
         sCPath = sCPath.ToLower();
-        if (sCPath.Contains(NamespaceNames.cgx(-1368191616)))
+        if (sCPath.Contains(NamespaceNames.GetString(-1368191616)))
         {
             if (at.bal() == at.av.akv)
             {
@@ -101,7 +101,7 @@ public sealed class Enums
             }
             else if (at.bal() == at.av.apb)
             {
-                return new dj(sCName, dt, cy, pEdate, rType);
+                return new FilingReport(sCName, dt, cy, pEdate, rType);
             }
             else if (at.bal() == at.av.atk)
             {
@@ -136,16 +136,16 @@ public sealed class Enums
         doc.Load(ssz);
 
         System.Xml.XmlNamespaceManager nsmgr = new System.Xml.XmlNamespaceManager(doc.NameTable);
-        nsmgr.AddNamespace(NamespaceNames.cgx(-1368145527), NamespaceNames.cgx(-1368145507));
+        nsmgr.AddNamespace(NamespaceNames.GetString(-1368145527), NamespaceNames.GetString(-1368145507));
         // A missing node or attribute leaves ssaa empty, and the report is chosen from that.
-        System.Xml.XmlNode schemaRef = doc.SelectSingleNode(NamespaceNames.cgx(-1368292044), nsmgr);
+        System.Xml.XmlNode schemaRef = doc.SelectSingleNode(NamespaceNames.GetString(-1368292044), nsmgr);
         System.Xml.XmlAttribute schemaRefName;
         if (schemaRef != null)
         {
-            schemaRefName = schemaRef.Attributes[NamespaceNames.cgx(-1368292106)];
+            schemaRefName = schemaRef.Attributes[NamespaceNames.GetString(-1368292106)];
             if (schemaRefName != null)
             {
-                ssaa = ValueConverter.cki(schemaRefName.Value);
+                ssaa = ValueConverter.ToStr(schemaRefName.Value);
             }
         }
         ssaa = ssaa.ToLower();
@@ -153,7 +153,7 @@ public sealed class Enums
         // Reports loaded from XML always start as balance-sheet reports. The parsed document is
         // handed to the report and dpz is set.
         ReportBase t1 = CreateReport(ssaa, ssy, ssz, ddt, ddtz, Enums.AuditKind.BalanceSheet);
-        t1.dpx = doc;
+        t1.Document = doc;
         t1.dpz = true;
         return t1;
     }

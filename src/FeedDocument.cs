@@ -1,7 +1,6 @@
 using System;
 using System.Data.Common;
 using System.Data.SqlClient;
-using Enums;
 using System.Xml; // XmlNamespaceManager
 
 internal sealed partial class FeedDocument : ReportBase
@@ -14,17 +13,17 @@ internal sealed partial class FeedDocument : ReportBase
 	private string _value6 = string.Empty;
 	private TableLoader _tableLoader = OptionFactory.CreateLoader(true);
 	/// <summary>
-	/// Items and the namespace manager are set up here rather than in the base constructor, so each
+	/// Evaluator and the namespace manager are set up here rather than in the base constructor, so each
 	/// document gets its own item list and a manager bound to its own Document's name table.
 	/// </summary>
 	public FeedDocument(string name, string path, DateTime startDate, DateTime endDate, Enums.AuditKind auditKind) : base(name, path, startDate, endDate, auditKind)
 	{
-		Items = new ItemCollection();
+		Evaluator = new ItemCollection();
 		// The manager must share Document.NameTable so that prefixed XPath queries against this
 		// document resolve.
 		NamespaceManager = new System.Xml.XmlNamespaceManager(Document.NameTable);
-		NamespaceManager.AddNamespace(NamespaceNames.Get(-1368145527), NamespaceNames.Get(-1368145507));
-		NamespaceManager.AddNamespace(NamespaceNames.Get(-1368139840), NamespaceNames.Get(-1368139820));
-		NamespaceManager.AddNamespace(NamespaceNames.Get(-1368139877), NamespaceNames.Get(-1368139859));
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368145527), NamespaceNames.GetString(-1368145507));
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368139840), NamespaceNames.GetString(-1368139820));
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368139877), NamespaceNames.GetString(-1368139859));
 	}
 }

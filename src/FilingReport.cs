@@ -12,7 +12,7 @@ internal sealed partial class FilingReport : ReportBase
 
 	private string sixthValue = string.Empty;
 
-	private TableLoader tableLoader = OptionFactory.gd(true);
+	private TableLoader tableLoader = OptionFactory.CreateLoader(true);
 
 	/// <summary>
 	/// Passes every argument straight to ReportBase, so the period dates and audit kind are held by
@@ -21,12 +21,12 @@ internal sealed partial class FilingReport : ReportBase
 	public FilingReport(string entityId, string fileName, System.DateTime startDate, System.DateTime endDate, Enums.AuditKind auditKind)
 		: base(entityId, fileName, startDate, endDate, auditKind)
 	{
-		dpk = new ElementCollection();
-		// The namespace manager must share dpx's name table, and the prefixes are added before any
-		// query uses dpy.
-		dpy = new System.Xml.XmlNamespaceManager(dpx.NameTable);
-		dpy.AddNamespace(NamespaceNames.cgx(-1368145527), NamespaceNames.cgx(-1368145507));
-		dpy.AddNamespace(NamespaceNames.cgx(-1368139840), NamespaceNames.cgx(-1368139820));
-		dpy.AddNamespace(NamespaceNames.cgx(-1368139877), NamespaceNames.cgx(-1368139859));
+		Evaluator = new ElementCollection();
+		// The namespace manager must share Document's name table, and the prefixes are added before any
+		// query uses NamespaceManager.
+		NamespaceManager = new System.Xml.XmlNamespaceManager(Document.NameTable);
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368145527), NamespaceNames.GetString(-1368145507));
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368139840), NamespaceNames.GetString(-1368139820));
+		NamespaceManager.AddNamespace(NamespaceNames.GetString(-1368139877), NamespaceNames.GetString(-1368139859));
 	}
 }

@@ -22,8 +22,8 @@ public sealed class ItemCollection : RuleEvaluator
     {
         tCompany = null;
 
-        TableLoader clf = OptionFactory.gd(true);
-        tCompany = clf.__ncf91edfed8c4117dcdd2a4de(NamespaceNames.cgx(-1368164275));
+        TableLoader clf = OptionFactory.CreateLoader(true);
+        tCompany = clf.LoadTable(NamespaceNames.GetString(-1368164275));
     }
 
     /// <summary>
@@ -35,8 +35,8 @@ public sealed class ItemCollection : RuleEvaluator
     {
         tCompany = null;
 
-        TableLoader clf = OptionFactory.gd(true);
-        tCompany = clf.__ncf91edfed8c4117dcdd2a4de(NamespaceNames.cgx(-1368164275));
+        TableLoader clf = OptionFactory.CreateLoader(true);
+        tCompany = clf.LoadTable(NamespaceNames.GetString(-1368164275));
     }
 
 
@@ -57,13 +57,13 @@ public sealed class ItemCollection : RuleEvaluator
         // The element name gets two substitutions before it goes into the filter, the same rewrite
         // used for the director lookup in ShouldSkipRow. An element with no matching row goes
         // straight to the list checks below.
-        DataRow[] drr = tCompany.Select(NamespaceNames.cgx(-1368164340) + sElement.Replace(NamespaceNames.cgx(-1368142956), NamespaceNames.cgx(-1368142697)).Replace(NamespaceNames.cgx(-1368142973), NamespaceNames.cgx(-1368142714)) + NamespaceNames.cgx(-1368147519));
+        DataRow[] drr = tCompany.Select(NamespaceNames.GetString(-1368164340) + sElement.Replace(NamespaceNames.GetString(-1368142956), NamespaceNames.GetString(-1368142697)).Replace(NamespaceNames.GetString(-1368142973), NamespaceNames.GetString(-1368142714)) + NamespaceNames.GetString(-1368147519));
         foreach (DataRow dr in drr)
         {
             // A flagged row excludes the element in consolidated mode whatever bAbstract is. In
             // other modes it excludes only non-abstract elements, so an abstract element goes on
             // to the lists.
-            if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368140036)]).ToLower() == NamespaceNames.cgx(-1368164328).ToLower())
+            if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368140036)]).ToLower() == NamespaceNames.GetString(-1368164328).ToLower())
             {
                 if (atj == Enums.ConsolidationMode.Consolidated)
                 {
@@ -150,17 +150,17 @@ public sealed class ItemCollection : RuleEvaluator
     public override string ResolveCode(string sColor, string sDefultColor)
     {
         sColor = sColor.ToLower();
-        if (sColor == NamespaceNames.cgx(-1368168607))
+        if (sColor == NamespaceNames.GetString(-1368168607))
         {
-            return NamespaceNames.cgx(-1368168692);
+            return NamespaceNames.GetString(-1368168692);
         }
-        else if (sColor == NamespaceNames.cgx(-1368168824))
+        else if (sColor == NamespaceNames.GetString(-1368168824))
         {
-            return NamespaceNames.cgx(-1368164303);
+            return NamespaceNames.GetString(-1368164303);
         }
-        else if (sColor == NamespaceNames.cgx(-1368168673) || sColor == NamespaceNames.cgx(-1368168663) || sColor == NamespaceNames.cgx(-1368168768))
+        else if (sColor == NamespaceNames.GetString(-1368168673) || sColor == NamespaceNames.GetString(-1368168663) || sColor == NamespaceNames.GetString(-1368168768))
         {
-            return NamespaceNames.cgx(-1368168726);
+            return NamespaceNames.GetString(-1368168726);
         }
         return sDefultColor;
     }
@@ -172,11 +172,11 @@ public sealed class ItemCollection : RuleEvaluator
     public override int ResolveMaxLength(string sColor, int iDefultSize)
     {
         sColor = sColor.ToLower();
-        if (sColor == NamespaceNames.cgx(-1368168824))
+        if (sColor == NamespaceNames.GetString(-1368168824))
         {
             return 100;
         }
-        else if (sColor == NamespaceNames.cgx(-1368168673) || sColor == NamespaceNames.cgx(-1368168663) || sColor == NamespaceNames.cgx(-1368168768))
+        else if (sColor == NamespaceNames.GetString(-1368168673) || sColor == NamespaceNames.GetString(-1368168663) || sColor == NamespaceNames.GetString(-1368168768))
         {
             return 100;
         }
@@ -190,15 +190,15 @@ public sealed class ItemCollection : RuleEvaluator
         // Reset on every call so a later call with bAddNewElement false does not keep the previous
         // director table. bAdd and a non-null tDirector stay in step.
         tDirector = null;
-        ati = rType;
+        Kind = rType;
         bAdd = bAddNewElement;
         if (bAddNewElement)
         {
-            TableLoader clf = OptionFactory.gd(true);
-            tDirector = clf.__ncf91edfed8c4117dcdd2a4de(NamespaceNames.cgx(-1368246732));
+            TableLoader clf = OptionFactory.CreateLoader(true);
+            tDirector = clf.LoadTable(NamespaceNames.GetString(-1368246732));
             // Rows.Find in ShouldSkipRow needs a primary key. Setting the key throws if the loaded
             // table holds duplicate or null values in that column.
-            tDirector.PrimaryKey = new DataColumn[] { tDirector.Columns[NamespaceNames.cgx(-1368162371)] };
+            tDirector.PrimaryKey = new DataColumn[] { tDirector.Columns[NamespaceNames.GetString(-1368162371)] };
         }
 
         return base.Initialize(bInclude, tElements, tLables, tMember, tPreElements, tPre, sPreRole, sNegPreRole, rType, bAddNewElement, sCName, out dtt);
@@ -217,7 +217,7 @@ public sealed class ItemCollection : RuleEvaluator
     protected override bool ShouldSkipRow(DataRow dr, string sContext, bool bConsiderPre)
     {
         // Rows marked by either of these two columns are dropped before any lookup.
-        if (ValueConverter.ckb(dr[NamespaceNames.cgx(-1368159797)]) || ValueConverter.cki(dr[NamespaceNames.cgx(-1368144241)]).ToLower() == NamespaceNames.cgx(-1368173230))
+        if (ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159797)]) || ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368144241)]).ToLower() == NamespaceNames.GetString(-1368173230))
         {
             return true;
         }
@@ -226,40 +226,40 @@ public sealed class ItemCollection : RuleEvaluator
         {
             // Same two-step rewrite of the element name as in the company-table filter. drDir
             // stays null when bAdd is false or no director row matches.
-            drDir = tDirector.Rows.Find(ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).Replace(NamespaceNames.cgx(-1368142956), NamespaceNames.cgx(-1368142697)).Replace(NamespaceNames.cgx(-1368142973), NamespaceNames.cgx(-1368142714)));
+            drDir = tDirector.Rows.Find(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).Replace(NamespaceNames.GetString(-1368142956), NamespaceNames.GetString(-1368142697)).Replace(NamespaceNames.GetString(-1368142973), NamespaceNames.GetString(-1368142714)));
         }
 
 
         // When either flag is set, every row in this context is dropped before the element check.
         if (ats || att)
         {
-            if (sContext == NamespaceNames.cgx(-1368165073))
+            if (sContext == NamespaceNames.GetString(-1368165073))
             {
                 return true;
             }
         }
         // The element check treats the row as abstract exactly when sContext equals atq.
-        if (!__nc3caad3a8f44667814ec75a8(ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]), ValueConverter.cki(dr[NamespaceNames.cgx(-1368165621)]), sContext == atq))
+        if (!__nc3caad3a8f44667814ec75a8(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]), ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]), sContext == atq))
         {
             return true;
         }
-        if (sContext == NamespaceNames.cgx(-1368165073))
+        if (sContext == NamespaceNames.GetString(-1368165073))
         {
-            if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162485).ToLower()
-                || ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162450).ToLower()
-                || ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162547).ToLower()
-                || ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162541).ToLower())
+            if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162485).ToLower()
+                || ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162450).ToLower()
+                || ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162547).ToLower()
+                || ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162541).ToLower())
             {
                 return true;
             }
         }
 
-        if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162508).ToLower()
-            || ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368162578).ToLower())
+        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162508).ToLower()
+            || ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368162578).ToLower())
         {
             // In balance-sheet exports these two elements are dropped when the value for this
             // context is zero or negative.
-            if (ati == Enums.AuditKind.BalanceSheet && ValueConverter.ckd(dr[NamespaceNames.cgx(-1368159762) + sContext]) <= 0)
+            if (Kind == Enums.AuditKind.BalanceSheet && ValueConverter.ToDouble(dr[NamespaceNames.GetString(-1368159762) + sContext]) <= 0)
             {
                 return true;
             }
@@ -269,39 +269,39 @@ public sealed class ItemCollection : RuleEvaluator
 
         // Rows that come only from the director table land here. Every path inside returns, so the
         // checks after this block never see these rows.
-        if (!ValueConverter.ckb(dr[NamespaceNames.cgx(-1368159775) + sContext]) && bAdd && (ValueConverter.cka(dr[NamespaceNames.cgx(-1368247012)]) && (ValueConverter.cki(dr[NamespaceNames.cgx(-1368189749)]).ToLower() != NamespaceNames.cgx(-1368165162).ToLower()) && (!IsInOverrideDictionary(dr, sContext)) && drDir != null))
+        if (!ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext]) && bAdd && (ValueConverter.cka(dr[NamespaceNames.GetString(-1368247012)]) && (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() != NamespaceNames.GetString(-1368165162).ToLower()) && (!IsInOverrideDictionary(dr, sContext)) && drDir != null))
         {
             // The director row's mode column ties the element to standalone only, to consolidated
             // only, or to the atq context only.
-            if (ValueConverter.cki(drDir[NamespaceNames.cgx(-1368246994)]).ToLower() == NamespaceNames.cgx(-1368140272).ToLower() && atj != Enums.ConsolidationMode.Standalone)
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140272).ToLower() && atj != Enums.ConsolidationMode.Standalone)
             {
                 return true;
             }
 
-            if (ValueConverter.cki(drDir[NamespaceNames.cgx(-1368246994)]).ToLower() == NamespaceNames.cgx(-1368140234).ToLower() && atj != Enums.ConsolidationMode.Consolidated)
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140234).ToLower() && atj != Enums.ConsolidationMode.Consolidated)
             {
                 return true;
             }
 
-            if (ValueConverter.cki(drDir[NamespaceNames.cgx(-1368246994)]).ToLower() == NamespaceNames.cgx(-1368140301).ToLower() && sContext != atq)
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140301).ToLower() && sContext != atq)
             {
                 return true;
             }
 
             // This element is kept in the atq context before the type check below can drop it. The
             // same rule is repeated after this block for the other rows.
-            if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]) == NamespaceNames.cgx(-1368167190) && sContext == atq)
+            if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == atq)
             {
                 return false;
             }
 
-            if (!RuleEvaluator.avd(ValueConverter.cki(dr[NamespaceNames.cgx(-1368144800)])))
+            if (!RuleEvaluator.avd(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368144800)])))
             {
                 return true;
             }
             // Runs after the type check, so a row in this context is dropped even when its type
             // passes.
-            if (sContext == NamespaceNames.cgx(-1368165073))
+            if (sContext == NamespaceNames.GetString(-1368165073))
             {
                 return true;
             }
@@ -309,12 +309,12 @@ public sealed class ItemCollection : RuleEvaluator
 
             // P&L keeps header-code rows, the balance sheet keeps displayable rows, and every
             // other row in this branch is dropped.
-            if (ati == Enums.AuditKind.PL && IsHeaderCode(ValueConverter.cki(dr[NamespaceNames.cgx(-1368165621)])))
+            if (Kind == Enums.AuditKind.PL && IsHeaderCode(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)])))
             {
                 return false;
             }
-            if (ati == Enums.AuditKind.BalanceSheet && 
-                IsDisplayable(ValueConverter.cki(dr[NamespaceNames.cgx(-1368165621)])))
+            if (Kind == Enums.AuditKind.BalanceSheet && 
+                IsDisplayable(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)])))
             {
                 return false;
             }
@@ -322,49 +322,49 @@ public sealed class ItemCollection : RuleEvaluator
             return true;
         }
 
-        if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]) == NamespaceNames.cgx(-1368167190) && sContext == atq)
+        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == atq)
         {
             return false;
         }
 
 
         // Rows with the flag set for this context and both value columns passing cka are dropped.
-        if (ValueConverter.ckb(dr[NamespaceNames.cgx(-1368159775) + sContext])
-            && ValueConverter.cka(dr[NamespaceNames.cgx(-1368159762) + sContext])
-            && ValueConverter.cka(dr[NamespaceNames.cgx(-1368165525) + sContext]))
+        if (ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext])
+            && ValueConverter.cka(dr[NamespaceNames.GetString(-1368159762) + sContext])
+            && ValueConverter.cka(dr[NamespaceNames.GetString(-1368165525) + sContext]))
         {
             return true;
         }
 
         // Past this check the flag for the context is known to be true, so the next test reduces
         // to the column comparison.
-        if (!ValueConverter.ckb(dr[NamespaceNames.cgx(-1368159775) + sContext])
+        if (!ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext])
             || IsInOverrideDictionary(dr, sContext))
         {
             return true;
         }
 
-        if (ValueConverter.ckb(dr[NamespaceNames.cgx(-1368159775) + sContext])
-            && ValueConverter.cki(dr[NamespaceNames.cgx(-1368189749)]).ToLower() == NamespaceNames.cgx(-1368165162).ToLower())
+        if (ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext])
+            && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() == NamespaceNames.GetString(-1368165162).ToLower())
         {
             return true;
         }
 
 
-        if (ati == Enums.AuditKind.PL)
+        if (Kind == Enums.AuditKind.PL)
         {
             // The list lookup uses the lowercased element name, so entries in diw (and div below)
             // have to be lowercase to match.
-            if (!IsHeaderCode(ValueConverter.cki(dr[NamespaceNames.cgx(-1368165621)]))
-                || Array.IndexOf(da.diw, ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower()) > -1)
+            if (!IsHeaderCode(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]))
+                || Array.IndexOf(da.diw, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
             {
                 return true;
             }
         }
-        if (ati == Enums.AuditKind.BalanceSheet)
+        if (Kind == Enums.AuditKind.BalanceSheet)
         {
-            if (!IsDisplayable(ValueConverter.cki(dr[NamespaceNames.cgx(-1368165621)]))
-                || Array.IndexOf(da.div, ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower()) > -1)
+            if (!IsDisplayable(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]))
+                || Array.IndexOf(da.div, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
             {
                 return true;
             }
@@ -381,20 +381,20 @@ public sealed class ItemCollection : RuleEvaluator
     protected override bool IsInOverrideDictionary(DataRow dr, string ss)
     {
 
-        if (dr.Table.Columns.Contains(NamespaceNames.cgx(-1368189749)) && ValueConverter.cki(dr[NamespaceNames.cgx(-1368189749)]).ToLower() == NamespaceNames.cgx(-1368165162).ToLower())
+        if (dr.Table.Columns.Contains(NamespaceNames.GetString(-1368189749)) && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() == NamespaceNames.GetString(-1368165162).ToLower())
         {
             // Rows matching this constant are looked up under a fixed context instead of the one
             // passed in.
-            ss = NamespaceNames.cgx(-1368165073);
+            ss = NamespaceNames.GetString(-1368165073);
         }
 
-        if (dr.Table.Columns.Contains(NamespaceNames.cgx(-1368159576)))
+        if (dr.Table.Columns.Contains(NamespaceNames.GetString(-1368159576)))
         {
-            return atg.ContainsKey(ValueConverter.cki(dr[NamespaceNames.cgx(-1368159576)]) + NamespaceNames.cgx(-1368165605) + ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]) + NamespaceNames.cgx(-1368165605) + ss);
+            return atg.ContainsKey(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159576)]) + NamespaceNames.GetString(-1368165605) + ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) + NamespaceNames.GetString(-1368165605) + ss);
         }
 
 
-        return atg.ContainsKey(NamespaceNames.cgx(-1368165605) + (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)])) + NamespaceNames.cgx(-1368165605) + ss);
+        return atg.ContainsKey(NamespaceNames.GetString(-1368165605) + (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)])) + NamespaceNames.GetString(-1368165605) + ss);
     }
 
     /// <summary>
@@ -414,13 +414,13 @@ public sealed class ItemCollection : RuleEvaluator
     public bool IsHeaderCode(string sName)
     {
         sName = sName.ToLower();
-        if (sName == NamespaceNames.cgx(-1368246985).ToLower() || sName == NamespaceNames.cgx(-1368247159).ToLower() || sName == NamespaceNames.cgx(-1368247192).ToLower() || sName == NamespaceNames.cgx(-1368247258).ToLower()
-            || sName == NamespaceNames.cgx(-1368245345).ToLower() || sName == NamespaceNames.cgx(-1368245385).ToLower()
-            || sName == NamespaceNames.cgx(-1368245522).ToLower() || sName == NamespaceNames.cgx(-1368245691).ToLower()
-            || sName == NamespaceNames.cgx(-1368245700).ToLower()
-            || sName == NamespaceNames.cgx(-1368245869).ToLower() || sName == NamespaceNames.cgx(-1368246006).ToLower()
-            || sName == NamespaceNames.cgx(-1368175912).ToLower() || sName == NamespaceNames.cgx(-1368246038).ToLower()
-            || sName == NamespaceNames.cgx(-1368246166).ToLower() || sName == NamespaceNames.cgx(-1368246209).ToLower())
+        if (sName == NamespaceNames.GetString(-1368246985).ToLower() || sName == NamespaceNames.GetString(-1368247159).ToLower() || sName == NamespaceNames.GetString(-1368247192).ToLower() || sName == NamespaceNames.GetString(-1368247258).ToLower()
+            || sName == NamespaceNames.GetString(-1368245345).ToLower() || sName == NamespaceNames.GetString(-1368245385).ToLower()
+            || sName == NamespaceNames.GetString(-1368245522).ToLower() || sName == NamespaceNames.GetString(-1368245691).ToLower()
+            || sName == NamespaceNames.GetString(-1368245700).ToLower()
+            || sName == NamespaceNames.GetString(-1368245869).ToLower() || sName == NamespaceNames.GetString(-1368246006).ToLower()
+            || sName == NamespaceNames.GetString(-1368175912).ToLower() || sName == NamespaceNames.GetString(-1368246038).ToLower()
+            || sName == NamespaceNames.GetString(-1368246166).ToLower() || sName == NamespaceNames.GetString(-1368246209).ToLower())
         {
             return true;
         }
@@ -430,21 +430,21 @@ public sealed class ItemCollection : RuleEvaluator
     public bool IsFooterCode(string sName)
     {
         sName = sName.ToLower();
-        if (sName == NamespaceNames.cgx(-1368244237).ToLower() || sName == NamespaceNames.cgx(-1368139295).ToLower() || sName == NamespaceNames.cgx(-1368139456).ToLower() || sName == NamespaceNames.cgx(-1368244303).ToLower() || sName == NamespaceNames.cgx(-1368244470).ToLower()
-            || sName == NamespaceNames.cgx(-1368244515).ToLower() || sName == NamespaceNames.cgx(-1368244584).ToLower() || sName == NamespaceNames.cgx(-1368244632).ToLower() || sName == NamespaceNames.cgx(-1368244677).ToLower()
-            || sName == NamespaceNames.cgx(-1368244847).ToLower()
-            || sName == NamespaceNames.cgx(-1368244877).ToLower() || sName == NamespaceNames.cgx(-1368245046).ToLower() || sName == NamespaceNames.cgx(-1368245089).ToLower()
-            || sName == NamespaceNames.cgx(-1368245160).ToLower() || sName == NamespaceNames.cgx(-1368245210).ToLower() || sName == NamespaceNames.cgx(-1368140102).ToLower()
-            || sName == NamespaceNames.cgx(-1368259681).ToLower()
-            || sName == NamespaceNames.cgx(-1368259759).ToLower()
-            || sName == NamespaceNames.cgx(-1368259804).ToLower() || sName == NamespaceNames.cgx(-1368259956).ToLower() || sName == NamespaceNames.cgx(-1368246038).ToLower()
-            || sName == NamespaceNames.cgx(-1368246166).ToLower()
-            || sName == NamespaceNames.cgx(-1368246209).ToLower() || sName == NamespaceNames.cgx(-1368260002).ToLower() || sName == NamespaceNames.cgx(-1368260033).ToLower()
-            || sName == NamespaceNames.cgx(-1368260100).ToLower() || sName == NamespaceNames.cgx(-1368260165).ToLower() || sName == NamespaceNames.cgx(-1368260234).ToLower()
-            || sName == NamespaceNames.cgx(-1368260405).ToLower() || sName == NamespaceNames.cgx(-1368194294).ToLower() || sName == NamespaceNames.cgx(-1368260477).ToLower()
-            || sName == NamespaceNames.cgx(-1368260527).ToLower() || sName == NamespaceNames.cgx(-1368258593).ToLower() || sName == NamespaceNames.cgx(-1368258664).ToLower()
-            || sName == NamespaceNames.cgx(-1368258709).ToLower() || sName == NamespaceNames.cgx(-1368258757).ToLower() || sName == NamespaceNames.cgx(-1368258832).ToLower()
-            || sName == NamespaceNames.cgx(-1368258981).ToLower() || sName == NamespaceNames.cgx(-1368259020).ToLower() || sName == NamespaceNames.cgx(-1368175912).ToLower())
+        if (sName == NamespaceNames.GetString(-1368244237).ToLower() || sName == NamespaceNames.GetString(-1368139295).ToLower() || sName == NamespaceNames.GetString(-1368139456).ToLower() || sName == NamespaceNames.GetString(-1368244303).ToLower() || sName == NamespaceNames.GetString(-1368244470).ToLower()
+            || sName == NamespaceNames.GetString(-1368244515).ToLower() || sName == NamespaceNames.GetString(-1368244584).ToLower() || sName == NamespaceNames.GetString(-1368244632).ToLower() || sName == NamespaceNames.GetString(-1368244677).ToLower()
+            || sName == NamespaceNames.GetString(-1368244847).ToLower()
+            || sName == NamespaceNames.GetString(-1368244877).ToLower() || sName == NamespaceNames.GetString(-1368245046).ToLower() || sName == NamespaceNames.GetString(-1368245089).ToLower()
+            || sName == NamespaceNames.GetString(-1368245160).ToLower() || sName == NamespaceNames.GetString(-1368245210).ToLower() || sName == NamespaceNames.GetString(-1368140102).ToLower()
+            || sName == NamespaceNames.GetString(-1368259681).ToLower()
+            || sName == NamespaceNames.GetString(-1368259759).ToLower()
+            || sName == NamespaceNames.GetString(-1368259804).ToLower() || sName == NamespaceNames.GetString(-1368259956).ToLower() || sName == NamespaceNames.GetString(-1368246038).ToLower()
+            || sName == NamespaceNames.GetString(-1368246166).ToLower()
+            || sName == NamespaceNames.GetString(-1368246209).ToLower() || sName == NamespaceNames.GetString(-1368260002).ToLower() || sName == NamespaceNames.GetString(-1368260033).ToLower()
+            || sName == NamespaceNames.GetString(-1368260100).ToLower() || sName == NamespaceNames.GetString(-1368260165).ToLower() || sName == NamespaceNames.GetString(-1368260234).ToLower()
+            || sName == NamespaceNames.GetString(-1368260405).ToLower() || sName == NamespaceNames.GetString(-1368194294).ToLower() || sName == NamespaceNames.GetString(-1368260477).ToLower()
+            || sName == NamespaceNames.GetString(-1368260527).ToLower() || sName == NamespaceNames.GetString(-1368258593).ToLower() || sName == NamespaceNames.GetString(-1368258664).ToLower()
+            || sName == NamespaceNames.GetString(-1368258709).ToLower() || sName == NamespaceNames.GetString(-1368258757).ToLower() || sName == NamespaceNames.GetString(-1368258832).ToLower()
+            || sName == NamespaceNames.GetString(-1368258981).ToLower() || sName == NamespaceNames.GetString(-1368259020).ToLower() || sName == NamespaceNames.GetString(-1368175912).ToLower())
         {
             return true;
         }
@@ -455,45 +455,45 @@ public sealed class ItemCollection : RuleEvaluator
     {
         // Puts sKey, wrapped in two fixed strings, in place of a placeholder in the row's label
         // text.
-        return ValueConverter.cki(dr[NamespaceNames.cgx(-1368159576)]).Replace(NamespaceNames.cgx(-1368159868), NamespaceNames.cgx(-1368147673) + sKey + NamespaceNames.cgx(-1368175839));
+        return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159576)]).Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368147673) + sKey + NamespaceNames.GetString(-1368175839));
     }
 
     protected override string FormatValue(DataRow dr, DataRow drY, string sKey)
     {
         // For this element the output is fixed text chosen by report kind. Other kinds fall
         // through to the raw value at the end.
-        if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]) == NamespaceNames.cgx(-1368167190))
+        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190))
         {
-            if (ati == Enums.AuditKind.BalanceSheet)
+            if (Kind == Enums.AuditKind.BalanceSheet)
             {
-                return NamespaceNames.cgx(-1368192166);
+                return NamespaceNames.GetString(-1368192166);
             }
-            else if (ati == Enums.AuditKind.PL)
+            else if (Kind == Enums.AuditKind.PL)
             {
-                return NamespaceNames.cgx(-1368259195);
+                return NamespaceNames.GetString(-1368259195);
             }
         }
         else
         {
             // The type is read from drY while the value comes from dr, so both rows must belong to
             // the same element.
-            if (RuleEvaluator.avl(ValueConverter.cki(drY[NamespaceNames.cgx(-1368144800)])))
+            if (RuleEvaluator.avl(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
-                return ValueConverter.cki(dr[NamespaceNames.cgx(-1368159762) + sKey]).ToLower();
+                return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159762) + sKey]).ToLower();
             }
-            else if (RuleEvaluator.avh(ValueConverter.cki(drY[NamespaceNames.cgx(-1368144800)])) || RuleEvaluator.avi(ValueConverter.cki(drY[NamespaceNames.cgx(-1368144800)])))
+            else if (RuleEvaluator.avh(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])) || RuleEvaluator.avi(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
                 // The value is divided by 100 and rounded to 4 places with banker's rounding: 12.5
                 // gives "0.125", 33.33333 gives "0.3333". ToString uses the current culture, so
                 // the decimal separator can be a comma.
-                return Decimal.Round(ValueConverter.ckc(dr[NamespaceNames.cgx(-1368159762) + sKey]) / 100, 4).ToString();
+                return Decimal.Round(ValueConverter.ToDecimal(dr[NamespaceNames.GetString(-1368159762) + sKey]) / 100, 4).ToString();
             }
-            else if (RuleEvaluator.avj(ValueConverter.cki(drY[NamespaceNames.cgx(-1368144800)])))
+            else if (RuleEvaluator.avj(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
-                return ValueConverter.cki(dr[NamespaceNames.cgx(-1368165525) + sKey]);
+                return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165525) + sKey]);
             }
         }
-        return ValueConverter.cki(dr[NamespaceNames.cgx(-1368159762) + sKey]);
+        return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159762) + sKey]);
     }
 
     /// <summary>
@@ -503,9 +503,9 @@ public sealed class ItemCollection : RuleEvaluator
     {
         // When at.azk is set, this element gets a fixed note in place of the context read from the
         // file.
-        if (at.azk && ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower() == NamespaceNames.cgx(-1368166240).ToLower())
+        if (at.azk && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368166240).ToLower())
         {
-            return NamespaceNames.cgx(-1368166330);
+            return NamespaceNames.GetString(-1368166330);
         }
         return sContextInFile;
     }
@@ -517,149 +517,149 @@ public sealed class ItemCollection : RuleEvaluator
     /// </summary>
     public override void __n5fbe0cd07072d6041b64fffe(DataRow dr, DataRow drDir, DataRow drEmpty, string ss, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode aatRType)
     {
-        string sElement = ValueConverter.cki(dr[NamespaceNames.cgx(-1368130077)]).ToLower();
+        string sElement = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower();
 
-        if (ValueConverter.cki(dr[NamespaceNames.cgx(-1368163277)]).ToLower() == NamespaceNames.cgx(-1368175912).ToLower() ||
-            ValueConverter.cki(dr[NamespaceNames.cgx(-1368163277)]).ToLower() == NamespaceNames.cgx(-1368206968).ToLower())
+        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368163277)]).ToLower() == NamespaceNames.GetString(-1368175912).ToLower() ||
+            ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368163277)]).ToLower() == NamespaceNames.GetString(-1368206968).ToLower())
         {
-            if (sElement == NamespaceNames.cgx(-1368166240).ToLower() || sElement == NamespaceNames.cgx(-1368205206).ToLower())
+            if (sElement == NamespaceNames.GetString(-1368166240).ToLower() || sElement == NamespaceNames.GetString(-1368205206).ToLower())
             {
                 if (ss == atq)
                 {
                     // A source value for which cjz is true leaves the row unchanged.
-                    if (ValueConverter.cjz(drDir[NamespaceNames.cgx(-1368175942)]))
+                    if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368175942)]))
                     {
                         return;
                     }
-                    dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drDir[NamespaceNames.cgx(-1368175942)]);
+                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368175942)]);
                     return;
                 }
             }
-            if (sElement == NamespaceNames.cgx(-1368176055).ToLower() || sElement == NamespaceNames.cgx(-1368205298).ToLower())
+            if (sElement == NamespaceNames.GetString(-1368176055).ToLower() || sElement == NamespaceNames.GetString(-1368205298).ToLower())
             {
                 if (ss == atq)
                 {
-                    if (ValueConverter.cjz(drDir[NamespaceNames.cgx(-1368176027)]))
+                    if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176027)]))
                     {
                         return;
                     }
-                    dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drDir[NamespaceNames.cgx(-1368176027)]);
+                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176027)]);
                     return;
                 }
             }
             // The else chains mean later elements are tested only when this element-and-context
             // pair does not match. A match whose source fails the cjz test leaves the method
             // without writing.
-            if (sElement == NamespaceNames.cgx(-1368176005).ToLower() && ss == atq)
+            if (sElement == NamespaceNames.GetString(-1368176005).ToLower() && ss == atq)
             {
-                if (!ValueConverter.cjz(drDir[NamespaceNames.cgx(-1368176112)]))
+                if (!ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176112)]))
                 {
-                    dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drDir[NamespaceNames.cgx(-1368176112)]);
+                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176112)]);
                     return;
                 }
             }
             else
             {
-                if (sElement == NamespaceNames.cgx(-1368176090).ToLower() || sElement == NamespaceNames.cgx(-1368203322).ToLower())
+                if (sElement == NamespaceNames.GetString(-1368176090).ToLower() || sElement == NamespaceNames.GetString(-1368203322).ToLower())
                 {
                     if (ss == atq)
                     {
-                        if (ValueConverter.cjz(drDir[NamespaceNames.cgx(-1368176169)]))
+                        if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176169)]))
                         {
                             return;
                         }
-                        dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drDir[NamespaceNames.cgx(-1368176169)]);
+                        dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176169)]);
                         return;
                     }
                 }
-                if (sElement == NamespaceNames.cgx(-1368176151).ToLower() && ss == atq)
+                if (sElement == NamespaceNames.GetString(-1368176151).ToLower() && ss == atq)
                 {
-                    if (!ValueConverter.cjz(drDir[NamespaceNames.cgx(-1368176242)]))
+                    if (!ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176242)]))
                     {
-                        dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drDir[NamespaceNames.cgx(-1368176242)]);
+                        dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176242)]);
                         return;
                     }
                 }
                 else
                 {
-                    if (sElement == NamespaceNames.cgx(-1368176231).ToLower())
+                    if (sElement == NamespaceNames.GetString(-1368176231).ToLower())
                     {
                         // Written in every context, not only atq: the previous year, then a
                         // separator, then the current year, both in the same format.
-                        dr[NamespaceNames.cgx(-1368159762) + ss] = tPYear.ToString(NamespaceNames.cgx(-1368153990)) + NamespaceNames.cgx(-1368147741) + tCYear.ToString(NamespaceNames.cgx(-1368153990));
+                        dr[NamespaceNames.GetString(-1368159762) + ss] = tPYear.ToString(NamespaceNames.GetString(-1368153990)) + NamespaceNames.GetString(-1368147741) + tCYear.ToString(NamespaceNames.GetString(-1368153990));
                         return;
                     }
-                    if (sElement == NamespaceNames.cgx(-1368176310).ToLower() || sElement == NamespaceNames.cgx(-1368203374).ToLower())
+                    if (sElement == NamespaceNames.GetString(-1368176310).ToLower() || sElement == NamespaceNames.GetString(-1368203374).ToLower())
                     {
-                        if (!ValueConverter.cjz(drEmpty[NamespaceNames.cgx(-1368176287)]))
+                        if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176287)]))
                         {
                             // The previous year is written only when the drEmpty column passes the
                             // cjz test. The current year below is written unconditionally in any
                             // context.
-                            dr[NamespaceNames.cgx(-1368159762) + ss] = tPYear.ToString(NamespaceNames.cgx(-1368148357));
+                            dr[NamespaceNames.GetString(-1368159762) + ss] = tPYear.ToString(NamespaceNames.GetString(-1368148357));
                             return;
                         }
                     }
                     else
                     {
-                        if (sElement == NamespaceNames.cgx(-1368176369).ToLower() || sElement == NamespaceNames.cgx(-1368203449).ToLower())
+                        if (sElement == NamespaceNames.GetString(-1368176369).ToLower() || sElement == NamespaceNames.GetString(-1368203449).ToLower())
                         {
-                            dr[NamespaceNames.cgx(-1368159762) + ss] = tCYear.ToString(NamespaceNames.cgx(-1368148357));
+                            dr[NamespaceNames.GetString(-1368159762) + ss] = tCYear.ToString(NamespaceNames.GetString(-1368148357));
                             return;
                         }
-                        if (sElement == NamespaceNames.cgx(-1368176344).ToLower() && ss == atq)
+                        if (sElement == NamespaceNames.GetString(-1368176344).ToLower() && ss == atq)
                         {
                             // Writes the enum name, e.g. "Standalone" or "Consolidated".
-                            dr[NamespaceNames.cgx(-1368159762) + ss] = aatRType.ToString();
+                            dr[NamespaceNames.GetString(-1368159762) + ss] = aatRType.ToString();
                             return;
                         }
-                        if (sElement == NamespaceNames.cgx(-1368176425).ToLower() || sElement == NamespaceNames.cgx(-1368203394).ToLower())
+                        if (sElement == NamespaceNames.GetString(-1368176425).ToLower() || sElement == NamespaceNames.GetString(-1368203394).ToLower())
                         {
                             if (ss == atq)
                             {
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = NamespaceNames.cgx(-1368186202);
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = NamespaceNames.GetString(-1368186202);
                                 return;
                             }
                         }
-                        if (sElement == NamespaceNames.cgx(-1368176503).ToLower() || sElement == NamespaceNames.cgx(-1368203498).ToLower())
+                        if (sElement == NamespaceNames.GetString(-1368176503).ToLower() || sElement == NamespaceNames.GetString(-1368203498).ToLower())
                         {
                             if (ss == atq)
                             {
-                                if (ValueConverter.cjz(drEmpty[NamespaceNames.cgx(-1368176460)]))
+                                if (ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176460)]))
                                 {
                                     return;
                                 }
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drEmpty[NamespaceNames.cgx(-1368176460)]);
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176460)]);
                                 return;
                             }
                         }
-                        if (sElement == NamespaceNames.cgx(-1368176571).ToLower() && ss == atq)
+                        if (sElement == NamespaceNames.GetString(-1368176571).ToLower() && ss == atq)
                         {
-                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.cgx(-1368176538)]))
+                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176538)]))
                             {
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drEmpty[NamespaceNames.cgx(-1368176538)]);
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176538)]);
                                 return;
                             }
                         }
-                        else if (sElement == NamespaceNames.cgx(-1368176521).ToLower() && ss == atq)
+                        else if (sElement == NamespaceNames.GetString(-1368176521).ToLower() && ss == atq)
                         {
-                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.cgx(-1368176619)]))
+                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176619)]))
                             {
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drEmpty[NamespaceNames.cgx(-1368176619)]);
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176619)]);
                                 return;
                             }
                         }
-                        else if (sElement == NamespaceNames.cgx(-1368176602).ToLower() && ss == atq && !ValueConverter.cjz(drEmpty[NamespaceNames.cgx(-1368174654)]))
+                        else if (sElement == NamespaceNames.GetString(-1368176602).ToLower() && ss == atq && !ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368174654)]))
                         {
                             // A source value equal to this constant (compared after lowercasing)
                             // is written as an empty string.
-                            if (ValueConverter.cki(drEmpty[NamespaceNames.cgx(-1368174654)]).ToLower() == NamespaceNames.cgx(-1368259164))
+                            if (ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368174654)]).ToLower() == NamespaceNames.GetString(-1368259164))
                             {
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = string.Empty;
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = string.Empty;
                             }
                             else
                             {
-                                dr[NamespaceNames.cgx(-1368159762) + ss] = ValueConverter.cki(drEmpty[NamespaceNames.cgx(-1368174654)]);
+                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368174654)]);
                             }
                         }
                     }

@@ -5,9 +5,9 @@ internal sealed partial class XmlNamespaceContext : ReportBase {
     private string textValue4 = string.Empty;
     private string textValue5 = string.Empty;
     private string textValue6 = string.Empty;
-    private TableLoader tableLoader = OptionFactory.gd(true);
+    private TableLoader tableLoader = OptionFactory.CreateLoader(true);
     public XmlNamespaceContext(string code, string name, System.DateTime startDate, System.DateTime endDate, Enums.AuditKind auditKind) : base(code, name, startDate, endDate, auditKind) {
-        WriterOptions = new XmlWriterOptions();
+        Evaluator = new XmlWriterOptions();
         // Built on the document's own name table so prefix lookups share the names the document
         // already holds.
         NamespaceManager = new System.Xml.XmlNamespaceManager(Document.NameTable);
