@@ -1412,6 +1412,7 @@ internal sealed class AuditReport : ReportBase
         if (PreviousDuration != null && PreviousInstant == null)
         {
             text = String.Empty;
+            contxt = new PeriodInfo();
             contxt.SetType(Enums.CalcMode.Instant);
             contxt.SetInstant(ValueConverter.ToDateText(PreviousPeriodEnd));
             string prevFYear = ValueConverter.ToStr(PreviousPeriodEnd.Year - 1);

@@ -2447,9 +2447,6 @@ internal sealed class AuditReportBuilder : ReportBase
     private bool EnsureContexts()
     {
         string key = string.Empty;
-        // A single PeriodInfo is shared by both blocks below; when both run, the second block
-        // changes the same object that the first stored under CurrentInstant, so CurrentInstant and PreviousInstant end up referring
-        // to one instance.
         PeriodInfo period = new PeriodInfo();
         if (this.CurrentInstant == null)
         {
@@ -2472,6 +2469,7 @@ internal sealed class AuditReportBuilder : ReportBase
         if (this.PreviousDuration != null && this.PreviousInstant == null)
         {
             key = string.Empty;
+            period = new PeriodInfo();
             period.SetType(Enums.CalcMode.Instant);
             period.SetInstant(ValueConverter.ToDateText(this.PreviousPeriodEnd));
             string priorYear = ValueConverter.ToStr(this.PreviousPeriodEnd.Year - 1);
