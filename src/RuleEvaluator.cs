@@ -56,10 +56,7 @@ public class RuleEvaluator
 
     public void LoadElementDetails()
     {
-        if (elementTable == null)
-        {
-            elementTable = tableLoader.LoadTable("Elements");
-        }
+        elementTable = elementTable ?? tableLoader.LoadTable("Elements");
     }
 
     public DataTable GetPresentationTable()
@@ -70,18 +67,12 @@ public class RuleEvaluator
 
     public void LoadPresentation()
     {
-        if (presentationTable == null)
-        {
-            presentationTable = tableLoader.LoadTable("Presentation");
-        }
+        presentationTable = presentationTable ?? tableLoader.LoadTable("Presentation");
     }
 
     public DataTable GetDimensionTable()
     {
-        if (dimensionTable == null)
-        {
-            dimensionTable = tableLoader.LoadTable("Dimensions");
-        }
+        dimensionTable = dimensionTable ?? tableLoader.LoadTable("Dimensions");
         return dimensionTable;
     }
 
