@@ -187,28 +187,30 @@ public class RuleEvaluator
     {
         cm layout = CreateLayout();
         string valuePrefix = NamespaceNames.GetString(-1368159762);
+        List<string> keys = new List<string>();
+        foreach (DataColumn column in sheetRows.Columns)
+        {
+            if (column.ColumnName.StartsWith(valuePrefix, StringComparison.Ordinal) && column.ColumnName != valuePrefix)
+            {
+                keys.Add(column.ColumnName.Substring(valuePrefix.Length));
+            }
+        }
         DataTable definitions = GetElementTable();
         foreach (DataRow dr in sheetRows.Rows)
         {
-            foreach (DataColumn column in sheetRows.Columns)
+            string element = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]);
+            DataRow drY = definitions.Rows.Find(element.Replace(':', '_'));
+            if (drY == null)
             {
-                if (!column.ColumnName.StartsWith(valuePrefix, StringComparison.Ordinal) || column.ColumnName == valuePrefix)
+                continue;
+            }
+            string type = ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)]);
+            foreach (string sKey in keys)
+            {
+                if (!ShouldSkipRow(dr, sKey, includePresentation))
                 {
-                    continue;
+                    layout.Rows.Add(element, sKey, BuildLabel(dr, sKey), FormatValue(dr, drY, sKey), ResolveNote(dr, drY, sKey, sKey), ResolveCode(type, string.Empty), ResolveMaxLength(type, 0));
                 }
-                string sKey = column.ColumnName.Substring(valuePrefix.Length);
-                if (ShouldSkipRow(dr, sKey, includePresentation))
-                {
-                    continue;
-                }
-                string element = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]);
-                DataRow drY = definitions.Rows.Find(element.Replace(':', '_'));
-                if (drY == null)
-                {
-                    continue;
-                }
-                string type = ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)]);
-                layout.Rows.Add(element, sKey, BuildLabel(dr, sKey), FormatValue(dr, drY, sKey), ResolveNote(dr, drY, sKey, sKey), ResolveCode(type, string.Empty), ResolveMaxLength(type, 0));
             }
         }
         return layout;
