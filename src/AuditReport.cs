@@ -160,7 +160,7 @@ internal sealed class AuditReport : ReportBase
         for (int drCount = 0; drCount < dtValidation.Rows.Count; drCount++)
         {
             deElement = String.Empty; relativeElement = String.Empty; reltnshipValues = String.Empty; operatorValue = String.Empty;
-            validationType = String.Empty; dcElement = String.Empty; extraValue = String.Empty;
+            validationType = String.Empty; dcElement = String.Empty; extraValue = String.Empty; masterRandomstringIn = String.Empty;
             validationType = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368140036)]);
             dcElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368159485)]);
             deElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368139461)]);
@@ -185,7 +185,7 @@ internal sealed class AuditReport : ReportBase
                 {
                     // With several definition rows, the last alternate that holds the marker for
                     // the current audit kind wins, because the loop does not stop at the first
-                    // match. If none matches, masterRandomstringIn keeps the value it already had.
+                    // match. If none matches, masterRandomstringIn stays empty.
                     if (definitionRows.Length > 1)
                     {
                         for (int rowIndex = 0; rowIndex < definitionRows.Length; rowIndex++)
@@ -204,7 +204,7 @@ internal sealed class AuditReport : ReportBase
                             }
                         }
                     }
-                    else
+                    else if (definitionRows.Length == 1)
                     {
                         masterRandomstringIn = ValueConverter.ToStr(dtElementR2.Select(NamespaceNames.GetString(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
                     }
@@ -809,9 +809,9 @@ internal sealed class AuditReport : ReportBase
                                             namespValue = GetAttribute(MyXnl1[nodeCount], NamespaceNames.GetString(-1368145406));
                                             // Tuple members are summed only when relativeElement
                                             // holds the configured mode.
-                                            if (relativeElement.ToLower() == NamespaceNames.GetString(-1368203091) && GetAttribute(xnl[nodeCount], NamespaceNames.GetString(-1368145406)) != string.Empty)
+                                            if (relativeElement.ToLower() == NamespaceNames.GetString(-1368203091) && GetAttribute(MyXnl1[nodeCount], NamespaceNames.GetString(-1368145406)) != string.Empty)
                                             {
-                                                dblValue1 = dblValue1 + ValueConverter.ToDouble(xnl[nodeCount].InnerText);
+                                                dblValue1 = dblValue1 + ValueConverter.ToDouble(MyXnl1[nodeCount].InnerText);
                                             }
                                         }
                                         XmlNodeList MyXnl2 = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement, NamespaceManager);
@@ -819,7 +819,7 @@ internal sealed class AuditReport : ReportBase
                                         {
                                             if (GetAttribute(MyXnl2[nodeCount], NamespaceNames.GetString(-1368145406)) == string.Empty)
                                             {
-                                                dblValue = dblValue + ValueConverter.ToDouble(MyXnl2[0].InnerText);
+                                                dblValue = dblValue + ValueConverter.ToDouble(MyXnl2[nodeCount].InnerText);
                                             }
                                         }
                                         // A mismatch between the tuple total and the plain total
@@ -1028,7 +1028,7 @@ internal sealed class AuditReport : ReportBase
                                 // is checked.
                                 if (xnl1.Count > 0 && ValueConverter.ToInt(xnl1[0].InnerText) > xnl.Count)
                                 {
-                                    AddError(dcElement, NamespaceNames.GetString(-1368201531) + deElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + xnl1[0].InnerText + NamespaceNames.GetString(-1368201504) + xnl1[0].InnerText + NamespaceNames.GetString(-1368201585) + elementPath + NamespaceNames.GetString(-1368144625), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, CurrentDuration.GetId(), elementPath, string.Empty, operatorValue);
+                                    AddError(dcElement, NamespaceNames.GetString(-1368201531) + deElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + xnl1[0].InnerText + NamespaceNames.GetString(-1368201504) + xnl.Count + NamespaceNames.GetString(-1368201585) + elementPath + NamespaceNames.GetString(-1368144625), 18, string.Empty, currentContext, ReportBase.ErrorCategory.MissingElement, string.Empty, CurrentDuration.GetId(), elementPath, string.Empty, operatorValue);
                                 }
                             }
                             break;
@@ -1369,7 +1369,7 @@ internal sealed class AuditReport : ReportBase
                     {
                         message = NamespaceNames.GetString(-1368193909) + duplicate + NamespaceNames.GetString(-1368193898) + DescribeContext(contextRef, unitRef) + NamespaceNames.GetString(-1368144625);
                         // Avoids adding an identical message for this element twice.
-                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
+                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message.Replace("'", "''") + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
                             ResultTable = AddError(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef);
                         }
@@ -1377,7 +1377,7 @@ internal sealed class AuditReport : ReportBase
                     else
                     {
                         message = NamespaceNames.GetString(-1368193909) + duplicate + NamespaceNames.GetString(-1368193982) + tupleId.Replace(NamespaceNames.GetString(-1368142973), string.Empty).Replace(NamespaceNames.GetString(-1368142956), string.Empty).Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368147673) + DescribeContext(contextRef, unitRef) + NamespaceNames.GetString(-1368144625);
-                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
+                        if (ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementKey + NamespaceNames.GetString(-1368193859) + message.Replace("'", "''") + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
                             ResultTable = AddError(dcElement, message, 10, dcElement.Replace(':', '_'), string.Empty, ReportBase.ErrorCategory.DuplicateElement, unitRef, contextRef, tupleId, string.Empty, tupleRef);
                         }

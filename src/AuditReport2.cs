@@ -93,6 +93,7 @@ internal sealed class AuditReport2 : ReportBase
             action = string.Empty;
             element = string.Empty;
             option4 = string.Empty;
+            role = string.Empty;
             action = ValueConverter.ToStr(rulesTable.Rows[ruleIndex][NamespaceNames.GetString(-1368140036)]);
             element = ValueConverter.ToStr(rulesTable.Rows[ruleIndex][NamespaceNames.GetString(-1368159485)]);
             related = ValueConverter.ToStr(rulesTable.Rows[ruleIndex][NamespaceNames.GetString(-1368139461)]);
@@ -120,8 +121,7 @@ internal sealed class AuditReport2 : ReportBase
             if ((roleRows != null) && (roleRows.Length > 0))
             {
                 // The role that is kept is the last matching row in table order. When no row
-                // matches, role keeps its value from the previous rule, because it is not reset
-                // per rule.
+                // matches, role stays empty.
                 for (int roleIndex = 0; roleIndex < roleRows.Length; roleIndex++)
                 {
                     if (base.Evaluator.Kind == Enums.AuditKind.CostAudit)
@@ -139,9 +139,8 @@ internal sealed class AuditReport2 : ReportBase
             }
             else
             {
-                // This branch runs when the select above returned no rows. Indexing [0] on the
-                // same select then throws IndexOutOfRangeException.
-                role = ValueConverter.ToStr(presentationTable.Select(NamespaceNames.GetString(-1368140142) + element.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
+                // The select above returned no rows, so the element has no role.
+                role = string.Empty;
             }
             // Elements under excluded presentation roles are skipped only for cost audit filings.
             // Cost compliance filings check them anyway.
@@ -741,7 +740,7 @@ internal sealed class AuditReport2 : ReportBase
                     nodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368183273) + element.Replace(':', '_') + NamespaceNames.GetString(-1368184982) + option3 + NamespaceNames.GetString(-1368138132), base.NamespaceManager);
                     for (int i = 0; i < nodes.Count; i++)
                     {
-                        if ((option1 != NamespaceNames.GetString(-1368145696)) || ((GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) == base.CurrentInstant.GetId()) && (GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) == base.CurrentDuration.GetId())))
+                        if ((option1 != NamespaceNames.GetString(-1368145696)) || ((GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) == base.CurrentInstant.GetId()) || (GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) == base.CurrentDuration.GetId())))
                         {
                             bool allPresent = true;
                             XmlNodeList foundNodes = null;
@@ -851,9 +850,9 @@ internal sealed class AuditReport2 : ReportBase
                             {
                                 typedValue = GetAttribute(elementNodes[k], NamespaceNames.GetString(-1368145367));
                                 dimension = GetAttribute(elementNodes[k], NamespaceNames.GetString(-1368145406));
-                                if ((option1.ToLower() == NamespaceNames.GetString(-1368203091)) && (GetAttribute(nodes[k], NamespaceNames.GetString(-1368145406)) != string.Empty))
+                                if ((option1.ToLower() == NamespaceNames.GetString(-1368203091)) && (GetAttribute(elementNodes[k], NamespaceNames.GetString(-1368145406)) != string.Empty))
                                 {
-                                    dimensionTotal += ValueConverter.ToDouble(nodes[k].InnerText);
+                                    dimensionTotal += ValueConverter.ToDouble(elementNodes[k].InnerText);
                                 }
                             }
                             relatedNodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + element, base.NamespaceManager);
@@ -870,7 +869,7 @@ internal sealed class AuditReport2 : ReportBase
                                 if (option1.ToLower() == string.Empty)
                                 {
                                     XmlNodeList totalNodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + related + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(contexts[c]) + NamespaceNames.GetString(-1368138132), base.NamespaceManager);
-                                    if ((ValueConverter.ToDouble(ownTotal) != ValueConverter.ToDouble(totalNodes[0].InnerText)) && (GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145446)) == ValueConverter.ToStr(contexts[c])))
+                                    if ((totalNodes.Count > 0) && (ValueConverter.ToDouble(ownTotal) != ValueConverter.ToDouble(totalNodes[0].InnerText)) && (GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145446)) == ValueConverter.ToStr(contexts[c])))
                                     {
                                         AddError(element, NamespaceNames.GetString(-1368203101) + ownTotal + NamespaceNames.GetString(-1368203190) + related + NamespaceNames.GetString(-1368203139) + DescribeContext(GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145446)), GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368144625), 18, string.Empty, string.Empty, ErrorCategory.Sum_ExtensionMiscast, GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145446)), new string[] { GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145446)), string.Empty, string.Empty, GetAttribute(relatedNodes[k], NamespaceNames.GetString(-1368145367)), related.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368139645) + element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
                                     }
@@ -1072,7 +1071,7 @@ internal sealed class AuditReport2 : ReportBase
                     {
                         break;
                     }
-                    AddError(element, NamespaceNames.GetString(-1368201531) + related.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201504) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201585) + element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368144625), 18, string.Empty, this.currentFactId, ErrorCategory.MandatoryDimensionMissing, string.Empty, new string[] { base.CurrentDuration.GetId(), element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)), string.Empty, option3 });
+                    AddError(element, NamespaceNames.GetString(-1368201531) + related.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201504) + nodes.Count + NamespaceNames.GetString(-1368201585) + element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368144625), 18, string.Empty, this.currentFactId, ErrorCategory.MandatoryDimensionMissing, string.Empty, new string[] { base.CurrentDuration.GetId(), element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)), string.Empty, option3 });
                     break;
                 }
                 case 22:
@@ -1147,7 +1146,7 @@ internal sealed class AuditReport2 : ReportBase
                         elementNodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + element + NamespaceNames.GetString(-1368185959) + GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368138132), base.NamespaceManager);
                         if (elementNodes.Count > 0)
                         {
-                            codeTable.DefaultView.RowFilter = NamespaceNames.GetString(-1368202138) + ValueConverter.ToStr(elementNodes[0].InnerText) + NamespaceNames.GetString(-1368147519);
+                            codeTable.DefaultView.RowFilter = NamespaceNames.GetString(-1368202138) + ValueConverter.ToStr(elementNodes[0].InnerText).Replace("'", "''") + NamespaceNames.GetString(-1368147519);
                             if ((codeTable.DefaultView.Count > 0) && (relatedElementNodes[i].InnerText.ToString() != codeTable.DefaultView[0][NamespaceNames.GetString(-1368202169)].ToString()))
                             {
                                 AddError(related, NamespaceNames.GetString(-1368202227) + GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145406)).Replace(':', '_') + NamespaceNames.GetString(-1368147673) + DescribeContext(GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145446)), GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368202015) + codeTable.DefaultView[0][NamespaceNames.GetString(-1368201884)].ToString() + NamespaceNames.GetString(-1368200219) + codeTable.DefaultView[0][NamespaceNames.GetString(-1368202169)].ToString() + NamespaceNames.GetString(-1368202160), 70, string.Empty, GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145393)), ErrorCategory.CodeDescriptionMismatch, GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145446)), new string[] { GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145446)), GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145406)), GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145388)).Replace(GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145367)), string.Empty), GetAttribute(relatedElementNodes[i], NamespaceNames.GetString(-1368145367)), related.Replace(':', '_') });
@@ -1257,7 +1256,7 @@ internal sealed class AuditReport2 : ReportBase
                                     // false.
                                     if ((previousNodes.Count == 0) && (t != 3) && ((linkedNodes.Count <= 0) || ValueConverter.ToBool(linkedNodes[0].InnerText)))
                                     {
-                                        AddError(related, NamespaceNames.GetString(-1368200472) + valueNodes[0].InnerText + NamespaceNames.GetString(-1368200549) + memberLabel + NamespaceNames.GetString(-1368200514) + columns[t].Substring(columns[t].LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368200526), 72, string.Empty, string.Empty, ErrorCategory.PreviousYearValueMissing, base.PreviousDuration.GetId(), new string[] { base.PreviousDuration.GetId(), GetAttribute(nodes[i], NamespaceNames.GetString(-1368145406)), GetAttribute(nodes[i], NamespaceNames.GetString(-1368145388)), columns[t], related.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
+                                        AddError(related, NamespaceNames.GetString(-1368200472) + (valueNodes.Count > 0 ? valueNodes[0].InnerText : string.Empty) + NamespaceNames.GetString(-1368200549) + memberLabel + NamespaceNames.GetString(-1368200514) + columns[t].Substring(columns[t].LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368200526), 72, string.Empty, string.Empty, ErrorCategory.PreviousYearValueMissing, base.PreviousDuration.GetId(), new string[] { base.PreviousDuration.GetId(), GetAttribute(nodes[i], NamespaceNames.GetString(-1368145406)), GetAttribute(nodes[i], NamespaceNames.GetString(-1368145388)), columns[t], related.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
                                     }
                                 }
                                 else if (!ValueConverter.ToBool(nodes[i].InnerText))
@@ -1268,7 +1267,7 @@ internal sealed class AuditReport2 : ReportBase
                                         // 3 that equals the current value.
                                         for (int v = 0; v < previousNodes.Count; v++)
                                         {
-                                            if (ValueConverter.ToInt(valueNodes[0].InnerText) == ValueConverter.ToInt(previousNodes[v].InnerText))
+                                            if ((valueNodes.Count > 0) && (ValueConverter.ToInt(valueNodes[0].InnerText) == ValueConverter.ToInt(previousNodes[v].InnerText)))
                                             {
                                                 AddError(related, NamespaceNames.GetString(-1368200616) + previousNodes[v].InnerText + NamespaceNames.GetString(-1368200692) + GetAttribute(previousNodes[v], NamespaceNames.GetString(-1368145388)).Substring(GetAttribute(previousNodes[v], NamespaceNames.GetString(-1368145388)).LastIndexOf('#') + 1).Replace('~', ' ') + NamespaceNames.GetString(-1368200702) + labels[t] + NamespaceNames.GetString(-1368200667), 72, string.Empty, string.Empty, ErrorCategory.PreviousYearValueMissing, base.PreviousDuration.GetId(), new string[] { base.PreviousDuration.GetId(), GetAttribute(previousNodes[v], NamespaceNames.GetString(-1368145406)), GetAttribute(previousNodes[v], NamespaceNames.GetString(-1368145388)), columns[t], related.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
                                             }
@@ -1420,7 +1419,7 @@ internal sealed class AuditReport2 : ReportBase
                     {
                         runningTotal = 0.0;
                         string contextRef = GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446));
-                        if ((contextRef == base.CurrentInstant.GetId()) && (contextRef == base.CurrentDuration.GetId()))
+                        if ((contextRef == base.CurrentInstant.GetId()) || (contextRef == base.CurrentDuration.GetId()))
                         {
                             if (Array.IndexOf<string>(contexts, contextRef) == -1)
                             {
@@ -1439,6 +1438,10 @@ internal sealed class AuditReport2 : ReportBase
                             if (keyNodes.Count == 0)
                             {
                                 keyNodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + totalElements[0] + NamespaceNames.GetString(-1368201822) + GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368201905) + alternatives[2] + GetAttribute(nodes[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368184982) + alternatives[2] + NamespaceNames.GetString(-1368138132), base.NamespaceManager);
+                            }
+                            if (keyNodes.Count == 0)
+                            {
+                                continue;
                             }
                             // The key has the form "<sep>value<sep>context". The report later
                             // reads Substring(1, 4) and Substring(6) of it, so the key value is
@@ -1468,7 +1471,7 @@ internal sealed class AuditReport2 : ReportBase
                     {
                         runningTotal = 0.0;
                         string contextRef = GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446));
-                        if ((contextRef == base.CurrentInstant.GetId()) && (contextRef == base.CurrentDuration.GetId()))
+                        if ((contextRef == base.CurrentInstant.GetId()) || (contextRef == base.CurrentDuration.GetId()))
                         {
                             if (Array.IndexOf<string>(contexts, contextRef) == -1)
                             {
@@ -1513,7 +1516,7 @@ internal sealed class AuditReport2 : ReportBase
                         sum = ValueConverter.ToDouble(previousTotals[entry.Key]);
                         if (ValueConverter.ToDouble(currentTotals[entry.Key]) != sum)
                         {
-                            AddError(element, NamespaceNames.GetString(-1368201059) + option2.Substring(option2.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368201025) + sum + NamespaceNames.GetString(-1368201035) + ValueConverter.ToDouble(currentTotals[entry.Key]) + NamespaceNames.GetString(-1368201129) + entry.Key.ToString().Substring(1, 4) + NamespaceNames.GetString(-1368201207) + related.Substring(related.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368147673) + DescribeContext(ValueConverter.ToStr(entry.Key.ToString().LastIndexOf('#') + 1), factId) + NamespaceNames.GetString(-1368185906), 74, string.Empty, string.Empty, ErrorCategory.TotalMismatch, entry.Key.ToString().Substring(6), new string[] { entry.Key.ToString().Substring(6), dimension, string.Empty, option2, element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
+                            AddError(element, NamespaceNames.GetString(-1368201059) + option2.Substring(option2.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368201025) + sum + NamespaceNames.GetString(-1368201035) + ValueConverter.ToDouble(currentTotals[entry.Key]) + NamespaceNames.GetString(-1368201129) + entry.Key.ToString().Substring(1, 4) + NamespaceNames.GetString(-1368201207) + related.Substring(related.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368147673) + DescribeContext(entry.Key.ToString().Substring(entry.Key.ToString().LastIndexOf('#') + 1), factId) + NamespaceNames.GetString(-1368185906), 74, string.Empty, string.Empty, ErrorCategory.TotalMismatch, entry.Key.ToString().Substring(6), new string[] { entry.Key.ToString().Substring(6), dimension, string.Empty, option2, element.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) });
                         }
                     }
                     // The upper-bound check needs a second total element. Without one, the action
@@ -1524,7 +1527,7 @@ internal sealed class AuditReport2 : ReportBase
                     }
                     for (int c = 0; c < contexts.Length; c++)
                     {
-                        if ((contexts[c] != null) && (contexts[c] == base.CurrentInstant.GetId()) && (contexts[c] == base.CurrentDuration.GetId()))
+                        if ((contexts[c] != null) && ((contexts[c] == base.CurrentInstant.GetId()) || (contexts[c] == base.CurrentDuration.GetId())))
                         {
                             nodes = base.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + element + NamespaceNames.GetString(-1368201822) + contexts[c] + NamespaceNames.GetString(-1368200821) + related + NamespaceNames.GetString(-1368138132), base.NamespaceManager);
                             sum = 0.0;
@@ -1871,7 +1874,7 @@ internal sealed class AuditReport2 : ReportBase
                     if (dimension == string.Empty)
                     {
                         string message = NamespaceNames.GetString(-1368193909) + duplicateValue + NamespaceNames.GetString(-1368193898) + DescribeContext(contextRef, factId) + NamespaceNames.GetString(-1368144625);
-                        if (base.ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
+                        if (base.ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368193859) + message.Replace("'", "''") + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
                             this.ResultTable = AddError(elementName, message, 10, elementName.Replace(':', '_'), string.Empty, ErrorCategory.DuplicateValue, factId, new string[] { contextRef });
                         }
@@ -1879,7 +1882,7 @@ internal sealed class AuditReport2 : ReportBase
                     else
                     {
                         string message = NamespaceNames.GetString(-1368193909) + duplicateValue + NamespaceNames.GetString(-1368193982) + dimension.Replace(NamespaceNames.GetString(-1368142973), string.Empty).Replace(NamespaceNames.GetString(-1368142956), string.Empty).Replace(NamespaceNames.GetString(-1368142664), string.Empty) + NamespaceNames.GetString(-1368147673) + DescribeContext(contextRef, factId) + NamespaceNames.GetString(-1368144625);
-                        if (base.ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368193859) + message + NamespaceNames.GetString(-1368147519)).Length <= 0)
+                        if (base.ResultTable.Select(NamespaceNames.GetString(-1368186811) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368193859) + message.Replace("'", "''") + NamespaceNames.GetString(-1368147519)).Length <= 0)
                         {
                             this.ResultTable = AddError(elementName, message, 10, elementName.Replace(':', '_'), string.Empty, ErrorCategory.DuplicateValue, factId, new string[] { contextRef, dimension, string.Empty, typedValue });
                         }

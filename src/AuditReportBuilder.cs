@@ -116,6 +116,7 @@ internal sealed class AuditReportBuilder : ReportBase
             ruleName = string.Empty;
             elementName = string.Empty;
             argument3 = string.Empty;
+            contextName = string.Empty;
             ruleName = ValueConverter.ToStr(ruleTable.Rows[row][NamespaceNames.GetString(-1368140036)]);
             elementName = ValueConverter.ToStr(ruleTable.Rows[row][NamespaceNames.GetString(-1368159485)]);
             targetElement = ValueConverter.ToStr(ruleTable.Rows[row][NamespaceNames.GetString(-1368139461)]);
@@ -159,9 +160,8 @@ internal sealed class AuditReportBuilder : ReportBase
                 }
                 else
                 {
-                    // With no matching row, indexing [0] on the empty result throws, so every
-                    // element used in the rule table must have a context row.
-                    contextName = ValueConverter.ToStr(contextTable.Select(NamespaceNames.GetString(-1368140142) + elementName.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
+                    // With no matching row, the element has no context name.
+                    contextName = string.Empty;
                 }
 
                 // For cost audits, contexts listed in Constants.ExcludedRoles are exempt from every
@@ -917,7 +917,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                         nodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368183273) + elementName.Replace(':', '_') + NamespaceNames.GetString(-1368184982) + argument2 + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                         for (int i = 0; i < nodes.Count; i++)
                                         {
-                                            if (!(referenceElement == NamespaceNames.GetString(-1368145696) && (this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) != this.CurrentInstant.GetId() || this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) != this.CurrentDuration.GetId())))
+                                            if (!(referenceElement == NamespaceNames.GetString(-1368145696) && (this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) != this.CurrentInstant.GetId() && this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) != this.CurrentDuration.GetId())))
                                             {
                                                 bool allFound = true;
                                                 System.Xml.XmlNodeList valueNodes = null;
@@ -1048,9 +1048,9 @@ internal sealed class AuditReportBuilder : ReportBase
                                                     {
                                                         axisName = this.GetAttribute(allNodes[m], NamespaceNames.GetString(-1368145367));
                                                         segmentName = this.GetAttribute(allNodes[m], NamespaceNames.GetString(-1368145406));
-                                                        if (referenceElement.ToLower() == NamespaceNames.GetString(-1368203091) && this.GetAttribute(nodes[m], NamespaceNames.GetString(-1368145406)) != string.Empty)
+                                                        if (referenceElement.ToLower() == NamespaceNames.GetString(-1368203091) && this.GetAttribute(allNodes[m], NamespaceNames.GetString(-1368145406)) != string.Empty)
                                                         {
-                                                            segmentTotal += ValueConverter.ToDouble(nodes[m].InnerText);
+                                                            segmentTotal += ValueConverter.ToDouble(allNodes[m].InnerText);
                                                         }
                                                     }
                                                     relatedNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + elementName, this.NamespaceManager);
@@ -1063,9 +1063,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                                         if (referenceElement.ToLower() == string.Empty)
                                                         {
                                                             System.Xml.XmlNodeList totalNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + targetElement + NamespaceNames.GetString(-1368138054) + ValueConverter.ToStr(contexts[k]) + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
-                                                            // totalNodes[0] is read without a count check, so a
-                                                            // context with no target total throws here.
-                                                            if (ValueConverter.ToDouble(subtotal) != ValueConverter.ToDouble(totalNodes[0].InnerText) && this.GetAttribute(relatedNodes[m], NamespaceNames.GetString(-1368145446)) == ValueConverter.ToStr(contexts[k]))
+                                                            if (totalNodes.Count > 0 && ValueConverter.ToDouble(subtotal) != ValueConverter.ToDouble(totalNodes[0].InnerText) && this.GetAttribute(relatedNodes[m], NamespaceNames.GetString(-1368145446)) == ValueConverter.ToStr(contexts[k]))
                                                             {
                                                                 this.AddError(elementName, NamespaceNames.GetString(-1368203101) + subtotal + NamespaceNames.GetString(-1368203190) + targetElement + NamespaceNames.GetString(-1368203139) + this.DescribeContext(this.GetAttribute(relatedNodes[m], NamespaceNames.GetString(-1368145446)), this.GetAttribute(relatedNodes[m], NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368144625), 18, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidAmount, this.GetAttribute(relatedNodes[m], NamespaceNames.GetString(-1368145446)), new string[]
                                                                 {
@@ -1301,7 +1299,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                         relatedNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + targetElement + NamespaceNames.GetString(-1368138054) + this.CurrentInstant.GetId() + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                         if (relatedNodes.Count > 0 && ValueConverter.ToInt(relatedNodes[0].InnerText) > nodes.Count)
                                         {
-                                            this.AddError(elementName, NamespaceNames.GetString(-1368201531) + targetElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201504) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201585) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368144625), 18, string.Empty, this.currentContextRef, ReportBase.ErrorCategory.InvalidId, string.Empty, new string[]
+                                            this.AddError(elementName, NamespaceNames.GetString(-1368201531) + targetElement.Replace(NamespaceNames.GetString(-1368142775), string.Empty) + NamespaceNames.GetString(-1368201512) + relatedNodes[0].InnerText + NamespaceNames.GetString(-1368201504) + nodes.Count + NamespaceNames.GetString(-1368201585) + elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)) + NamespaceNames.GetString(-1368144625), 18, string.Empty, this.currentContextRef, ReportBase.ErrorCategory.InvalidId, string.Empty, new string[]
                                             {
                                                 CurrentDuration.GetId(),
                                                 elementName.Replace(NamespaceNames.GetString(-1368159868), NamespaceNames.GetString(-1368145825)),
@@ -1413,7 +1411,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                             elementNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + elementName + NamespaceNames.GetString(-1368185959) + this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                             if (elementNodes.Count > 0)
                                             {
-                                                defaultValueTable.DefaultView.RowFilter = NamespaceNames.GetString(-1368202138) + ValueConverter.ToStr(elementNodes[0].InnerText) + NamespaceNames.GetString(-1368147519);
+                                                defaultValueTable.DefaultView.RowFilter = NamespaceNames.GetString(-1368202138) + ValueConverter.ToStr(elementNodes[0].InnerText).Replace("'", "''") + NamespaceNames.GetString(-1368147519);
                                                 if (defaultValueTable.DefaultView.Count > 0 && targetNodes[i].InnerText.ToString() != defaultValueTable.DefaultView[0][NamespaceNames.GetString(-1368202169)].ToString())
                                                 {
                                                     this.AddError(targetElement, NamespaceNames.GetString(-1368202227) + this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368145406)).Replace(':', '_') + NamespaceNames.GetString(-1368147673) + this.DescribeContext(this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368145446)), this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368144256))) + NamespaceNames.GetString(-1368202015) + defaultValueTable.DefaultView[0][NamespaceNames.GetString(-1368201884)].ToString() + NamespaceNames.GetString(-1368200219) + defaultValueTable.DefaultView[0][NamespaceNames.GetString(-1368202169)].ToString() + NamespaceNames.GetString(-1368202160), 70, string.Empty, this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368145393)), ReportBase.ErrorCategory.InvalidInstanceSpecificValue, this.GetAttribute(targetNodes[i], NamespaceNames.GetString(-1368145446)), new string[]
@@ -1569,9 +1567,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                                         // present and false.
                                                         if (priorNodes.Count == 0 && j != 3 && (assignedNodes.Count <= 0 || ValueConverter.ToBool(assignedNodes[0].InnerText)))
                                                         {
-                                                            // valueNodes[0] is read here, so the value lookups
-                                                            // above must have found a fact.
-                                                            this.AddError(targetElement, NamespaceNames.GetString(-1368200472) + valueNodes[0].InnerText + NamespaceNames.GetString(-1368200549) + memberName + NamespaceNames.GetString(-1368200514) + axes[j].Substring(axes[j].LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368200526), 72, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidAllocationCost, this.PreviousDuration.GetId(), new string[]
+                                                            this.AddError(targetElement, NamespaceNames.GetString(-1368200472) + (valueNodes.Count > 0 ? valueNodes[0].InnerText : string.Empty) + NamespaceNames.GetString(-1368200549) + memberName + NamespaceNames.GetString(-1368200514) + axes[j].Substring(axes[j].LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368200526), 72, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidAllocationCost, this.PreviousDuration.GetId(), new string[]
                                                             {
                                                                 this.PreviousDuration.GetId(),
                                                                 this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145406)),
@@ -1590,7 +1586,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                                         {
                                                             for (int m = 0; m < priorNodes.Count; m++)
                                                             {
-                                                                if (ValueConverter.ToInt(valueNodes[0].InnerText) == ValueConverter.ToInt(priorNodes[m].InnerText))
+                                                                if (valueNodes.Count > 0 && ValueConverter.ToInt(valueNodes[0].InnerText) == ValueConverter.ToInt(priorNodes[m].InnerText))
                                                                 {
                                                                     this.AddError(targetElement, NamespaceNames.GetString(-1368200616) + priorNodes[m].InnerText + NamespaceNames.GetString(-1368200692) + this.GetAttribute(priorNodes[m], NamespaceNames.GetString(-1368145388)).Substring(this.GetAttribute(priorNodes[m], NamespaceNames.GetString(-1368145388)).LastIndexOf('#') + 1).Replace('~', ' ') + NamespaceNames.GetString(-1368200702) + labels[j] + NamespaceNames.GetString(-1368200667), 72, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidAllocationCost, this.PreviousDuration.GetId(), new string[]
                                                                     {
@@ -1794,9 +1790,9 @@ internal sealed class AuditReportBuilder : ReportBase
                                         {
                                             running = 0.0;
                                             string contextId = this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446));
-                                            // Only facts whose context equals both the current and
-                                            // the prior-year instant context are counted.
-                                            if (!(contextId != this.CurrentInstant.GetId()) && !(contextId != this.CurrentDuration.GetId()))
+                                            // Only facts in the current instant or the current
+                                            // duration context are counted.
+                                            if (!(contextId != this.CurrentInstant.GetId()) || !(contextId != this.CurrentDuration.GetId()))
                                             {
                                                 if (System.Array.IndexOf<string>(contexts, contextId) == -1)
                                                 {
@@ -1816,12 +1812,14 @@ internal sealed class AuditReportBuilder : ReportBase
                                                 {
                                                     keyNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + totals[0] + NamespaceNames.GetString(-1368201822) + this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368201905) + dimensions[2] + this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368184982) + dimensions[2] + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                                 }
+                                                if (keyNodes.Count == 0)
+                                                {
+                                                    continue;
+                                                }
                                                 // The first fact always starts its key fresh; later
                                                 // facts add to an existing key.
                                                 if (i == 0)
                                                 {
-                                                    // keyNodes[0] is read without a count check here, so
-                                                    // the fact must have a key on one of the tried axes.
                                                     firstTotals[NamespaceNames.GetString(-1368188424) + keyNodes[0].InnerText + NamespaceNames.GetString(-1368188424) + contextId] = ValueConverter.ToDouble(nodes[i].InnerText);
                                                 }
                                                 else if (firstTotals.ContainsKey(NamespaceNames.GetString(-1368188424) + keyNodes[0].InnerText + NamespaceNames.GetString(-1368188424) + contextId))
@@ -1837,11 +1835,12 @@ internal sealed class AuditReportBuilder : ReportBase
                                         }
                                         System.Collections.Hashtable secondTotals = new System.Collections.Hashtable();
                                         nodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + elementName + NamespaceNames.GetString(-1368220603) + argument1 + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
+                                        contexts = new string[nodes.Count];
                                         for (int i = 0; i < nodes.Count; i++)
                                         {
                                             running = 0.0;
                                             string contextId = this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446));
-                                            if (!(contextId != this.CurrentInstant.GetId()) && !(contextId != this.CurrentDuration.GetId()))
+                                            if (!(contextId != this.CurrentInstant.GetId()) || !(contextId != this.CurrentDuration.GetId()))
                                             {
                                                 if (System.Array.IndexOf<string>(contexts, contextId) == -1)
                                                 {
@@ -1862,8 +1861,8 @@ internal sealed class AuditReportBuilder : ReportBase
                                                 {
                                                     keyNodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + totals[0] + NamespaceNames.GetString(-1368201822) + this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145446)) + NamespaceNames.GetString(-1368201905) + this.GetAttribute(nodes[i], NamespaceNames.GetString(-1368145388)) + NamespaceNames.GetString(-1368184982) + dimensions[2] + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                                 }
-                                                // Unlike the first map, facts with no key are
-                                                // skipped here.
+                                                // As in the first map, facts with no key are
+                                                // skipped.
                                                 if (keyNodes.Count != 0)
                                                 {
                                                     if (i == 0)
@@ -1893,7 +1892,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                                 // Substring(1, 4) and Substring(6) rely on its fixed
                                                 // length to pull out the key value and the context
                                                 // id.
-                                                this.AddError(elementName, NamespaceNames.GetString(-1368201059) + argument1.Substring(argument1.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368201025) + otherTotal + NamespaceNames.GetString(-1368201035) + ValueConverter.ToDouble(firstTotals[entry.Key]) + NamespaceNames.GetString(-1368201129) + entry.Key.ToString().Substring(1, 4) + NamespaceNames.GetString(-1368201207) + targetElement.Substring(targetElement.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368147673) + this.DescribeContext(ValueConverter.ToStr(entry.Key.ToString().LastIndexOf('#') + 1), contextRef) + NamespaceNames.GetString(-1368185906), 74, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidOverUnderAllocation, entry.Key.ToString().Substring(6), new string[]
+                                                this.AddError(elementName, NamespaceNames.GetString(-1368201059) + argument1.Substring(argument1.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368201025) + otherTotal + NamespaceNames.GetString(-1368201035) + ValueConverter.ToDouble(firstTotals[entry.Key]) + NamespaceNames.GetString(-1368201129) + entry.Key.ToString().Substring(1, 4) + NamespaceNames.GetString(-1368201207) + targetElement.Substring(targetElement.LastIndexOf('/') + 1) + NamespaceNames.GetString(-1368147673) + this.DescribeContext(entry.Key.ToString().Substring(entry.Key.ToString().LastIndexOf('#') + 1), contextRef) + NamespaceNames.GetString(-1368185906), 74, string.Empty, string.Empty, ReportBase.ErrorCategory.InvalidOverUnderAllocation, entry.Key.ToString().Substring(6), new string[]
                                                 {
                                                     entry.Key.ToString().Substring(6),
                                                     segment,
@@ -1911,7 +1910,7 @@ internal sealed class AuditReportBuilder : ReportBase
                                         }
                                         for (int k = 0; k < contexts.Length; k++)
                                         {
-                                            if (contexts[k] != null && !(contexts[k] != this.CurrentInstant.GetId()) && !(contexts[k] != this.CurrentDuration.GetId()))
+                                            if (contexts[k] != null && (!(contexts[k] != this.CurrentInstant.GetId()) || !(contexts[k] != this.CurrentDuration.GetId())))
                                             {
                                                 nodes = this.Document.SelectNodes(NamespaceNames.GetString(-1368140155) + elementName + NamespaceNames.GetString(-1368201822) + contexts[k] + NamespaceNames.GetString(-1368200821) + targetElement + NamespaceNames.GetString(-1368138132), this.NamespaceManager);
                                                 sum = 0.0;
