@@ -20,10 +20,7 @@ public sealed class ItemCollection : RuleEvaluator
     /// </summary>
     public ItemCollection()
     {
-        tCompany = null;
-
-        TableLoader clf = OptionFactory.CreateLoader(true);
-        tCompany = clf.LoadTable(NamespaceNames.GetString(-1368164275));
+        tCompany = OptionFactory.CreateLoader(true).LoadTable(NamespaceNames.GetString(-1368164275));
     }
 
     /// <summary>
@@ -33,10 +30,7 @@ public sealed class ItemCollection : RuleEvaluator
     public ItemCollection(string sCPath)
         : base(sCPath)
     {
-        tCompany = null;
-
-        TableLoader clf = OptionFactory.CreateLoader(true);
-        tCompany = clf.LoadTable(NamespaceNames.GetString(-1368164275));
+        tCompany = OptionFactory.CreateLoader(true).LoadTable(NamespaceNames.GetString(-1368164275));
     }
 
 
@@ -51,7 +45,7 @@ public sealed class ItemCollection : RuleEvaluator
     /// <summary>
     /// Check if this element should be included in export.
     /// </summary>
-    public override bool __nc3caad3a8f44667814ec75a8(string sElement, string sContext, bool bAbstract)
+    public override bool ShouldIncludeElement(string sElement, string sContext, bool bAbstract)
     {
 
         // The element name gets two substitutions before it goes into the filter, the same rewrite
@@ -65,7 +59,7 @@ public sealed class ItemCollection : RuleEvaluator
             // to the lists.
             if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368140036)]).ToLower() == NamespaceNames.GetString(-1368164328).ToLower())
             {
-                if (atj == Enums.ConsolidationMode.Consolidated)
+                if (ConsolidationMode == Enums.ConsolidationMode.Consolidated)
                 {
                     return false;
                 }
@@ -82,7 +76,7 @@ public sealed class ItemCollection : RuleEvaluator
 
         // Inside each mode the element lists are checked before the context lists. An element on
         // the first list is kept even when its context is on an exclusion list.
-        if (atj == Enums.ConsolidationMode.Consolidated)
+        if (ConsolidationMode == Enums.ConsolidationMode.Consolidated)
         {
             if (Array.IndexOf(da.dje, sElement) >= 0)
             {
@@ -111,7 +105,7 @@ public sealed class ItemCollection : RuleEvaluator
                 return false;
             }
         }
-        else if (atj == Enums.ConsolidationMode.Standalone)
+        else if (ConsolidationMode == Enums.ConsolidationMode.Standalone)
         {
             if (Array.IndexOf(da.djb, sElement) >= 0)
             {
@@ -194,8 +188,7 @@ public sealed class ItemCollection : RuleEvaluator
         bAdd = bAddNewElement;
         if (bAddNewElement)
         {
-            TableLoader clf = OptionFactory.CreateLoader(true);
-            tDirector = clf.LoadTable(NamespaceNames.GetString(-1368246732));
+            tDirector = OptionFactory.CreateLoader(true).LoadTable(NamespaceNames.GetString(-1368246732));
             // Rows.Find in ShouldSkipRow needs a primary key. Setting the key throws if the loaded
             // table holds duplicate or null values in that column.
             tDirector.PrimaryKey = new DataColumn[] { tDirector.Columns[NamespaceNames.GetString(-1368162371)] };
@@ -238,8 +231,8 @@ public sealed class ItemCollection : RuleEvaluator
                 return true;
             }
         }
-        // The element check treats the row as abstract exactly when sContext equals atq.
-        if (!__nc3caad3a8f44667814ec75a8(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]), ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]), sContext == atq))
+        // The element check treats the row as abstract exactly when sContext equals PrimaryContext.
+        if (!ShouldIncludeElement(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]), ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]), sContext == PrimaryContext))
         {
             return true;
         }
@@ -269,33 +262,33 @@ public sealed class ItemCollection : RuleEvaluator
 
         // Rows that come only from the director table land here. Every path inside returns, so the
         // checks after this block never see these rows.
-        if (!ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext]) && bAdd && (ValueConverter.cka(dr[NamespaceNames.GetString(-1368247012)]) && (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() != NamespaceNames.GetString(-1368165162).ToLower()) && (!IsInOverrideDictionary(dr, sContext)) && drDir != null))
+        if (!ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext]) && bAdd && (ValueConverter.IsBlank(dr[NamespaceNames.GetString(-1368247012)]) && (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() != NamespaceNames.GetString(-1368165162).ToLower()) && (!IsInOverrideDictionary(dr, sContext)) && drDir != null))
         {
             // The director row's mode column ties the element to standalone only, to consolidated
-            // only, or to the atq context only.
-            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140272).ToLower() && atj != Enums.ConsolidationMode.Standalone)
+            // only, or to the PrimaryContext context only.
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140272).ToLower() && ConsolidationMode != Enums.ConsolidationMode.Standalone)
             {
                 return true;
             }
 
-            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140234).ToLower() && atj != Enums.ConsolidationMode.Consolidated)
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140234).ToLower() && ConsolidationMode != Enums.ConsolidationMode.Consolidated)
             {
                 return true;
             }
 
-            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140301).ToLower() && sContext != atq)
+            if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140301).ToLower() && sContext != PrimaryContext)
             {
                 return true;
             }
 
-            // This element is kept in the atq context before the type check below can drop it. The
+            // This element is kept in the PrimaryContext context before the type check below can drop it. The
             // same rule is repeated after this block for the other rows.
-            if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == atq)
+            if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == PrimaryContext)
             {
                 return false;
             }
 
-            if (!RuleEvaluator.avd(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368144800)])))
+            if (!RuleEvaluator.IsTextType(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368144800)])))
             {
                 return true;
             }
@@ -322,16 +315,16 @@ public sealed class ItemCollection : RuleEvaluator
             return true;
         }
 
-        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == atq)
+        if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == PrimaryContext)
         {
             return false;
         }
 
 
-        // Rows with the flag set for this context and both value columns passing cka are dropped.
+        // Rows with the flag set for this context and both value columns blank are dropped.
         if (ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext])
-            && ValueConverter.cka(dr[NamespaceNames.GetString(-1368159762) + sContext])
-            && ValueConverter.cka(dr[NamespaceNames.GetString(-1368165525) + sContext]))
+            && ValueConverter.IsBlank(dr[NamespaceNames.GetString(-1368159762) + sContext])
+            && ValueConverter.IsBlank(dr[NamespaceNames.GetString(-1368165525) + sContext]))
         {
             return true;
         }
@@ -378,23 +371,23 @@ public sealed class ItemCollection : RuleEvaluator
     /// and the context. For values A, E, C and separator s it is A s E s C. Tables without the
     /// first column use an empty first part, so the key still starts with s.
     /// </summary>
-    protected override bool IsInOverrideDictionary(DataRow dr, string ss)
+    protected override bool IsInOverrideDictionary(DataRow dr, string sContext)
     {
 
         if (dr.Table.Columns.Contains(NamespaceNames.GetString(-1368189749)) && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() == NamespaceNames.GetString(-1368165162).ToLower())
         {
             // Rows matching this constant are looked up under a fixed context instead of the one
             // passed in.
-            ss = NamespaceNames.GetString(-1368165073);
+            sContext = NamespaceNames.GetString(-1368165073);
         }
 
         if (dr.Table.Columns.Contains(NamespaceNames.GetString(-1368159576)))
         {
-            return atg.ContainsKey(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159576)]) + NamespaceNames.GetString(-1368165605) + ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) + NamespaceNames.GetString(-1368165605) + ss);
+            return OverrideDictionary.ContainsKey(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159576)]) + NamespaceNames.GetString(-1368165605) + ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) + NamespaceNames.GetString(-1368165605) + sContext);
         }
 
 
-        return atg.ContainsKey(NamespaceNames.GetString(-1368165605) + (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)])) + NamespaceNames.GetString(-1368165605) + ss);
+        return OverrideDictionary.ContainsKey(NamespaceNames.GetString(-1368165605) + (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)])) + NamespaceNames.GetString(-1368165605) + sContext);
     }
 
     /// <summary>
@@ -477,18 +470,18 @@ public sealed class ItemCollection : RuleEvaluator
         {
             // The type is read from drY while the value comes from dr, so both rows must belong to
             // the same element.
-            if (RuleEvaluator.avl(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
+            if (RuleEvaluator.IsBooleanType(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
                 return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368159762) + sKey]).ToLower();
             }
-            else if (RuleEvaluator.avh(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])) || RuleEvaluator.avi(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
+            else if (RuleEvaluator.IsPercentType(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])) || RuleEvaluator.IsPureType(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
                 // The value is divided by 100 and rounded to 4 places with banker's rounding: 12.5
                 // gives "0.125", 33.33333 gives "0.3333". ToString uses the current culture, so
                 // the decimal separator can be a comma.
                 return Decimal.Round(ValueConverter.ToDecimal(dr[NamespaceNames.GetString(-1368159762) + sKey]) / 100, 4).ToString();
             }
-            else if (RuleEvaluator.avj(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
+            else if (RuleEvaluator.IsTextBlockType(ValueConverter.ToStr(drY[NamespaceNames.GetString(-1368144800)])))
             {
                 return ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165525) + sKey]);
             }
@@ -511,11 +504,11 @@ public sealed class ItemCollection : RuleEvaluator
     }
 
     /// <summary>
-    /// Copies director and company values into the row's value column for context ss. Only rows
+    /// Copies director and company values into the row's value column for context sContext. Only rows
     /// whose kind column matches one of two constants are touched. At most one write happens, and
     /// the method returns after it.
     /// </summary>
-    public override void __n5fbe0cd07072d6041b64fffe(DataRow dr, DataRow drDir, DataRow drEmpty, string ss, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode aatRType)
+    public override void CopyCompanyValues(DataRow dr, DataRow drDir, DataRow drEmpty, string sContext, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode mode)
     {
         string sElement = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower();
 
@@ -524,37 +517,37 @@ public sealed class ItemCollection : RuleEvaluator
         {
             if (sElement == NamespaceNames.GetString(-1368166240).ToLower() || sElement == NamespaceNames.GetString(-1368205206).ToLower())
             {
-                if (ss == atq)
+                if (sContext == PrimaryContext)
                 {
-                    // A source value for which cjz is true leaves the row unchanged.
-                    if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368175942)]))
+                    // An empty source value leaves the row unchanged.
+                    if (ValueConverter.IsEmpty(drDir[NamespaceNames.GetString(-1368175942)]))
                     {
                         return;
                     }
-                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368175942)]);
+                    dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368175942)]);
                     return;
                 }
             }
             if (sElement == NamespaceNames.GetString(-1368176055).ToLower() || sElement == NamespaceNames.GetString(-1368205298).ToLower())
             {
-                if (ss == atq)
+                if (sContext == PrimaryContext)
                 {
-                    if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176027)]))
+                    if (ValueConverter.IsEmpty(drDir[NamespaceNames.GetString(-1368176027)]))
                     {
                         return;
                     }
-                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176027)]);
+                    dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176027)]);
                     return;
                 }
             }
             // The else chains mean later elements are tested only when this element-and-context
-            // pair does not match. A match whose source fails the cjz test leaves the method
+            // pair does not match. A match whose source is empty leaves the method
             // without writing.
-            if (sElement == NamespaceNames.GetString(-1368176005).ToLower() && ss == atq)
+            if (sElement == NamespaceNames.GetString(-1368176005).ToLower() && sContext == PrimaryContext)
             {
-                if (!ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176112)]))
+                if (!ValueConverter.IsEmpty(drDir[NamespaceNames.GetString(-1368176112)]))
                 {
-                    dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176112)]);
+                    dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176112)]);
                     return;
                 }
             }
@@ -562,21 +555,21 @@ public sealed class ItemCollection : RuleEvaluator
             {
                 if (sElement == NamespaceNames.GetString(-1368176090).ToLower() || sElement == NamespaceNames.GetString(-1368203322).ToLower())
                 {
-                    if (ss == atq)
+                    if (sContext == PrimaryContext)
                     {
-                        if (ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176169)]))
+                        if (ValueConverter.IsEmpty(drDir[NamespaceNames.GetString(-1368176169)]))
                         {
                             return;
                         }
-                        dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176169)]);
+                        dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176169)]);
                         return;
                     }
                 }
-                if (sElement == NamespaceNames.GetString(-1368176151).ToLower() && ss == atq)
+                if (sElement == NamespaceNames.GetString(-1368176151).ToLower() && sContext == PrimaryContext)
                 {
-                    if (!ValueConverter.cjz(drDir[NamespaceNames.GetString(-1368176242)]))
+                    if (!ValueConverter.IsEmpty(drDir[NamespaceNames.GetString(-1368176242)]))
                     {
-                        dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176242)]);
+                        dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368176242)]);
                         return;
                     }
                 }
@@ -584,19 +577,19 @@ public sealed class ItemCollection : RuleEvaluator
                 {
                     if (sElement == NamespaceNames.GetString(-1368176231).ToLower())
                     {
-                        // Written in every context, not only atq: the previous year, then a
+                        // Written in every context, not only PrimaryContext: the previous year, then a
                         // separator, then the current year, both in the same format.
-                        dr[NamespaceNames.GetString(-1368159762) + ss] = tPYear.ToString(NamespaceNames.GetString(-1368153990)) + NamespaceNames.GetString(-1368147741) + tCYear.ToString(NamespaceNames.GetString(-1368153990));
+                        dr[NamespaceNames.GetString(-1368159762) + sContext] = tPYear.ToString(NamespaceNames.GetString(-1368153990)) + NamespaceNames.GetString(-1368147741) + tCYear.ToString(NamespaceNames.GetString(-1368153990));
                         return;
                     }
                     if (sElement == NamespaceNames.GetString(-1368176310).ToLower() || sElement == NamespaceNames.GetString(-1368203374).ToLower())
                     {
-                        if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176287)]))
+                        if (!ValueConverter.IsEmpty(drEmpty[NamespaceNames.GetString(-1368176287)]))
                         {
-                            // The previous year is written only when the drEmpty column passes the
-                            // cjz test. The current year below is written unconditionally in any
+                            // The previous year is written only when the drEmpty column is not
+                            // empty. The current year below is written unconditionally in any
                             // context.
-                            dr[NamespaceNames.GetString(-1368159762) + ss] = tPYear.ToString(NamespaceNames.GetString(-1368148357));
+                            dr[NamespaceNames.GetString(-1368159762) + sContext] = tPYear.ToString(NamespaceNames.GetString(-1368148357));
                             return;
                         }
                     }
@@ -604,62 +597,62 @@ public sealed class ItemCollection : RuleEvaluator
                     {
                         if (sElement == NamespaceNames.GetString(-1368176369).ToLower() || sElement == NamespaceNames.GetString(-1368203449).ToLower())
                         {
-                            dr[NamespaceNames.GetString(-1368159762) + ss] = tCYear.ToString(NamespaceNames.GetString(-1368148357));
+                            dr[NamespaceNames.GetString(-1368159762) + sContext] = tCYear.ToString(NamespaceNames.GetString(-1368148357));
                             return;
                         }
-                        if (sElement == NamespaceNames.GetString(-1368176344).ToLower() && ss == atq)
+                        if (sElement == NamespaceNames.GetString(-1368176344).ToLower() && sContext == PrimaryContext)
                         {
                             // Writes the enum name, e.g. "Standalone" or "Consolidated".
-                            dr[NamespaceNames.GetString(-1368159762) + ss] = aatRType.ToString();
+                            dr[NamespaceNames.GetString(-1368159762) + sContext] = mode.ToString();
                             return;
                         }
                         if (sElement == NamespaceNames.GetString(-1368176425).ToLower() || sElement == NamespaceNames.GetString(-1368203394).ToLower())
                         {
-                            if (ss == atq)
+                            if (sContext == PrimaryContext)
                             {
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = NamespaceNames.GetString(-1368186202);
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = NamespaceNames.GetString(-1368186202);
                                 return;
                             }
                         }
                         if (sElement == NamespaceNames.GetString(-1368176503).ToLower() || sElement == NamespaceNames.GetString(-1368203498).ToLower())
                         {
-                            if (ss == atq)
+                            if (sContext == PrimaryContext)
                             {
-                                if (ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176460)]))
+                                if (ValueConverter.IsEmpty(drEmpty[NamespaceNames.GetString(-1368176460)]))
                                 {
                                     return;
                                 }
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176460)]);
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176460)]);
                                 return;
                             }
                         }
-                        if (sElement == NamespaceNames.GetString(-1368176571).ToLower() && ss == atq)
+                        if (sElement == NamespaceNames.GetString(-1368176571).ToLower() && sContext == PrimaryContext)
                         {
-                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176538)]))
+                            if (!ValueConverter.IsEmpty(drEmpty[NamespaceNames.GetString(-1368176538)]))
                             {
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176538)]);
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176538)]);
                                 return;
                             }
                         }
-                        else if (sElement == NamespaceNames.GetString(-1368176521).ToLower() && ss == atq)
+                        else if (sElement == NamespaceNames.GetString(-1368176521).ToLower() && sContext == PrimaryContext)
                         {
-                            if (!ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368176619)]))
+                            if (!ValueConverter.IsEmpty(drEmpty[NamespaceNames.GetString(-1368176619)]))
                             {
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176619)]);
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368176619)]);
                                 return;
                             }
                         }
-                        else if (sElement == NamespaceNames.GetString(-1368176602).ToLower() && ss == atq && !ValueConverter.cjz(drEmpty[NamespaceNames.GetString(-1368174654)]))
+                        else if (sElement == NamespaceNames.GetString(-1368176602).ToLower() && sContext == PrimaryContext && !ValueConverter.IsEmpty(drEmpty[NamespaceNames.GetString(-1368174654)]))
                         {
                             // A source value equal to this constant (compared after lowercasing)
                             // is written as an empty string.
                             if (ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368174654)]).ToLower() == NamespaceNames.GetString(-1368259164))
                             {
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = string.Empty;
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = string.Empty;
                             }
                             else
                             {
-                                dr[NamespaceNames.GetString(-1368159762) + ss] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368174654)]);
+                                dr[NamespaceNames.GetString(-1368159762) + sContext] = ValueConverter.ToStr(drEmpty[NamespaceNames.GetString(-1368174654)]);
                             }
                         }
                     }

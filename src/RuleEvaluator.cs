@@ -22,17 +22,17 @@ public class RuleEvaluator
     public Enums.AuditKind Kind { get; set; }
 
     /// <summary>Standalone or consolidated statements.</summary>
-    public Enums.ConsolidationMode atj;
+    public Enums.ConsolidationMode ConsolidationMode;
 
     /// <summary>The primary context key of the sheet.</summary>
-    public string atq = string.Empty;
+    public string PrimaryContext = string.Empty;
 
     public bool ats;
 
     public bool att;
 
     /// <summary>Overridden cells, keyed by the text that ItemCollection builds for a row and context.</summary>
-    public Dictionary<string, string> atg = new Dictionary<string, string>();
+    public Dictionary<string, string> OverrideDictionary = new Dictionary<string, string>();
 
     public RuleEvaluator()
     {
@@ -101,31 +101,31 @@ public class RuleEvaluator
     }
 
     /// <summary>A text type: string item types and text blocks.</summary>
-    public static bool avd(string type)
+    public static bool IsTextType(string type)
     {
-        return IsType(type, "stringItemType") || avj(type);
+        return IsType(type, "stringItemType") || IsTextBlockType(type);
     }
 
     /// <summary>A percent type.</summary>
-    public static bool avh(string type)
+    public static bool IsPercentType(string type)
     {
         return IsType(type, "percentItemType");
     }
 
     /// <summary>A pure (ratio) type, written like a percent.</summary>
-    public static bool avi(string type)
+    public static bool IsPureType(string type)
     {
         return IsType(type, "pureItemType");
     }
 
     /// <summary>A text block, whose value is the text column.</summary>
-    public static bool avj(string type)
+    public static bool IsTextBlockType(string type)
     {
         return IsType(type, "textBlockItemType");
     }
 
     /// <summary>A boolean type.</summary>
-    public static bool avl(string type)
+    public static bool IsBooleanType(string type)
     {
         return IsType(type, "booleanItemType");
     }
@@ -146,7 +146,7 @@ public class RuleEvaluator
     /// <summary>
     /// Whether the element goes into the export; the base keeps every element.
     /// </summary>
-    public virtual bool __nc3caad3a8f44667814ec75a8(string sElement, string sContext, bool bAbstract)
+    public virtual bool ShouldIncludeElement(string sElement, string sContext, bool bAbstract)
     {
         return true;
     }
@@ -264,7 +264,7 @@ public class RuleEvaluator
     /// <summary>
     /// Copies director and company values into a row; the base has none to copy.
     /// </summary>
-    public virtual void __n5fbe0cd07072d6041b64fffe(DataRow dr, DataRow drDir, DataRow drEmpty, string ss, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode aatRType)
+    public virtual void CopyCompanyValues(DataRow dr, DataRow drDir, DataRow drEmpty, string sContext, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode mode)
     {
     }
 }

@@ -65,7 +65,7 @@ internal static class ValueConverter
     /// <summary>
     /// True for a blank cell: null, DBNull, empty or white space only.
     /// </summary>
-    public static bool cka(object value)
+    public static bool IsBlank(object value)
     {
         return ToStr(value).Trim().Length == 0;
     }
@@ -73,7 +73,7 @@ internal static class ValueConverter
     /// <summary>
     /// True for an empty cell: null, DBNull or empty text. White space counts as a value here.
     /// </summary>
-    public static bool cjz(object value)
+    public static bool IsEmpty(object value)
     {
         return ToStr(value).Length == 0;
     }

@@ -14,13 +14,13 @@ public class HelperTests
             Assert.Equal(0m, ValueConverter.ToDecimal(blank));
             Assert.Equal(0, ValueConverter.ToInt(blank));
             Assert.False(ValueConverter.ToBool(blank));
-            Assert.True(ValueConverter.cka(blank));
+            Assert.True(ValueConverter.IsBlank(blank));
         }
         Assert.Equal("", ValueConverter.ToStr(null));
         Assert.Equal("", ValueConverter.ToStr(DBNull.Value));
-        Assert.True(ValueConverter.cjz(DBNull.Value));
-        Assert.False(ValueConverter.cjz("  "));
-        Assert.False(ValueConverter.cka("0"));
+        Assert.True(ValueConverter.IsEmpty(DBNull.Value));
+        Assert.False(ValueConverter.IsEmpty("  "));
+        Assert.False(ValueConverter.IsBlank("0"));
     }
 
     [Fact]
