@@ -24,46 +24,46 @@ public sealed class Enums
 
     /// <summary>
     /// The path is lowercased, so the marker test ignores case. Only paths with the marker get a
-    /// specialised evaluator chosen by at.bal(). Every other case gets the base RuleEvaluator.
+    /// specialised evaluator chosen by Settings.GetProductMode(). Every other case gets the base RuleEvaluator.
     /// </summary>
     public static RuleEvaluator CreateDataSource(string sCPath)
     {
         sCPath = sCPath.ToLower();
         if (sCPath.Contains(NamespaceNames.GetString(-1368191616)))
         {
-            if (at.bal() == at.av.akv)
+            if (Settings.GetProductMode() == Settings.ProductMode.akv)
             {
                 return new cl();
             }
-            else if (at.bal() == at.av.amw)
+            else if (Settings.GetProductMode() == Settings.ProductMode.amw)
             {
                 return new XmlWriterOptions();
             }
-            else if (at.bal() == at.av.w2)
+            else if (Settings.GetProductMode() == Settings.ProductMode.w2)
             {
                 return new NodeBuffer();
             }
-            else if (at.bal() == at.av.ei)
+            else if (Settings.GetProductMode() == Settings.ProductMode.ei)
             {
                 return new ItemCollection();
             }
-            else if (at.bal() == at.av.apb)
+            else if (Settings.GetProductMode() == Settings.ProductMode.apb)
             {
                 return new ElementCollection();
             }
-            else if (at.bal() == at.av.atk)
+            else if (Settings.GetProductMode() == Settings.ProductMode.atk)
             {
                 return new ReportDataSet();
             }
-            else if (at.bal() == at.av.acz)
+            else if (Settings.GetProductMode() == Settings.ProductMode.acz)
             {
                 return new ReportDataSource();
             }
-            else if (at.bal() == at.av.drm)
+            else if (Settings.GetProductMode() == Settings.ProductMode.drm)
             {
                 return new ReportContext();
             }
-            else if (at.bal() == at.av.dpj)
+            else if (Settings.GetProductMode() == Settings.ProductMode.dpj)
             {
                 return new AuditDataStore();
             }
@@ -83,39 +83,39 @@ public sealed class Enums
         sCPath = sCPath.ToLower();
         if (sCPath.Contains(NamespaceNames.GetString(-1368191616)))
         {
-            if (at.bal() == at.av.akv)
+            if (Settings.GetProductMode() == Settings.ProductMode.akv)
             {
                 return new j(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.amw)
+            else if (Settings.GetProductMode() == Settings.ProductMode.amw)
             {
                 return new XmlNamespaceContext(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.w2)
+            else if (Settings.GetProductMode() == Settings.ProductMode.w2)
             {
                 return new ContentRecord(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.ei)
+            else if (Settings.GetProductMode() == Settings.ProductMode.ei)
             {
                 return new FeedDocument(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.apb)
+            else if (Settings.GetProductMode() == Settings.ProductMode.apb)
             {
                 return new FilingReport(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.atk)
+            else if (Settings.GetProductMode() == Settings.ProductMode.atk)
             {
                 return new AuditReport(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.acz)
+            else if (Settings.GetProductMode() == Settings.ProductMode.acz)
             {
                 return new AuditReportBuilder(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.drm)
+            else if (Settings.GetProductMode() == Settings.ProductMode.drm)
             {
                 return new AuditReport2(sCName, dt, cy, pEdate, rType);
             }
-            else if (at.bal() == at.av.dpj)
+            else if (Settings.GetProductMode() == Settings.ProductMode.dpj)
             {
                 return new CostAuditReport(sCName, dt, cy, pEdate, rType);
             }

@@ -78,13 +78,13 @@ public sealed class ItemCollection : RuleEvaluator
         // the first list is kept even when its context is on an exclusion list.
         if (ConsolidationMode == Enums.ConsolidationMode.Consolidated)
         {
-            if (Array.IndexOf(da.dje, sElement) >= 0)
+            if (Array.IndexOf(ExportLists.ConsolidatedIncludedElements, sElement) >= 0)
             {
                 return true;
             }
 
             // Elements on this list are kept only as abstract and dropped otherwise.
-            if (Array.IndexOf(da.djd, sElement) >= 0)
+            if (Array.IndexOf(ExportLists.ConsolidatedAbstractElements, sElement) >= 0)
             {
                 if (bAbstract)
                 {
@@ -93,26 +93,26 @@ public sealed class ItemCollection : RuleEvaluator
                 return false;
             }
 
-            if (Array.IndexOf(da.dja, sContext) >= 0)
+            if (Array.IndexOf(ExportLists.ConsolidatedExcludedContexts, sContext) >= 0)
             {
                 return false;
             }
 
             // This context list drops only non-abstract elements. The list above drops every
             // element in its contexts.
-            if (Array.IndexOf(da.diz, sContext) >= 0 && !bAbstract)
+            if (Array.IndexOf(ExportLists.ConsolidatedAbstractContexts, sContext) >= 0 && !bAbstract)
             {
                 return false;
             }
         }
         else if (ConsolidationMode == Enums.ConsolidationMode.Standalone)
         {
-            if (Array.IndexOf(da.djb, sElement) >= 0)
+            if (Array.IndexOf(ExportLists.StandaloneIncludedElements, sElement) >= 0)
             {
                 return true;
             }
 
-            if (Array.IndexOf(da.djc, sElement) >= 0)
+            if (Array.IndexOf(ExportLists.StandaloneAbstractElements, sElement) >= 0)
             {
                 if (bAbstract)
                 {
@@ -121,12 +121,12 @@ public sealed class ItemCollection : RuleEvaluator
                 return false;
             }
 
-            if (Array.IndexOf(da.diy, sContext) >= 0)
+            if (Array.IndexOf(ExportLists.StandaloneExcludedContexts, sContext) >= 0)
             {
                 return false;
             }
 
-            if (Array.IndexOf(da.dix, sContext) >= 0 && !bAbstract)
+            if (Array.IndexOf(ExportLists.StandaloneAbstractContexts, sContext) >= 0 && !bAbstract)
             {
                 return false;
             }
@@ -198,7 +198,7 @@ public sealed class ItemCollection : RuleEvaluator
     }
 
 
-    protected override cm CreateLayout()
+    protected override SheetLayout CreateLayout()
     {
         return base.CreateLayout();
     }
@@ -346,10 +346,10 @@ public sealed class ItemCollection : RuleEvaluator
 
         if (Kind == Enums.AuditKind.PL)
         {
-            // The list lookup uses the lowercased element name, so entries in diw (and div below)
-            // have to be lowercase to match.
+            // The list lookup uses the lowercased element name, so entries in PLExcludedElements
+            // (and BalanceSheetExcludedElements below) have to be lowercase to match.
             if (!IsHeaderCode(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]))
-                || Array.IndexOf(da.diw, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
+                || Array.IndexOf(ExportLists.PLExcludedElements, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
             {
                 return true;
             }
@@ -357,7 +357,7 @@ public sealed class ItemCollection : RuleEvaluator
         if (Kind == Enums.AuditKind.BalanceSheet)
         {
             if (!IsDisplayable(ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368165621)]))
-                || Array.IndexOf(da.div, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
+                || Array.IndexOf(ExportLists.BalanceSheetExcludedElements, ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower()) > -1)
             {
                 return true;
             }
@@ -494,9 +494,9 @@ public sealed class ItemCollection : RuleEvaluator
     /// </summary>
     protected override string ResolveNote(DataRow dr, DataRow drY, string sContext, string sContextInFile)
     {
-        // When at.azk is set, this element gets a fixed note in place of the context read from the
+        // When Settings.UseFixedNote is set, this element gets a fixed note in place of the context read from the
         // file.
-        if (at.azk && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368166240).ToLower())
+        if (Settings.UseFixedNote && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368166240).ToLower())
         {
             return NamespaceNames.GetString(-1368166330);
         }

@@ -183,9 +183,9 @@ public class RuleEvaluator
     /// rows' value columns name them), a row that ShouldSkipRow keeps and whose element has a
     /// definition becomes one line with its label, value, note, code and length.
     /// </summary>
-    public cm LayOutSheet()
+    public SheetLayout LayOutSheet()
     {
-        cm layout = CreateLayout();
+        SheetLayout layout = CreateLayout();
         string valuePrefix = NamespaceNames.GetString(-1368159762);
         List<string> keys = new List<string>();
         foreach (DataColumn column in sheetRows.Columns)
@@ -216,9 +216,9 @@ public class RuleEvaluator
         return layout;
     }
 
-    protected virtual cm CreateLayout()
+    protected virtual SheetLayout CreateLayout()
     {
-        return new cm();
+        return new SheetLayout();
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ public class EvaluatorTests
         string dtt;
 
         Assert.True(evaluator.Initialize(true, definitions, null, null, rows, null, "", "", Enums.AuditKind.PL, false, "name", out dtt));
-        cm sheet = evaluator.LayOutSheet();
+        SheetLayout sheet = evaluator.LayOutSheet();
 
         Assert.Equal(Enums.AuditKind.PL, evaluator.Kind);
         Assert.Equal(

@@ -2,18 +2,18 @@
 /// The element and context lists that ItemCollection checks for each consolidation mode. They are
 /// product data that this source does not hold, so they start empty.
 /// </summary>
-internal static class da
+internal static class ExportLists
 {
-    public static string[] dje = new string[0];
-    public static string[] djd = new string[0];
-    public static string[] dja = new string[0];
-    public static string[] diz = new string[0];
-    public static string[] djb = new string[0];
-    public static string[] djc = new string[0];
-    public static string[] diy = new string[0];
-    public static string[] dix = new string[0];
-    public static string[] diw = new string[0];
-    public static string[] div = new string[0];
+    public static string[] ConsolidatedIncludedElements = new string[0];
+    public static string[] ConsolidatedAbstractElements = new string[0];
+    public static string[] ConsolidatedExcludedContexts = new string[0];
+    public static string[] ConsolidatedAbstractContexts = new string[0];
+    public static string[] StandaloneIncludedElements = new string[0];
+    public static string[] StandaloneAbstractElements = new string[0];
+    public static string[] StandaloneExcludedContexts = new string[0];
+    public static string[] StandaloneAbstractContexts = new string[0];
+    public static string[] PLExcludedElements = new string[0];
+    public static string[] BalanceSheetExcludedElements = new string[0];
 }
 
 /// <summary>

@@ -4,9 +4,9 @@ using System.Data;
 /// The sheet layout that RuleEvaluator lays a report's rows out in: one line for each row and
 /// context key that the evaluator keeps, with the cell's label, value, note, code and length.
 /// </summary>
-public class cm : DataTable
+public class SheetLayout : DataTable
 {
-    public cm()
+    public SheetLayout()
     {
         Columns.Add("Element");
         Columns.Add("Context");

@@ -4,12 +4,12 @@ using System.Configuration;
 /// <summary>
 /// The program's settings (App.config, appSettings) that pick how the product runs.
 /// </summary>
-internal static class at
+internal static class Settings
 {
     /// <summary>
     /// The product modes; each one pairs a report with an evaluator in Enums.
     /// </summary>
-    public enum av
+    public enum ProductMode
     {
         akv, amw, w2, ei, apb, atk, acz, drm, dpj
     }
@@ -17,10 +17,10 @@ internal static class at
     /// <summary>
     /// The product mode named by the ProductMode setting.
     /// </summary>
-    public static av bal()
+    public static ProductMode GetProductMode()
     {
         string mode = ConfigurationManager.AppSettings["ProductMode"];
-        av value;
+        ProductMode value;
         if (mode == null || !Enum.TryParse(mode, out value))
         {
             throw new ConfigurationErrorsException("The setting ProductMode names no product mode: '" + mode + "'.");
@@ -32,7 +32,7 @@ internal static class at
     /// The azk setting: true when ItemCollection writes its fixed note in place of the context read
     /// from the file.
     /// </summary>
-    public static bool azk
+    public static bool UseFixedNote
     {
         get { return ValueConverter.ToBool(ConfigurationManager.AppSettings["azk"]); }
     }
