@@ -50,8 +50,8 @@ internal sealed class AuditReport : ReportBase
 
     #region Constructor
 
-    public AuditReport(string fileName, string entityName, DateTime startDate, DateTime endDate, Enums.AuditKind auditKind)
-        : base(fileName, entityName, startDate, endDate, auditKind)
+    public AuditReport(string entityName, string fileName, DateTime startDate, DateTime endDate, Enums.AuditKind auditKind)
+        : base(entityName, fileName, startDate, endDate, auditKind)
     {
         // The data set and the namespace manager must exist before BuildReportTable runs any XPath,
         // because every query passes NamespaceManager.

@@ -11,7 +11,7 @@ internal sealed class AuditReport2 : ReportBase
     private string currentFactId = string.Empty;
     private TableLoader tableLoader = OptionFactory.CreateLoader(true);
 
-    public AuditReport2(string filePath, string reportName, DateTime startDate, DateTime endDate, Enums.AuditKind kind) : base(filePath, reportName, startDate, endDate, kind)
+    public AuditReport2(string reportName, string filePath, DateTime startDate, DateTime endDate, Enums.AuditKind kind) : base(reportName, filePath, startDate, endDate, kind)
     {
         base.Evaluator = new ReportContext();
         base.NamespaceManager = new XmlNamespaceManager(base.Document.NameTable);

@@ -25,7 +25,7 @@ internal sealed class AuditReportBuilder : ReportBase
     /// The namespace manager must exist before any XPath call in BuildReportTable, because every
     /// SelectNodes passes NamespaceManager to resolve prefixes.
     /// </summary>
-    public AuditReportBuilder(string instancePath, string taxonomyPath, System.DateTime periodStart, System.DateTime periodEnd, Enums.AuditKind kind) : base(instancePath, taxonomyPath, periodStart, periodEnd, kind)
+    public AuditReportBuilder(string name, string instancePath, System.DateTime periodStart, System.DateTime periodEnd, Enums.AuditKind kind) : base(name, instancePath, periodStart, periodEnd, kind)
     {
         Evaluator = new ReportDataSource();
         NamespaceManager = new System.Xml.XmlNamespaceManager(Document.NameTable);

@@ -12,10 +12,10 @@ internal sealed class ContentRecord : ReportBase
     private string yuZhunZeQiBiaoZhunYingYongZhiYin_prefix = string.Empty;
     private string chuoHuoDingQiHuoBiaoZhunYingYong_prefix = string.Empty;
     private string yuQiBaoZhongLeiXing_prefix = string.Empty;
-    private TableLoader cry = OptionFactory.CreateLoader(true);
+    private TableLoader tableLoader = OptionFactory.CreateLoader(true);
 
-    public ContentRecord(string guid, string inputDir, DateTime fromDate, DateTime toDate, Enums.AuditKind loan)
-        : base(guid, inputDir, fromDate, toDate, loan)
+    public ContentRecord(string name, string fileName, DateTime startDate, DateTime endDate, Enums.AuditKind auditKind)
+        : base(name, fileName, startDate, endDate, auditKind)
     {
         Evaluator = new NodeBuffer();
         // The manager shares Document's name table, so prefixes resolve against the same atomized

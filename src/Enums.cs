@@ -78,66 +78,66 @@ public sealed class Enums
     /// matching evaluator. With the marker present and no mode matched this returns null, not a
     /// fallback, so callers must handle null.
     /// </summary>
-    public static ReportBase CreateReport(string sCPath, string sCName, string dt, System.DateTime cy, System.DateTime pEdate, Enums.AuditKind rType)
+    public static ReportBase CreateReport(string sCPath, string sCName, string sFilePath, System.DateTime dtStart, System.DateTime dtEnd, Enums.AuditKind rType)
     {
         sCPath = sCPath.ToLower();
         if (sCPath.Contains(NamespaceNames.GetString(-1368191616)))
         {
             if (Settings.GetProductMode() == Settings.ProductMode.akv)
             {
-                return new j(sCName, dt, cy, pEdate, rType);
+                return new j(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.amw)
             {
-                return new XmlNamespaceContext(sCName, dt, cy, pEdate, rType);
+                return new XmlNamespaceContext(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.w2)
             {
-                return new ContentRecord(sCName, dt, cy, pEdate, rType);
+                return new ContentRecord(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.ei)
             {
-                return new FeedDocument(sCName, dt, cy, pEdate, rType);
+                return new FeedDocument(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.apb)
             {
-                return new FilingReport(sCName, dt, cy, pEdate, rType);
+                return new FilingReport(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.atk)
             {
-                return new AuditReport(sCName, dt, cy, pEdate, rType);
+                return new AuditReport(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.acz)
             {
-                return new AuditReportBuilder(sCName, dt, cy, pEdate, rType);
+                return new AuditReportBuilder(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.drm)
             {
-                return new AuditReport2(sCName, dt, cy, pEdate, rType);
+                return new AuditReport2(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             else if (Settings.GetProductMode() == Settings.ProductMode.dpj)
             {
-                return new CostAuditReport(sCName, dt, cy, pEdate, rType);
+                return new CostAuditReport(sCName, sFilePath, dtStart, dtEnd, rType);
             }
             return null;
         }
         else
         {
-            return new ReportBase(sCName, dt, cy, pEdate, rType);
+            return new ReportBase(sCName, sFilePath, dtStart, dtEnd, rType);
         }
     }
 
-    public static ReportBase LoadReportFromXml(string ssy, string ssz, DateTime ddt, DateTime ddtz)
+    public static ReportBase LoadReportFromXml(string sCName, string sFilePath, DateTime dtStart, DateTime dtEnd)
     {
-        string ssaa = string.Empty;
+        string sCPath = string.Empty;
         System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
         // With no resolver, the load does not fetch external DTDs or entities.
         doc.XmlResolver = null;
-        doc.Load(ssz);
+        doc.Load(sFilePath);
 
         System.Xml.XmlNamespaceManager nsmgr = new System.Xml.XmlNamespaceManager(doc.NameTable);
         nsmgr.AddNamespace(NamespaceNames.GetString(-1368145527), NamespaceNames.GetString(-1368145507));
-        // A missing node or attribute leaves ssaa empty, and the report is chosen from that.
+        // A missing node or attribute leaves sCPath empty, and the report is chosen from that.
         System.Xml.XmlNode schemaRef = doc.SelectSingleNode(NamespaceNames.GetString(-1368292044), nsmgr);
         System.Xml.XmlAttribute schemaRefName;
         if (schemaRef != null)
@@ -145,16 +145,16 @@ public sealed class Enums
             schemaRefName = schemaRef.Attributes[NamespaceNames.GetString(-1368292106)];
             if (schemaRefName != null)
             {
-                ssaa = ValueConverter.ToStr(schemaRefName.Value);
+                sCPath = ValueConverter.ToStr(schemaRefName.Value);
             }
         }
-        ssaa = ssaa.ToLower();
+        sCPath = sCPath.ToLower();
 
         // Reports loaded from XML always start as balance-sheet reports. The parsed document is
-        // handed to the report and dpz is set.
-        ReportBase t1 = CreateReport(ssaa, ssy, ssz, ddt, ddtz, Enums.AuditKind.BalanceSheet);
-        t1.Document = doc;
-        t1.dpz = true;
-        return t1;
+        // handed to the report and LoadedFromXml is set.
+        ReportBase report = CreateReport(sCPath, sCName, sFilePath, dtStart, dtEnd, Enums.AuditKind.BalanceSheet);
+        report.Document = doc;
+        report.LoadedFromXml = true;
+        return report;
     }
 }

@@ -61,7 +61,7 @@ public class ReportBase
     public XmlDocument Document { get; set; }
 
     /// <summary>True once Enums.LoadReportFromXml has handed the report its parsed document.</summary>
-    public bool dpz { get; set; }
+    public bool LoadedFromXml { get; set; }
 
     public XmlNamespaceManager NamespaceManager { get; set; }
 

@@ -6,7 +6,7 @@ internal sealed partial class XmlNamespaceContext : ReportBase {
     private string textValue5 = string.Empty;
     private string textValue6 = string.Empty;
     private TableLoader tableLoader = OptionFactory.CreateLoader(true);
-    public XmlNamespaceContext(string code, string name, System.DateTime startDate, System.DateTime endDate, Enums.AuditKind auditKind) : base(code, name, startDate, endDate, auditKind) {
+    public XmlNamespaceContext(string name, string fileName, System.DateTime startDate, System.DateTime endDate, Enums.AuditKind auditKind) : base(name, fileName, startDate, endDate, auditKind) {
         Evaluator = new XmlWriterOptions();
         // Built on the document's own name table so prefix lookups share the names the document
         // already holds.
