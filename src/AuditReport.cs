@@ -135,7 +135,7 @@ internal sealed class AuditReport : ReportBase
         DataRow dr = null;
         XmlNodeList xnl = null;
         XmlNodeList xnl1 = null;
-        string masterRandomstringIn = String.Empty;
+        string role = String.Empty;
 
         string deElement = String.Empty;
         string relativeElement = String.Empty;
@@ -143,7 +143,7 @@ internal sealed class AuditReport : ReportBase
         string operatorValue = String.Empty;
         string validationType = String.Empty;
         string dcElement = String.Empty;
-        int depRowCount = 0;
+        int periodKind = 0;
         string strQuery = String.Empty;
         string extraValue = String.Empty;
 
@@ -160,7 +160,7 @@ internal sealed class AuditReport : ReportBase
         for (int drCount = 0; drCount < dtValidation.Rows.Count; drCount++)
         {
             deElement = String.Empty; relativeElement = String.Empty; reltnshipValues = String.Empty; operatorValue = String.Empty;
-            validationType = String.Empty; dcElement = String.Empty; extraValue = String.Empty; masterRandomstringIn = String.Empty;
+            validationType = String.Empty; dcElement = String.Empty; extraValue = String.Empty; role = String.Empty;
             validationType = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368140036)]);
             dcElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368159485)]);
             deElement = ValueConverter.ToStr(dtValidation.Rows[drCount][NamespaceNames.GetString(-1368139461)]);
@@ -175,7 +175,7 @@ internal sealed class AuditReport : ReportBase
             {
                 // Chooses which expected context the ExNihilo rule compares against: 1 selects
                 // CurrentInstant, any other value selects CurrentDuration.
-                depRowCount = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368142075)]).ToLower() == NamespaceNames.GetString(-1368144221) ? 1 : 2;
+                periodKind = ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368142075)]).ToLower() == NamespaceNames.GetString(-1368144221) ? 1 : 2;
 
                 xnl = Document.SelectNodes(NamespaceNames.GetString(-1368140155) + dcElement.Replace('_', ':'), NamespaceManager);
 
@@ -185,7 +185,7 @@ internal sealed class AuditReport : ReportBase
                 {
                     // With several definition rows, the last alternate that holds the marker for
                     // the current audit kind wins, because the loop does not stop at the first
-                    // match. If none matches, masterRandomstringIn stays empty.
+                    // match. If none matches, role stays empty.
                     if (definitionRows.Length > 1)
                     {
                         for (int rowIndex = 0; rowIndex < definitionRows.Length; rowIndex++)
@@ -195,18 +195,18 @@ internal sealed class AuditReport : ReportBase
                             {
                                 if (alternate.Contains(NamespaceNames.GetString(-1368219995)))
                                 {
-                                    masterRandomstringIn = alternate;
+                                    role = alternate;
                                 }
                             }
                             else if (Evaluator.Kind == Enums.AuditKind.CostCompliance && alternate.Contains(NamespaceNames.GetString(-1368219981)))
                             {
-                                masterRandomstringIn = alternate;
+                                role = alternate;
                             }
                         }
                     }
                     else if (definitionRows.Length == 1)
                     {
-                        masterRandomstringIn = ValueConverter.ToStr(dtElementR2.Select(NamespaceNames.GetString(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
+                        role = ValueConverter.ToStr(dtElementR2.Select(NamespaceNames.GetString(-1368140142) + dcElement.Replace(':', '_') + NamespaceNames.GetString(-1368147519))[0][NamespaceNames.GetString(-1368140123)]);
                     }
                 }
 
@@ -214,13 +214,13 @@ internal sealed class AuditReport : ReportBase
                 // Cost audit rules whose alternate appears in Constants.ExcludedRoles are skipped. Cost
                 // compliance rules are never excluded here. A validation type with no entry in the
                 // map is ignored.
-                if ((Evaluator.Kind != Enums.AuditKind.CostAudit || Array.IndexOf<string>(Constants.ExcludedRoles, masterRandomstringIn) < 0) &&
+                if ((Evaluator.Kind != Enums.AuditKind.CostAudit || Array.IndexOf<string>(Constants.ExcludedRoles, role) < 0) &&
                     validationType != null && GetRuleKinds().TryGetValue(validationType, out ruleKind))
                 {
                     switch (ruleKind)
                     {
                         case RuleKind.NotNillable:
-                            CheckPeriod(dcElement, xnl, depRowCount, false);
+                            CheckPeriod(dcElement, xnl, periodKind, false);
                             break;
 
                         case RuleKind.ExNihilo:
@@ -241,7 +241,7 @@ internal sealed class AuditReport : ReportBase
                                     // context passes this rule.
                                     if (IsValidContext(myId))
                                     {
-                                        if (depRowCount == 1)
+                                        if (periodKind == 1)
                                         {
                                             if (CurrentInstant.GetId() != myId)
                                             {
@@ -1110,21 +1110,21 @@ internal sealed class AuditReport : ReportBase
                         bool chkReltnshipValues = false, chkOperator = false;
                         // Relationship facts are checked only when the definition table holds a
                         // row pairing this element with the related element.
-                        DataRow dr321 = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193071) + relDcElement + NamespaceNames.GetString(-1368193055) + relElement + NamespaceNames.GetString(-1368147519));
-                        if (dr321 != null)
+                        DataRow dimensionRow = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193071) + relDcElement + NamespaceNames.GetString(-1368193055) + relElement + NamespaceNames.GetString(-1368147519));
+                        if (dimensionRow != null)
                         {
-                            string conditionStr = ValueConverter.ToStr(dr321[NamespaceNames.GetString(-1368193040)]);
+                            string conditionStr = ValueConverter.ToStr(dimensionRow[NamespaceNames.GetString(-1368193040)]);
                             // The condition text must contain the separator. The part before its
                             // last occurrence is the prefix used below, and the part after it is
                             // the condition element.
                             string conditionPrefix = conditionStr.Substring(0, conditionStr.LastIndexOf(NamespaceNames.GetString(-1368145266)));
                             conditionStr = conditionStr.Substring(conditionStr.LastIndexOf(NamespaceNames.GetString(-1368145266)) + 1);
-                            DataRow dr123 = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193151) + conditionStr + NamespaceNames.GetString(-1368147519));
+                            DataRow conditionRow = Evaluator.SelectFirst(Evaluator.GetDimensionTable(), NamespaceNames.GetString(-1368193151) + conditionStr + NamespaceNames.GetString(-1368147519));
 
                             // Relationship values are checked only when the condition element's
                             // definition holds the marker and the master table has no entry for
                             // this type and element.
-                            if ((ValueConverter.ToStr(dr123[NamespaceNames.GetString(-1368193130)])).ToLower().Contains(NamespaceNames.GetString(-1368193115)))
+                            if ((ValueConverter.ToStr(conditionRow[NamespaceNames.GetString(-1368193130)])).ToLower().Contains(NamespaceNames.GetString(-1368193115)))
                             {
                                 chkReltnshipValues = dt_Master.Select(NamespaceNames.GetString(-1368193096) + conditionStr + NamespaceNames.GetString(-1368193209) + reltnshipType + NamespaceNames.GetString(-1368193198) + relDcElement + NamespaceNames.GetString(-1368147519)).Length <= 0;
                             }
@@ -1149,7 +1149,7 @@ internal sealed class AuditReport : ReportBase
                                     // the row's attributes.
                                     chkMonUnit = Evaluator.ContainsPath(operator1.Replace(relElement, conditionStr).Split('>'), ValueConverter.ToStr(relval[NamespaceNames.GetString(-1368180697)]));
                                 }
-                                if (ValueConverter.ToBool(dr123[NamespaceNames.GetString(-1368193259)]) && chkMonUnit == false)
+                                if (ValueConverter.ToBool(conditionRow[NamespaceNames.GetString(-1368193259)]) && chkMonUnit == false)
                                 {
                                     myId = GetAttribute(xnl[i], NamespaceNames.GetString(-1368144256)).Replace(relElement, conditionStr);
                                     // The fact is expected under the same element name in the same
