@@ -24,7 +24,8 @@ public sealed class Enums
 
     /// <summary>
     /// The path is lowercased, so the marker test ignores case. Only paths with the marker get a
-    /// specialised evaluator chosen by Settings.GetProductMode(). Every other case gets the base RuleEvaluator.
+    /// specialised evaluator chosen by Settings.GetProductMode(). Every other case gets the base
+    /// RuleEvaluator.
     /// </summary>
     public static RuleEvaluator CreateDataSource(string sCPath)
     {

@@ -265,7 +265,7 @@ public sealed class ItemCollection : RuleEvaluator
         if (!ValueConverter.ToBool(dr[NamespaceNames.GetString(-1368159775) + sContext]) && bAdd && (ValueConverter.IsBlank(dr[NamespaceNames.GetString(-1368247012)]) && (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368189749)]).ToLower() != NamespaceNames.GetString(-1368165162).ToLower()) && (!IsInOverrideDictionary(dr, sContext)) && drDir != null))
         {
             // The director row's mode column ties the element to standalone only, to consolidated
-            // only, or to the PrimaryContext context only.
+            // only, or to the primary context only.
             if (ValueConverter.ToStr(drDir[NamespaceNames.GetString(-1368246994)]).ToLower() == NamespaceNames.GetString(-1368140272).ToLower() && ConsolidationMode != Enums.ConsolidationMode.Standalone)
             {
                 return true;
@@ -281,7 +281,7 @@ public sealed class ItemCollection : RuleEvaluator
                 return true;
             }
 
-            // This element is kept in the PrimaryContext context before the type check below can drop it. The
+            // This element is kept in the primary context before the type check below can drop it. The
             // same rule is repeated after this block for the other rows.
             if (ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]) == NamespaceNames.GetString(-1368167190) && sContext == PrimaryContext)
             {
@@ -494,8 +494,8 @@ public sealed class ItemCollection : RuleEvaluator
     /// </summary>
     protected override string ResolveNote(DataRow dr, DataRow drY, string sContext, string sContextInFile)
     {
-        // When Settings.UseFixedNote is set, this element gets a fixed note in place of the context read from the
-        // file.
+        // When Settings.UseFixedNote is set, this element gets a fixed note in place of the
+        // context read from the file.
         if (Settings.UseFixedNote && ValueConverter.ToStr(dr[NamespaceNames.GetString(-1368130077)]).ToLower() == NamespaceNames.GetString(-1368166240).ToLower())
         {
             return NamespaceNames.GetString(-1368166330);
@@ -504,8 +504,8 @@ public sealed class ItemCollection : RuleEvaluator
     }
 
     /// <summary>
-    /// Copies director and company values into the row's value column for context sContext. Only rows
-    /// whose kind column matches one of two constants are touched. At most one write happens, and
+    /// Copies director and company values into the row's value column for context sContext. Only
+    /// rows whose kind column matches one of two constants are touched. At most one write happens, and
     /// the method returns after it.
     /// </summary>
     public override void CopyCompanyValues(DataRow dr, DataRow drDir, DataRow drEmpty, string sContext, DateTime tPYear, DateTime tCYear, Enums.ConsolidationMode mode)
@@ -577,7 +577,7 @@ public sealed class ItemCollection : RuleEvaluator
                 {
                     if (sElement == NamespaceNames.GetString(-1368176231).ToLower())
                     {
-                        // Written in every context, not only PrimaryContext: the previous year, then a
+                        // Written in every context, not only the primary one: the previous year, then a
                         // separator, then the current year, both in the same format.
                         dr[NamespaceNames.GetString(-1368159762) + sContext] = tPYear.ToString(NamespaceNames.GetString(-1368153990)) + NamespaceNames.GetString(-1368147741) + tCYear.ToString(NamespaceNames.GetString(-1368153990));
                         return;
